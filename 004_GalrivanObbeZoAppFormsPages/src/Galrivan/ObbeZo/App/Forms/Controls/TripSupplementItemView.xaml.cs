@@ -1,0 +1,19 @@
+using CommunityToolkit.Mvvm.Messaging;
+using Galrivan.ObbeZo.App.Implementation;
+using Galrivan.ObbeZo.App.Implementation.Model.Trips;
+using Galrivan.ObbeZo.App.Shared.Interfaces;
+using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Trips;
+
+namespace Galrivan.ObbeZo.App.Forms.Controls;
+
+public partial class TripSupplementItemView : ContentView
+{
+    /// <summary>
+    /// The XAML bindings use Source={Reference This}, so they resolve against this view rather than
+    /// its BindingContext.
+    /// </summary>
+    public TripSupplementItemView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,15 @@
+namespace Galrivan.ObbeZo.App.Implementation.Model.DesignSystem;
+
+
+/// <summary>
+/// Which message the page footer shows.
+/// </summary>
+public enum FooterMessage
+{
+    Empty,
+    SafeDataProcessingMessage,
+    WaitMessage,
+    LoginMessage,
+    PageIndicator,
+    Custom,
+}

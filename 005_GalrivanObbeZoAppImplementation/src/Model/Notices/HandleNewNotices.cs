@@ -1,0 +1,11 @@
+namespace Galrivan.ObbeZo.App.Implementation.Model.Notices;
+
+/// <summary>
+/// What to do with newly received notices.
+/// </summary>
+public enum HandleNewNotices
+{
+    None,
+    Present,
+    Save
+}

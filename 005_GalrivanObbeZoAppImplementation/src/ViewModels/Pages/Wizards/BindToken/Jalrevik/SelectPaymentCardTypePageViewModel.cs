@@ -1,0 +1,22 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows.Input;
+using Galrivan.ObbeZo.App.Implementation.Services;
+
+namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Jalrevik;
+
+/// <summary>
+/// Holds only the two navigation commands for choosing a physical or digital card in the Jalrevik
+/// flow.
+/// </summary>
+[ExcludeFromCodeCoverage(Justification = "This viewmodel does not contain any logic")]
+public class SelectPaymentCardTypePageViewModel : BasePageViewModel
+{
+    public ICommand OpenHaveYouTraveledWithPaymentCardPage { get; set; }
+
+    public ICommand OpenHaveYouTraveledWithDigitalPaymentCardPage { get; set; }
+
+    public SelectPaymentCardTypePageViewModel(IAnalyticsService analyticsService) : base(analyticsService)
+    {
+    }
+
+}

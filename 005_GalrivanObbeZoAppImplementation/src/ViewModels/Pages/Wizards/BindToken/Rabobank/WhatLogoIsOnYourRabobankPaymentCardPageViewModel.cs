@@ -1,0 +1,22 @@
+using System.Windows.Input;
+using Galrivan.ObbeZo.App.Content;
+using Galrivan.ObbeZo.App.Implementation.Services;
+
+namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Rabobank;
+
+/// <summary>
+/// One command per card logo choice, each set by the navigation code.
+/// </summary>
+[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage(Justification = "This viewmodel does not contain any logic")]
+public class WhatLogoIsOnYourRabobankPaymentCardPageViewModel : BasePageViewModel
+{
+    public ICommand ActionSelectVisa { get; set; } = null!;
+    public ICommand ActionSelectMastercard { get; set; } = null!;
+
+    public ICommand ActionSelectMaestro { get; set; } = null!;
+
+    public WhatLogoIsOnYourRabobankPaymentCardPageViewModel(IAnalyticsService analyticsService)
+        : base(analyticsService)
+    {
+    }
+}
