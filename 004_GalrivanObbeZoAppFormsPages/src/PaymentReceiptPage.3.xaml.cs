@@ -1,6 +1,5 @@
 using DesignSystem.Forms.Resources.Assets;
 using Galrivan.ObbeZo.App.Content;
-using Galrivan.ObbeZo.App.Content.Strings;
 using Galrivan.ObbeZo.App.Content.Theme.Static;
 using Galrivan.ObbeZo.App.Content.Theme.Static.Light;
 using Galrivan.ObbeZo.App.Forms.Attributes;

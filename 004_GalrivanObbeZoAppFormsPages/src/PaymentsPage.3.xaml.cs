@@ -1,4 +1,4 @@
-using Galrivan.ObbeZo.App.Forms.ExtContent.AppResources;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Forms.Patterns;
 using Galrivan.ObbeZo.App.Forms.Patterns.Containers;

@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 using CommunityToolkit.Maui.Validators;
-using Galrivan.ObbeZo.App.Resources.Strings;
+using Galrivan.ObbeZo.App.Content;
 
 namespace Galrivan.ObbeZo.App.Implementation.Validators;
 

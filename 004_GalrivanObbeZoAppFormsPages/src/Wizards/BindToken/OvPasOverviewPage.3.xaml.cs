@@ -2,7 +2,7 @@ using System.Resources;
 
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
-using Galrivan.ObbeZo.App.Forms.Resources.i18n;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.Model;

@@ -1,5 +1,6 @@
 using System.Windows.Input;
 
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Api.Anonymous;
 using Galrivan.ObbeZo.App.Implementation.Model.UserAppConfig;

@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using System.Windows.Input;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Helpers;

@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
 using System.Globalization;
 using System.Windows.Input;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Services;

@@ -1,5 +1,6 @@
 using System.Windows.Input;
 using Microsoft.AppCenter.Crashes;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Model;

@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Galrivan.ObbeZo.App.Content.Strings;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Model.WhatsNew;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.WhatsNew
