@@ -47,7 +47,7 @@ public partial class ChangeBalancePage : BaseModalPage
             {
                 // Validation runs first so that IsInvalid reflects the current amount; an invalid
                 // amount stops here without logging or saving the session.
-                _viewModel.ChangeBalanceViewModel.CurrencyEntryViewModel.OnValidate(_viewModel.ChangeBalanceViewModel.SelectedAmount, ValidationMoments.OnNextPressed);
+                _viewModel.ChangeBalanceViewModel.CurrencyEntryViewModel.OnValidate(_viewModel.ChangeBalanceViewModel.SelectedAmount, ValidationMoments.FocusLost);
 
                 if (_viewModel.ChangeBalanceViewModel.IsInvalid)
                 {
@@ -58,7 +58,7 @@ public partial class ChangeBalancePage : BaseModalPage
                 // the payment method page opens.
                 _viewModel.LogButtonPressedCommand.Execute(null);
                 _viewModel.SavePaymentSessionForLaterChecksCommand.Execute(null);
-                await Navigation.PushAsync(new SelectPaymentMethodPage(new Amount(_viewModel.ChangeBalanceViewModel.SelectedAmount), StartPaymentOptions.FromChangeBalance)).ConfigureAwait(false);
+                await Navigation.PushAsync(new SelectPaymentMethodPage(new Amount(_viewModel.ChangeBalanceViewModel.SelectedAmount), StartPaymentOptions.RechargeBalance)).ConfigureAwait(false);
             }
             else
             {

@@ -75,7 +75,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages
                 // thread.
                 await MainThread.InvokeOnMainThreadAsync(async () =>
                 {
-                    await Navigation.PushAndClearNavigationStackAsync(new MainPage(Implementation.Model.HandleNewNotices.OnAppStartup)).ConfigureAwait(false);
+                    await Navigation.PushAndClearNavigationStackAsync(new MainPage(Implementation.Model.Notices.HandleNewNotices.OnAppStartup)).ConfigureAwait(false);
                 }).ConfigureAwait(false);
             }
             else if (!_preferencesService.OnboardingCompleted)

@@ -65,7 +65,7 @@ public partial class TermsOfServicePage
     {
         await MainThread.InvokeOnMainThreadAsync(async () =>
         {
-            if (e.AuthenticationAction == AuthenticationAction.Registration)
+            if (e.AuthenticationAction == AuthenticationAction.SignUp)
             {
                 await Navigation.PushAsync(new AccountCreatedPage()).ConfigureAwait(false);
 

@@ -75,7 +75,7 @@ public partial class TripsPage : TabContentPage
         _tripsPageViewModel.PaymentCardWithMessageViewModel.PaymentCardMessageViewModel.BalanceToLowCommand =
             new Command(async () =>
         {
-            await PushPageModalAsync(new ChangeBalancePage(ChangeBalanceMode.SetBalance)).ConfigureAwait(false);
+            await PushPageModalAsync(new ChangeBalancePage(ChangeBalanceMode.Recharge)).ConfigureAwait(false);
         });
 
         BindingContext = _tripsPageViewModel;

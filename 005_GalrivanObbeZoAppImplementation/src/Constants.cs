@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Galrivan.Environment.App.Shared.Constants;
 
 namespace Galrivan.ObbeZo.App.Implementation;
 

@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-using Environment = Galrivan.Environment.App.Shared.EnvironmentValue;
+using Galrivan.Environment.App.Shared;
 
 namespace Galrivan.ObbeZo.App.Implementation.Helpers;
 
@@ -7,8 +7,8 @@ public static class EnvironmentHelper
 {
     private static readonly HashSet<string> _stagingEnvironments = new HashSet<string>
     {
-        Environment.Tst.ToString(),
-        Environment.Staging.ToString()
+        EnvironmentValue.Test.ToString(),
+        EnvironmentValue.Acceptance.ToString()
     };
 
     public static bool IsStagingEnvironment(string environmentName)

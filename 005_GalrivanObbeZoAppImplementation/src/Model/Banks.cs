@@ -1,18 +1,19 @@
 namespace Galrivan.ObbeZo.App.Implementation.Model;
 
 /// <summary>
-/// OTHER covers any bank not listed.
+/// Other covers any bank not listed.
 /// </summary>
 public enum Banks
 {
-    ABN_AMRO,
-    ASN_BANK,
-    BUNQ,
-    ING,
-    MILARIA,
-    RABOBANK,
-    REGIOBANK,
-    SNS,
-    JALREVIK,
-    OTHER,
+    AbnAmro,
+    Asn,
+    Bunq,
+    Ing,
+    Milaria,
+    Rabobank,
+    RegioBank,
+    Sns,
+    Jalrevik,
+    Other,
+    ApplePay,
 }

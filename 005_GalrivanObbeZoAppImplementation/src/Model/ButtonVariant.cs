@@ -6,5 +6,6 @@ namespace Galrivan.ObbeZo.App.Implementation.Model;
 public enum ButtonVariant
 {
     Primary,
-    Secondary
+    Secondary,
+    Ghost
 }

@@ -8,4 +8,5 @@ public enum CardType
     Debit,
     Credit,
     DigitalDebit,
+    OvChipKaart,
 }

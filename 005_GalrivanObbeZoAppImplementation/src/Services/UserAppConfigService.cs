@@ -177,7 +177,7 @@ public class UserAppConfigService : IUserAppConfigService
 
         // Only items with a set key whose provider reports the feature as enabled are shown.
         return WhatIsNewItems
-            .Where(e => e.FeatureKey != WhatsNewFeatureKey.NotSet)
+            .Where(e => e.FeatureKey != WhatsNewFeatureKey.Unknown)
             .Where(e => enabledFeatures.Contains(e.FeatureKey))
             .ToList()
             .AsReadOnly();

@@ -30,7 +30,7 @@ public partial class DebitCardWhatTypePage : BaseModalPage
         // Arrange action debit card digital
         _viewModel.ActionDigitalDebitCard = new Command(async () =>
         {
-            await Navigation.PushAsync(new PaymentCardInstructionTapPage(CardType.CardDebitDigital)).ConfigureAwait(false);
+            await Navigation.PushAsync(new PaymentCardInstructionTapPage(CardType.DigitalDebit)).ConfigureAwait(false);
         });
         // This is assigned after both commands exist so the footer button bindings read them when
         // the context is set.

@@ -51,7 +51,7 @@ public partial class DigitalOvPasOverviewPage : BaseModalPage
                         new Amount(
                             _viewModel.BalanceRechargeAmount,
                             _viewModel.TotalAmount),
-                        StartPaymentOptions.OrderDigitalOvPas))
+                        StartPaymentOptions.BuyDigitalOvPas))
                 .ConfigureAwait(false);
         });
 

@@ -356,7 +356,7 @@ public partial class OvPasOverviewPage : BaseModalPage
 		footer.SetValue(StickyButtonsFooter.ButtonLayoutProperty, FooterButtonLayout.StackedInverted);
 		footer.SetBinding(StickyButtonsFooter.PrimaryButtonTextProperty, nameof(OvPasOverviewPageViewModel.PayButtonText));
 		footer.SetBinding(StickyButtonsFooter.PrimaryButtonCommandProperty, nameof(OvPasOverviewPageViewModel.ActionOvPasPay));
-		footer.SetValue(StickyButtonsFooter.MessageTypeProperty, FooterMessage.Personalize);
+		footer.SetValue(StickyButtonsFooter.MessageTypeProperty, FooterMessage.Custom);
 
 		var privacyStatementText = new FormattedString();
 		privacyStatementText.Spans.Add(new Span { Text = AppResources.Wizard_BindToken_OvPasOverviewPage_PrivacyStatementLabel });

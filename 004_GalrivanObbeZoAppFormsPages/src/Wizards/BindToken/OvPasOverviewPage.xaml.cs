@@ -54,7 +54,7 @@ public partial class OvPasOverviewPage : BaseModalPage
         {
             _viewModel.SavePaymentSessionCommand.Execute(null);
             // Handle OV pas pay action
-            await Navigation.PushAsync(new SelectPaymentMethodPage(new Amount(_viewModel.BalanceRechargeAmount, _viewModel.TotalAmount), StartPaymentOptions.Payment)).ConfigureAwait(false);
+            await Navigation.PushAsync(new SelectPaymentMethodPage(new Amount(_viewModel.BalanceRechargeAmount, _viewModel.TotalAmount), StartPaymentOptions.BuyPhysicalOvPas)).ConfigureAwait(false);
         });
 
         // Set last so the first binding already sees the assigned commands.

@@ -31,7 +31,7 @@ public partial class OvPasRechargeBalancePage : BaseModalPage
         {
             _viewModel.ChangeBalanceViewModel.CurrencyEntryViewModel.OnValidate(
                 _viewModel.ChangeBalanceViewModel.CurrencyEntryViewModel.Amount,
-                ValidationMoments.UserInput);
+                ValidationMoments.ValueChanged);
 
             if (_viewModel.ChangeBalanceViewModel.IsInvalid)
             {

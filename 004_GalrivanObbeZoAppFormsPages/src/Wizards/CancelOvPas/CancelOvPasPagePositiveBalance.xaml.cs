@@ -21,7 +21,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.CancelOvPas
             // cannot return to this wizard page.
             _viewModel.NextPageCommand = new Command(async () =>
             {
-                await Navigation.PushAndClearNavigationStackAsync(new ChangeBalancePage(Implementation.ViewModels.Patterns.ChangeBalanceMode.Deposit));
+                await Navigation.PushAndClearNavigationStackAsync(new ChangeBalancePage(Implementation.ViewModels.Patterns.ChangeBalanceMode.Withdraw));
             });
             BindingContext = _viewModel;
         }

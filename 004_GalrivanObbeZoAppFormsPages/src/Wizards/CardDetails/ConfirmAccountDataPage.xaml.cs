@@ -27,7 +27,7 @@ public partial class ConfirmAccountDataPage : BaseModalPage, IRequirePaymentCard
         {
             // Clears the stack so Back cannot return to the wizard steps once the data is created,
             // and passes Created so the closing screen reports that result.
-            await Navigation.PushAndClearNavigationStackAsync(new AccountDataCompletedPage(AccountDataAction.Created));
+            await Navigation.PushAndClearNavigationStackAsync(new AccountDataCompletedPage(AccountDataAction.Create));
         });
         BindingContext = _viewModel;
     }

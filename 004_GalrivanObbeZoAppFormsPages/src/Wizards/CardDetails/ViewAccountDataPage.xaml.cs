@@ -82,7 +82,7 @@ public partial class ViewAccountDataPage : BaseModalPage, IRequirePaymentCardRef
                                                                       // Deletion ends this flow, so the completed page
                                                                       // replaces the stack rather than sitting on top of
                                                                       // this page.
-                                                                      await Navigation.PushAndClearNavigationStackAsync(new AccountDataCompletedPage(AccountDataAction.DeletedAccountData));
+                                                                      await Navigation.PushAndClearNavigationStackAsync(new AccountDataCompletedPage(AccountDataAction.Delete));
                                                                   });
         _viewModel.EditAllDataCommand            = new Command(async void () =>
                                                                   {

@@ -137,7 +137,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt
             var stickyButtonsFooter = new StickyButtonsFooter();
             stickyButtonsFooter.SetBinding(VisualElement.IsVisibleProperty, new Binding("HideFooter", converter: (IValueConverter)GetStaticResource("InverseBoolConverter")));
             stickyButtonsFooter.SetValue(StickyButtonsFooter.ButtonLayoutProperty, ButtonsFooter.FooterButtonLayout.OneButtonRegular);
-            stickyButtonsFooter.SetValue(StickyButtonsFooter.MessageTypeProperty, FooterMessage.DebtCause);
+            stickyButtonsFooter.SetValue(StickyButtonsFooter.MessageTypeProperty, FooterMessage.Custom);
 
             var buttonLayout = new VerticalStackLayout
             {

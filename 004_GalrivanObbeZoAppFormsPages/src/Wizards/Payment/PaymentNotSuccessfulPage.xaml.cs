@@ -52,24 +52,24 @@ public partial class PaymentNotSuccessfulPage
         {
             switch (startPaymentOptions)
             {
-                case StartPaymentOptions.ChangePrepaidBalance:
-                    await Navigation.PushAsync(new ChangeBalancePage(ChangeBalanceMode.PaymentFailure))
+                case StartPaymentOptions.RechargeBalance:
+                    await Navigation.PushAsync(new ChangeBalancePage(ChangeBalanceMode.Recharge))
                         .ConfigureAwait(false);
                     break;
-                case StartPaymentOptions.ChangeDebitAccount:
+                case StartPaymentOptions.SettleDebt:
                     await Navigation.PushAsync(new BlockedPaymentCardDebtCausePage())
                         .ConfigureAwait(false);
                     break;
-                case StartPaymentOptions.BindDigitalOvPas:
+                case StartPaymentOptions.BuyDigitalOvPas:
                     await Navigation.PushAsync(new DigitalOvPasOverviewPage()).ConfigureAwait(false);
                     break;
                 // Only the physical-card flow receives the failed transaction's details; the other
                 // flows start without them.
-                case StartPaymentOptions.BindOvPasPhysical:
+                case StartPaymentOptions.BuyPhysicalOvPas:
                     await Navigation.PushAsync(new OvPasOverviewPage(onCanceled: null, additionalServiceCost: null, transactionDetails: 
                         _paymentNotSuccessfulPageViewModel.TransactionDetails)).ConfigureAwait(false);
                     break;
-                case StartPaymentOptions.BindOvPasFromPhysicalIban:
+                case StartPaymentOptions.BindTokenByIban:
                     await Navigation.PushAsync(new BindTokenByIbanPage());
                     break;
                 // Any option not listed here throws, so a new StartPaymentOptions value needs a

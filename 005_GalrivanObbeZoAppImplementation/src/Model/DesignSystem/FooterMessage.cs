@@ -6,7 +6,7 @@ namespace Galrivan.ObbeZo.App.Implementation.Model.DesignSystem;
 /// </summary>
 public enum FooterMessage
 {
-    Empty,
+    None,
     SafeDataProcessingMessage,
     WaitMessage,
     LoginMessage,

@@ -5,7 +5,8 @@ namespace Galrivan.ObbeZo.App.Implementation.Model.Notices;
 /// </summary>
 public enum HandleNewNotices
 {
-    None,
-    Present,
-    Save
+    DoNothing,
+    OnAppStartup,
+    RefreshAndDisplay,
+    ShowSheet
 }

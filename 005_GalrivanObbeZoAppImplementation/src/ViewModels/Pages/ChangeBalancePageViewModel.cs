@@ -81,7 +81,7 @@ public partial class ChangeBalancePageViewModel : ObservableObject
         ? AppResources.WithdrawBalancePage_Disclaimer
         : "";
 
-    public FooterMessage MessageType => string.IsNullOrEmpty(WaitMessage) ? FooterMessage.Empty : FooterMessage.WaitMessage;
+    public FooterMessage MessageType => string.IsNullOrEmpty(WaitMessage) ? FooterMessage.None : FooterMessage.WaitMessage;
 
     public string HeaderText => string.Format(CultureInfo.CurrentCulture,
         Mode == ChangeBalanceMode.Recharge ? AppResources.RechargeBalancePage_Header : AppResources.WithdrawBalancePage_Header,

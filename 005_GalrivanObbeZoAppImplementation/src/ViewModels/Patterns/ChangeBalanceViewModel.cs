@@ -85,7 +85,7 @@ public class ChangeBalanceViewModel : BaseViewModel
         var minimumAmount = CurrentBalance < Money.Zero ? GetMinimumAmountIfNegativeBalance() : MinimalAmount;
         var formattedMinimum = minimumAmount.Format(CentFormat.IncludeCentsOnNonZeroFractional);
         var formattedMaximum = MaximumAmount.Format(CentFormat.IncludeCentsOnNonZeroFractional);
-        var tooSmallMessage = string.Format(CultureInfo.CurrentCulture, _mode == ChangeBalanceMode.Deposit ? AppResources.RechargeBalancePage_TheAmountIsLessThanTheMinimum : AppResources.WithdrawBalancePage_Errors_MinValue, formattedMinimum);
+        var tooSmallMessage = string.Format(CultureInfo.CurrentCulture, _mode == ChangeBalanceMode.Recharge ? AppResources.RechargeBalancePage_TheAmountIsLessThanTheMinimum : AppResources.WithdrawBalancePage_Errors_MinValue, formattedMinimum);
         string tooLargeMessage = _mode == ChangeBalanceMode.Withdraw ? AppResources.WithdrawBalancePage_Errors_MaxValue : string.Format(CultureInfo.CurrentCulture, AppResources.RechargeBalancePage_YouCanRechargeUpToMaxRechargeAmount, formattedMaximum);
 
         CurrencyEntryViewModel = new CurrencyEntryViewModel
@@ -123,7 +123,7 @@ public class ChangeBalanceViewModel : BaseViewModel
     {
         // Example: maximum balance €150 and balance €125 give €25 available; entering €40 (at most
         // MaximumAmount) triggers this branch.
-        if (_mode == ChangeBalanceMode.Deposit && amount > GetAvailableAmountToRecharge() && amount <= MaximumAmount)
+        if (_mode == ChangeBalanceMode.Recharge && amount > GetAvailableAmountToRecharge() && amount <= MaximumAmount)
         {
             // 25
             var formattedUntilMaxRecharge = GetAvailableAmountToRecharge().Format();
@@ -228,7 +228,7 @@ public class ChangeBalanceViewModel : BaseViewModel
     /// </summary>
     private ObservableCollection<RadioButtonViewModel> GetRadioButtonObjects()
     {
-        var availableAmount = _mode == ChangeBalanceMode.Deposit ? GetAvailableAmountToRecharge() : CurrentBalance;
+        var availableAmount = _mode == ChangeBalanceMode.Recharge ? GetAvailableAmountToRecharge() : CurrentBalance;
         // Only presets that fit are offered: the room left for deposits, the balance for
         // withdrawals.
         var availableRadioButtonValues = new[] { Money.TenEuro, Money.TwentyEuro, Money.FiftyEuro }.Where(amount => availableAmount >= amount).ToList();
@@ -242,7 +242,7 @@ public class ChangeBalanceViewModel : BaseViewModel
 
         // With a debt, presets smaller than the debt are dropped; €50 is always kept if it fits.
         // Example: debt €15 keeps €20 and €50.
-        if (_mode == ChangeBalanceMode.Deposit && CurrentBalance < Money.Zero)
+        if (_mode == ChangeBalanceMode.Recharge && CurrentBalance < Money.Zero)
         {
             availableRadioButtonValues =
                 availableRadioButtonValues.Where(amount => amount.AmountInEuros >= Math.Abs(CurrentBalance.AmountInEuros) || amount == Money.FiftyEuro).ToList();

@@ -64,7 +64,7 @@ public class DecimalEntry : ObbeZoEntry
 
                 ValidationCheck?.Invoke(this, new DecimalEntryValidationEventArgs()
                 {
-                    Moment = ValidationMoments.Programmatically,
+                    Moment = ValidationMoments.ValueChanged,
                     Value = _newVal
                 });
             }
@@ -92,7 +92,7 @@ public class DecimalEntry : ObbeZoEntry
         if (_notANumber) return;
         ValidationCheck?.Invoke(sender, new DecimalEntryValidationEventArgs()
         {
-            Moment = ValidationMoments.LostFocus,
+            Moment = ValidationMoments.FocusLost,
             Value = _newVal
         });
 
@@ -256,7 +256,7 @@ public class DecimalEntry : ObbeZoEntry
                 {
                     ValidationCheck?.Invoke(this, new DecimalEntryValidationEventArgs()
                     {
-                        Moment = ValidationMoments.PointAdded,
+                        Moment = ValidationMoments.SeparatorTyped,
                         Value = _newVal
                     });
                 }
@@ -278,7 +278,7 @@ public class DecimalEntry : ObbeZoEntry
                 Value = _newVal;
                 ValidationCheck?.Invoke(this, new DecimalEntryValidationEventArgs()
                 {
-                    Moment = ValidationMoments.Programmatically,
+                    Moment = ValidationMoments.ValueChanged,
                     Value = _newVal
                     // This triggers checking, note that it still works when cursor position is corrected
                 });

@@ -57,7 +57,7 @@ public partial class ObbeZoCheckboxSwitch : ContentView
     private void SetAllowManualToggle(bool value)
     {
         if (_viewModel!.Variant == CheckboxVariant.Checkbox) _allowManualCheckboxChange = value;
-        if (_viewModel!.Variant == CheckboxVariant.Toggle) _allowManualToggleChange = value;
+        if (_viewModel!.Variant == CheckboxVariant.Switch) _allowManualToggleChange = value;
     }
 
     private bool IsChecked()
@@ -69,7 +69,7 @@ public partial class ObbeZoCheckboxSwitch : ContentView
     private void SetChecked(bool value)
     {
         if (_viewModel!.Variant == CheckboxVariant.Checkbox) InternalCheckBox.IsChecked = value;
-        if (_viewModel!.Variant == CheckboxVariant.Toggle) InternalSwitch.IsToggled = value;
+        if (_viewModel!.Variant == CheckboxVariant.Switch) InternalSwitch.IsToggled = value;
     }
     
     private void HandleManualToggle()

@@ -58,7 +58,7 @@ public partial class ChooseBankPage : ModalPage, IRequirePaymentCardRefresh
         {
             // Milaria, Jalrevik and Bunq pages take no bank argument. The rest receive the selected
             // value so the next step knows which bank was chosen.
-            case Banks.Abnamro:
+            case Banks.AbnAmro:
                 await NavigateToAbnAmro(selectedBank);
                 break;
             case Banks.Milaria:
@@ -73,16 +73,16 @@ public partial class ChooseBankPage : ModalPage, IRequirePaymentCardRefresh
             case Banks.Bunq:
                 await NavigateToBunq();
                 break;
-            case Banks.ING:
+            case Banks.Ing:
                 await NavigateToIng(selectedBank);
                 break;
             case Banks.RegioBank:
                 await NavigateToRegioBank(selectedBank);
                 break;
-            case Banks.SNS:
+            case Banks.Sns:
                 await NavigateToSns(selectedBank);
                 break;
-            case Banks.ASN:
+            case Banks.Asn:
                 await NavigateToAsnBank(selectedBank);
                 break;
             // The value reaching this branch may be Banks.Other or any unlisted member, and it is

@@ -76,8 +76,8 @@ public class PaymentCardPersonalizeNamePageViewModel : BasePaymentCardNamePerson
         // Flows not listed here get no suggestions at all.
         var frequentlyChosen = _bindTokenContextService.CurrentBindTokenFlow switch
         {
-            BindTokenFlow.ConnectEmvMaestro or BindTokenFlow.ConnectEmvVPay => DetermineFrequentlyChosenEmvClt(),
-            BindTokenFlow.ConnectEmvMastercard or BindTokenFlow.ConnectEmvVisa or BindTokenFlow.ConnectIban => DetermineFrequentlyChosenEmv(),
+            BindTokenFlow.ConnectEmvClt => DetermineFrequentlyChosenEmvClt(),
+            BindTokenFlow.ConnectEmv or BindTokenFlow.ConnectPan or BindTokenFlow.ConnectIban => DetermineFrequentlyChosenEmv(),
             _ => Array.Empty<FrequentlyChosen>(),
         };
         return frequentlyChosen;

@@ -31,7 +31,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Notices
         /// </summary>
         public bool HighlightsPresent => Highlights.Any();
 
-        public UserAppConfig.NoticeWithHighlights Notice { get; }
+        public Model.UserAppConfig.NoticeWithHighlights Notice { get; }
 
         public Command BrowseCommand { get; }
 
@@ -42,7 +42,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Notices
             string title,
             string readText,
             Uri url,
-            UserAppConfig.NoticeWithHighlights notice)
+            Model.UserAppConfig.NoticeWithHighlights notice)
         {
             _analyticsService = analyticsService;
             _browserService = browserService;

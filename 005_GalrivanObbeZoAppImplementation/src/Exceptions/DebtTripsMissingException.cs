@@ -1,0 +1,5 @@
+namespace Galrivan.ObbeZo.App.Implementation.Exceptions;
+
+public class DebtTripsMissingException : Exception
+{
+}
