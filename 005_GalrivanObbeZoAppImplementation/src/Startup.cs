@@ -35,7 +35,6 @@ using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Payment;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.TripExport;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.WithdrawBalance;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.CancelOvPas;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Util.Alerts;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Rabobank;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Bunq;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Jalrevik;
@@ -257,7 +256,9 @@ namespace Galrivan.ObbeZo.App.Implementation
                      AddScoped<ITimeService, TimeService>().
                      AddScoped<IPreferencesService, PreferencesService>().
                      AddSingleton<IBrowserService, BrowserService>().
-                     AddScoped<IAnalyticsService, AnalyticsService>();
+                     AddScoped<IAnalyticsService, AnalyticsService>().
+                     AddSingleton<ITheme, Theme>().
+                     AddSingleton<IResourceHelper, ResourceHelper>();
 
         }
 
