@@ -1,7 +1,5 @@
 namespace Galrivan.ObbeZo.App.Implementation.Api
 {
-    namespace Anonymous
-    {
         [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]
         public enum CorrectableStatus
         {
@@ -21,6 +19,8 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
             NotSupported = 6,
             [System.Runtime.Serialization.EnumMember(Value = "UnknownTechnicalError")]
             UnknownTechnicalError = 7,
+            CorrectionTermExpired = Expired,
+            TechnicalError = UnknownTechnicalError,
+            TripNotSupported = NotSupported,
         }
-    }
 }

@@ -1,6 +1,6 @@
 namespace Galrivan.ObbeZo.App.Implementation.Api;
 
-public class ObbeZoApiClientBase
+public partial class ObbeZoApiClientBase
 {
     protected string BaseUrl { get; set; }
     protected string WebBaseUrl { get; set; }

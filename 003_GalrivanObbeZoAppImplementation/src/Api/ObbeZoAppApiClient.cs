@@ -196,6 +196,12 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         RenewedActive = 4,
         [System.Runtime.Serialization.EnumMember(Value = "Retired")]
         Retired = 5,
+        [System.Runtime.Serialization.EnumMember(Value = "Provisional")]
+        Provisional = 6,
+        [System.Runtime.Serialization.EnumMember(Value = "Inactive")]
+        Inactive = 7,
+        [System.Runtime.Serialization.EnumMember(Value = "Expired")]
+        Expired = 8,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]
@@ -215,6 +221,8 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         OvChipkaart = 5,
         [System.Runtime.Serialization.EnumMember(Value = "ClosedLoopToken")]
         ClosedLoopToken = 6,
+        [System.Runtime.Serialization.EnumMember(Value = "OVPAS")]
+        OVPAS = 7,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]
@@ -288,6 +296,10 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         Grey = 10,
         [System.Runtime.Serialization.EnumMember(Value = "Black")]
         Black = 11,
+        [System.Runtime.Serialization.EnumMember(Value = "Luminous")]
+        Luminous = 12,
+        [System.Runtime.Serialization.EnumMember(Value = "EnergyGreen")]
+        EnergyGreen = 13,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]
@@ -303,6 +315,12 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         BuyOvPas = 3,
         [System.Runtime.Serialization.EnumMember(Value = "ValidateIbanForMiniApp")]
         ValidateIbanForMiniApp = 4,
+        SettleDebt = SettleOpenDebt,
+        Payment = SettleOpenDebt,
+        RechargeBalance = TopUp,
+        Loading = TopUp,
+        IbanBinding = BindTokenByIban,
+        OvpasPurchase = BuyOvPas,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]
@@ -330,6 +348,13 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         CABLEWAY = 9,
         [System.Runtime.Serialization.EnumMember(Value = "OTHER")]
         OTHER = 10,
+        [System.Runtime.Serialization.EnumMember(Value = "TRAINFARESZONECOUPLED")]
+        TrainFaresZoneCoupled = 11,
+        Bus = BUS,
+        Metro = METRO,
+        Train = RAIL,
+        Tram = TRAM,
+        Ferry = WATER,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]
@@ -357,6 +382,8 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         CABLEWAY = 9,
         [System.Runtime.Serialization.EnumMember(Value = "OTHER")]
         OTHER = 10,
+        [System.Runtime.Serialization.EnumMember(Value = "TRAINFARESZONECOUPLED")]
+        TrainFaresZoneCoupled = 11,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]
@@ -380,5 +407,13 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         ISNPENDING = 7,
         [System.Runtime.Serialization.EnumMember(Value = "ISNONLY")]
         ISNONLY = 8,
+        Completed = COMPLETE,
+        Corrected = CORRECTED,
+        CheckInExpected = CKIEXPECTED,
+        CheckOutExpected = CKOEXPECTED,
+        CheckInMissing = CKIMISSING,
+        CheckOutMissing = CKOMISSING,
+        InProgress = CKOEXPECTED,
+        CheckOut = CKOEXPECTED,
     }
 }
