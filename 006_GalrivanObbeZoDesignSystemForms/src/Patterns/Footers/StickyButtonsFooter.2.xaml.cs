@@ -1,5 +1,5 @@
 using Galrivan.ObbeZo.App.Implementation.Model.DesignSystem;
-using static Galrivan.ObbeZo.DesignSystem.Forms.Components.Buttons.LoadingButton;
+using Galrivan.ObbeZo.DesignSystem.Forms.Components.Buttons.LoadingButton;
 
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;
 

@@ -31,7 +31,7 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers
                 secondaryButton.SetBinding(ObbeZoLoadingButton.IconSourceProperty, new Binding("SecondaryButtonIconSource", source: footer));
                 secondaryButton.SetBinding(ObbeZoLoadingButton.IconLocationProperty, new Binding("SecondaryButtonIconLocation", source: footer));
                 secondaryButton.SetBinding(ObbeZoLoadingButton.CommandProperty, new Binding("SecondaryButtonCommand", source: footer));
-                secondaryButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("SecondaryButtonVisible", source: footer));
+                secondaryButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("SecondaryButtonIsVisible", source: footer));
                 root.Children.Add(secondaryButton);
 
                 var primaryButton = new ObbeZoLoadingButton();

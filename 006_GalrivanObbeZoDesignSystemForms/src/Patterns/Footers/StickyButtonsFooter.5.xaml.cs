@@ -39,7 +39,7 @@ public partial class StickyButtonsFooter : ContentView
             secondaryButton.SetBinding(ObbeZoLoadingButton.IconSourceProperty, new Binding("SecondaryButtonIconSource", source: this));
             secondaryButton.SetBinding(ObbeZoLoadingButton.IconLocationProperty, new Binding("SecondaryButtonIconLocation", source: this));
             secondaryButton.SetBinding(ObbeZoLoadingButton.CommandProperty, new Binding("SecondaryButtonCommand", source: this));
-            secondaryButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("SecondaryButtonVisible", source: this));
+            secondaryButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("SecondaryButtonIsVisible", source: this));
             grid.Children.Add(secondaryButton);
 
             var primaryButton = new ObbeZoLoadingButton();

@@ -5,7 +5,6 @@ using Galrivan.ObbeZo.DesignSystem.Forms.Components.Messages;
 
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;
 
-[global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 public partial class StickyButtonsFooter : global::Microsoft.Maui.Controls.ContentView
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using Galrivan.ObbeZo.DesignSystem.Forms.Controls;
 using Galrivan.ObbeZo.DesignSystem.Forms.Styles;
-using Galrivan.ObbeZo.App.Content.Views;
 
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.PaymentCardOverlays;
 

@@ -2,7 +2,6 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
  
-using Galrivan.ObbeZo.App.Client;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Messages;
 using Galrivan.ObbeZo.App.Content;
 

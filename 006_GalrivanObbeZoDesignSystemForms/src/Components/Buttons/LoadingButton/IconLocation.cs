@@ -1,0 +1,7 @@
+namespace Galrivan.ObbeZo.DesignSystem.Forms.Components.Buttons.LoadingButton;
+
+public enum IconLocation
+{
+    Left,
+    Right
+}

@@ -1,0 +1,7 @@
+namespace Galrivan.ObbeZo.DesignSystem.Forms.Components.Types;
+
+public enum AccessibilityType
+{
+    Button,
+    Link
+}
