@@ -1,0 +1,227 @@
+// Stand-in for the user's fingers on the phone and for the phone's own buttons and browser: the commands read
+// from standard input act on what the renderer numbered on the last printed page.
+using System.Reflection;
+using Microsoft.Maui.Controls.Internals;
+
+namespace ObbeZo.Headless;
+
+public sealed class Commands(Window window, Renderer renderer)
+{
+    public const string Help = "commands: tap N | type N TEXT | pick N VALUE | back | tab NAME | alert BUTTON | "
+        + "browser [complete|cancel|fill NAME=VALUE…] | push TYPE [JSON] | offline | online | quit";
+
+    private static readonly MethodInfo SendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+    private readonly Dictionary<string, string> _browserFields = new();
+
+    /// <summary>Wiring point for push notifications: (type, custom object JSON) handed to the app the way the
+    /// Android MainActivity hands a tapped notification on. Set by Program once the app is wired in.</summary>
+    public Action<string, string> Push { get; set; }
+
+    /// <summary>Runs one command line; returns what to tell the user, or null.</summary>
+    public string Execute(string line)
+    {
+        var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return null;
+        var rest = line.Trim()[words[0].Length..].Trim();
+        return words[0].ToLowerInvariant() switch
+        {
+            "tap" when words.Length == 2 => Tap(Target(words[1])),
+            "type" when words.Length >= 2 => Type(Target(words[1]), words.Length == 3 ? words[2] : ""),
+            "pick" when words.Length == 3 => Pick(Target(words[1]), words[2]),
+            "back" => Back(),
+            "tab" when rest.Length > 0 => Tab(rest),
+            "alert" when rest.Length > 0 => Alerts.Answer(window, rest),
+            "browser" => Browser(rest),
+            "push" when words.Length >= 2 => Notify(words[1], words.Length == 3 ? words[2] : null),
+            "offline" => Online(false),
+            "online" => Online(true),
+            _ => Help,
+        };
+    }
+
+    private object Target(string number) =>
+        int.TryParse(number, out var n) && n >= 1 && n <= renderer.Numbered.Count ? renderer.Numbered[n - 1] : null;
+
+    private static string Tap(object target)
+    {
+        switch (target)
+        {
+            case null:
+                return "no such number on the page";
+            case VisualElement { IsEnabled: false }:
+                return "that is disabled";
+            case IButton button:
+                button.Clicked();
+                break;
+            case RadioButton radio:
+                radio.IsChecked = true;
+                break;
+            case Switch toggle:
+                toggle.IsToggled = !toggle.IsToggled;
+                break;
+            case CheckBox check:
+                check.IsChecked = !check.IsChecked;
+                break;
+            case ListItem { List.SelectionMode: SelectionMode.Multiple } item:
+                if (!item.List.SelectedItems.Remove(item.Item))
+                    item.List.SelectedItems.Add(item.Item);
+                break;
+            case ListItem item:
+                item.List.SelectedItem = item.Item;
+                break;
+            case IMenuItemController menuItem:
+                menuItem.Activate();
+                break;
+            case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any():
+                foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                    SendTapped.Invoke(tap, [view, null]);
+                break;
+            case Span span:
+                foreach (var tap in span.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                    SendTapped.Invoke(tap, [(span.Parent as FormattedString)?.Parent as View, null]);
+                break;
+            case InputView or Picker or DatePicker:
+                return "use type N TEXT or pick N VALUE";
+            default:
+                return "that cannot be tapped";
+        }
+        return null;
+    }
+
+    private static string Type(object target, string text)
+    {
+        if (target is not InputView input)
+            return "that is not a text field";
+        IView field = input;
+        field.IsFocused = true;
+        input.Text = text;
+        field.IsFocused = false;
+        return null;
+    }
+
+    private static string Pick(object target, string value)
+    {
+        switch (target)
+        {
+            case Picker picker:
+                var items = picker.GetItemsAsArray();
+                var index = Array.FindIndex(items, i => string.Equals(Display(picker, i), value, StringComparison.OrdinalIgnoreCase));
+                if (index < 0)
+                    return "no such option";
+                picker.SelectedIndex = index;
+                return null;
+            case DatePicker date when DateTime.TryParse(value, out var day):
+                date.Date = day;
+                return null;
+            default:
+                return "that is not a picker";
+        }
+    }
+
+    private static string Display(Picker picker, object item)
+    {
+        if (picker.ItemDisplayBinding == null)
+            return item?.ToString();
+        var probe = new Label { BindingContext = item };
+        probe.SetBinding(Label.TextProperty, picker.ItemDisplayBinding);
+        return probe.Text;
+    }
+
+    private string Back()
+    {
+        var modal = window.Navigation.ModalStack.LastOrDefault();
+        if (modal != null)
+        {
+            if (!modal.SendBackButtonPressed())
+                _ = window.Navigation.PopModalAsync();
+            return null;
+        }
+        return window.Page.SendBackButtonPressed() ? null : "back leaves the app (it goes to the background)";
+    }
+
+    private string Tab(string name)
+    {
+        for (var page = Renderer.TopPage(window); page != null; page = (page as NavigationPage)?.CurrentPage)
+            if (page is TabbedPage tabs)
+            {
+                var tab = tabs.Children.FirstOrDefault(t => string.Equals(t.Title, name, StringComparison.OrdinalIgnoreCase))
+                    ?? tabs.Children.FirstOrDefault(t => t.Title?.StartsWith(name, StringComparison.OrdinalIgnoreCase) == true);
+                if (tab == null)
+                    return "no such tab";
+                tabs.CurrentPage = tab;
+                return null;
+            }
+        return "this page has no tabs";
+    }
+
+    private string Browser(string rest)
+    {
+        var page = Essentials.Browser.Opened;
+        if (page == null)
+            return "the browser shows no page";
+        var words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        switch (words.FirstOrDefault()?.ToLowerInvariant())
+        {
+            case "fill":
+                foreach (var pair in words.Skip(1).Select(w => w.Split('=', 2)).Where(p => p.Length == 2))
+                    _browserFields[pair[0]] = pair[1];
+                return null;
+            case "complete" or "cancel":
+                Submit(page, words[0].ToLowerInvariant());
+                return null;
+            default:
+                return $"the browser shows {page}" + (_browserFields.Count == 0 ? "" : " filled " + string.Join(" ", _browserFields.Select(f => $"{f.Key}={f.Value}")));
+        }
+    }
+
+    /// <summary>Submits the browser page's form to the back office with action=complete|cancel and the filled
+    /// fields. A redirect to another web page shows that page; a redirect to any other link is the app's return
+    /// link, handed to the app as Android hands it an app link.</summary>
+    private async void Submit(Uri page, string action)
+    {
+        using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+        var fields = new Dictionary<string, string>(_browserFields) { ["action"] = action };
+        HttpResponseMessage response;
+        try
+        {
+            response = await http.PostAsync(page, new FormUrlEncodedContent(fields));
+        }
+        catch (HttpRequestException e)
+        {
+            Essentials.Show($"the browser could not reach {page}: {e.Message}");
+            return;
+        }
+        var link = response.Headers.Location;
+        if (link == null)
+        {
+            Essentials.Show($"the browser page answered {(int)response.StatusCode} without a link back: {await response.Content.ReadAsStringAsync()}");
+            return;
+        }
+        link = link.IsAbsoluteUri ? link : new Uri(page, link);
+        _browserFields.Clear();
+        if (link.Scheme is "http" or "https")
+        {
+            Essentials.Browser.Opened = link;
+            Essentials.Show($"the browser now shows {link}");
+            return;
+        }
+        Essentials.Browser.Opened = null;
+        Essentials.Show($"the browser closes and opens the app with {link}");
+        Application.Current.SendOnAppLinkRequestReceived(link);
+    }
+
+    private string Notify(string type, string json)
+    {
+        if (Push == null)
+            return "push notifications are not wired to the app yet";
+        Push(type, json);
+        return null;
+    }
+
+    private static string Online(bool online)
+    {
+        Essentials.Connectivity.SetOnline(online);
+        return null;
+    }
+}
