@@ -23,7 +23,9 @@ public static class Phone
 
         var mauiApp = createApp(backend);
         var application = mauiApp.Services.GetRequiredService<IApplication>();
-        var window = (Window)application.CreateWindow(new ActivationState(new MauiContext(mauiApp.Services)));
+        var context = new MauiContext(mauiApp.Services);
+        var window = (Window)application.CreateWindow(new ActivationState(context));
+        Screen.Attach(window, context, loop);
         IWindow lifecycle = window;
         lifecycle.Created();
         lifecycle.Activated();
