@@ -1,6 +1,7 @@
 // Stand-in for the phone's alert dialogs and action sheets: without a platform, a page's DisplayAlert,
 // DisplayActionSheet and DisplayPromptAsync wait in the page's private _pendingActions list, their
-// AlertArguments / ActionSheetArguments / PromptArguments held by the waiting action; the `alert` command answers them.
+// AlertArguments / ActionSheetArguments / PromptArguments held by the waiting action; the `alert` command answers
+// them. The phone's own dialogs (permission requests, Google Wallet, the face-capture screen) wait here too.
 using System.Reflection;
 using Microsoft.Maui.Controls.Internals;
 
@@ -12,8 +13,24 @@ public static class Alerts
 {
     private static readonly FieldInfo PendingActions = typeof(Page).GetField("_pendingActions", BindingFlags.Instance | BindingFlags.NonPublic);
 
+    private static readonly List<PendingAlert> PhoneDialogs = [];
+
+    /// <summary>Shows one of the phone's own dialogs; the `alert` command picks one of the buttons.</summary>
+    public static Task<string> Ask(string title, params string[] buttons)
+    {
+        var arguments = new ActionSheetArguments(title, null, null, buttons);
+        lock (PhoneDialogs)
+            PhoneDialogs.Add(new PendingAlert(null, null, arguments));
+        return arguments.Result.Task;
+    }
+
     public static IEnumerable<PendingAlert> Pending(Window window)
     {
+        PendingAlert[] dialogs;
+        lock (PhoneDialogs)
+            dialogs = PhoneDialogs.ToArray();
+        foreach (var dialog in dialogs)
+            yield return dialog;
         var pages = Pages(window.Page).Concat(window.Navigation.ModalStack.SelectMany(Pages));
         foreach (var page in pages.Distinct())
             if (PendingActions.GetValue(page) is List<Action> actions)
@@ -36,20 +53,27 @@ public static class Alerts
         var pending = Pending(window).FirstOrDefault();
         if (pending == null)
             return "no alert is open";
-        ((List<Action>)PendingActions.GetValue(pending.Page)).Remove(pending.Action);
         switch (pending.Arguments)
         {
             case AlertArguments a:
                 a.SetResult(Is(answer, a.Accept));
                 break;
             case ActionSheetArguments s:
-                s.SetResult(new[] { s.Destruction, s.Cancel }.Concat(s.Buttons).FirstOrDefault(b => Is(answer, b)) ?? s.Cancel);
+                var button = new[] { s.Destruction, s.Cancel }.Concat(s.Buttons).FirstOrDefault(b => Is(answer, b));
+                if (button == null && pending.Page == null)
+                    return "no such button";
+                s.SetResult(button ?? s.Cancel);
                 break;
             case PromptArguments p:
                 var text = answer.StartsWith(p.Accept + " ", StringComparison.OrdinalIgnoreCase) ? answer[(p.Accept.Length + 1)..] : null;
                 p.SetResult(Is(answer, p.Cancel) ? null : text ?? p.InitialValue);
                 break;
         }
+        if (pending.Page == null)
+            lock (PhoneDialogs)
+                PhoneDialogs.Remove(pending);
+        else
+            ((List<Action>)PendingActions.GetValue(pending.Page)).Remove(pending.Action);
         return null;
     }
 

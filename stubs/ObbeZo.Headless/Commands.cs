@@ -106,7 +106,7 @@ public sealed class Commands(Window window, Renderer renderer)
         {
             case Picker picker:
                 var items = picker.GetItemsAsArray();
-                var index = Array.FindIndex(items, i => string.Equals(Display(picker, i), value, StringComparison.OrdinalIgnoreCase));
+                var index = Array.FindIndex(items, i => string.Equals(Renderer.Display(picker, i), value, StringComparison.OrdinalIgnoreCase));
                 if (index < 0)
                     return "no such option";
                 picker.SelectedIndex = index;
@@ -117,15 +117,6 @@ public sealed class Commands(Window window, Renderer renderer)
             default:
                 return "that is not a picker";
         }
-    }
-
-    private static string Display(Picker picker, object item)
-    {
-        if (picker.ItemDisplayBinding == null)
-            return item?.ToString();
-        var probe = new Label { BindingContext = item };
-        probe.SetBinding(Label.TextProperty, picker.ItemDisplayBinding);
-        return probe.Text;
     }
 
     private string Back()

@@ -23,9 +23,6 @@ public sealed class PhoneSettings
     /// <summary>OBBEZO_OFFLINE=true: the phone starts without internet.</summary>
     public bool Offline => bool.TryParse(Get("OBBEZO_OFFLINE"), out var b) && b;
 
-    /// <summary>OBBEZO_CAMERA=denied: the user did not give the camera permission.</summary>
-    public bool CameraDenied => string.Equals(Get("OBBEZO_CAMERA"), "denied", StringComparison.OrdinalIgnoreCase);
-
     /// <summary>OBBEZO_BACKEND: the address of a back office already running; without it the stand-in backend starts here.</summary>
     public string Backend => Get("OBBEZO_BACKEND");
 

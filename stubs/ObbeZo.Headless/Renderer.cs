@@ -104,7 +104,7 @@ public sealed class Renderer
                 Number(radio, (radio.IsChecked ? "(•) " : "( ) ") + (radio.Content as string ?? radio.Value?.ToString()));
                 return;
             case Picker picker:
-                var options = picker.GetItemsAsArray().Select(o => picker.ItemDisplayBinding == null ? o?.ToString() : Display(picker, o));
+                var options = picker.GetItemsAsArray().Select(o => Display(picker, o));
                 Number(picker, $"picker {picker.Title}: {(picker.SelectedIndex >= 0 ? options.ElementAtOrDefault(picker.SelectedIndex) : "")}   (pick: {string.Join(" | ", options)})");
                 return;
             case DatePicker date:
@@ -205,8 +205,10 @@ public sealed class Renderer
         return view;
     }
 
-    private static string Display(Picker picker, object item)
+    public static string Display(Picker picker, object item)
     {
+        if (picker.ItemDisplayBinding == null)
+            return item?.ToString();
         var probe = new Label { BindingContext = item };
         probe.SetBinding(Label.TextProperty, picker.ItemDisplayBinding);
         return probe.Text;
