@@ -5,6 +5,11 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Styles;
 
 public partial class ObbeZoStyles : ResourceDictionary
 {
+    public ObbeZoStyles()
+    {
+        InitializeComponent();
+    }
+
     private sealed partial class bg
     {
         /// <summary>

@@ -66,7 +66,7 @@ public partial class ObbeZoNavigationButton : Border
         if ((bool)newValue)
             b.IconColor = null;
         else
-            b.IconColor = (Color)Application.Current.Resources["Pink500"];
+            b.IconColor = (Color)Application.Current.Resources["ObbeZoPink500"];
     }
 
     public Color IconColor { get { return (Color)GetValue(IconColorProperty); } set { SetValue(IconColorProperty, value); } }

@@ -70,8 +70,7 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers
                 // touching them.
                 foreach (var parent in parentValues)
                 {
-                    if (parent is IResourcesProvider provider
-                        && provider.IsResourcesCreated
+                    if (parent is VisualElement provider
                         && provider.Resources.TryGetValue(key, out var value))
                     {
                         return value;

@@ -63,7 +63,7 @@ public partial class StickyButtonsFooter : global::Microsoft.Maui.Controls.Conte
             // resources are not created are skipped rather than forced to build them.
             foreach (var parent in parentValues)
             {
-                if (parent is IResourcesProvider { IsResourcesCreated: true } provider
+                if (parent is VisualElement provider
                     && provider.Resources.TryGetValue(key, out var value))
                 {
                     return value;

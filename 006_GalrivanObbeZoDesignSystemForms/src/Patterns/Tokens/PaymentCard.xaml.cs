@@ -76,6 +76,9 @@ public partial class PaymentCard : ContentView
         set => SetValue(AnimationEndProperty, value);
     }
 
+    // TemplatedView.Children is obsolete as an error in MAUI 10; the template root is the first visual child.
+    private new IList<View> Children => ((IVisualTreeElement)this).GetVisualChildren().OfType<View>().ToList();
+
     public PaymentCard()
     {
         InitializeComponent();

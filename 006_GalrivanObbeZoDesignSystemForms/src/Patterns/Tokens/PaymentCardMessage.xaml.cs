@@ -5,6 +5,9 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Tokens;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class PaymentCardMessage : ContentView
 {
+    // TemplatedView.Children is obsolete as an error in MAUI 10; the template root is the first visual child.
+    private new IList<View> Children => ((IVisualTreeElement)this).GetVisualChildren().OfType<View>().ToList();
+
     public PaymentCardMessage()
     {
         InitializeComponent();
