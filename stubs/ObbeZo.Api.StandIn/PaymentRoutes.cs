@@ -1,0 +1,143 @@
+// Stands in for the transit back office: payment transactions (settled on the provider page, see Pages.cs),
+// the payments list and receipts.
+using System.Numerics;
+
+namespace ObbeZo.Api.StandIn;
+
+public static class PaymentRoutes
+{
+    public record TransactionRequest(string PaymentMethod, string Locale, int Amount, int InitialOvPasBalance, string BuyOvPasType, string Iban, int Csn);
+
+    public static void Map(RouteGroupBuilder api, BackOffice office)
+    {
+        api.MapPost("tokens/{xbot:guid}/transactions/settle-debt", (HttpRequest http, Guid xbot, TransactionRequest request) =>
+        {
+            var token = office.TokenByXbot(http.HttpContext.Account(), xbot);
+            CheckDebtSettleable(office, token);
+            return Results.Json(office.StartTransaction(http, new TransactionRecord
+            {
+                Reason = "SettleOpenDebt", Token = token, Amount = token.Debt, PaymentMethod = request.PaymentMethod
+            }));
+        });
+
+        api.MapGet("tokens/{xbot:guid}/transactions/settle-debt/allowed", (HttpContext context, Guid xbot) =>
+        {
+            try
+            {
+                CheckDebtSettleable(office, office.TokenByXbot(context.Account(), xbot));
+                return true;
+            }
+            catch (Refusal refusal) when (refusal.Status == 400)
+            {
+                return false;
+            }
+        });
+
+        api.MapPost("tokens/{xbot:guid}/transactions/recharge-balance", (HttpRequest http, Guid xbot, TransactionRequest request) =>
+        {
+            var token = office.TokenByXbot(http.HttpContext.Account(), xbot);
+            var settings = office.Seed.AppSettings;
+            if (token.MediumType != "OVPAS" || request.Amount < settings.OVpasMinTopUpBalanceAmountInCents || token.Balance + request.Amount > settings.OVpasMaxBalanceAmountInCents)
+            {
+                throw new Refusal(400, "InvalidAmount");
+            }
+
+            return Results.Json(office.StartTransaction(http, new TransactionRecord
+            {
+                Reason = "TopUp", Token = token, Amount = request.Amount, PaymentMethod = request.PaymentMethod
+            }));
+        });
+
+        api.MapPost("transactions/buy-ov-pas", (HttpRequest http, TransactionRequest request) =>
+        {
+            office.CheckRoomForCard(http.HttpContext.Account());
+            var settings = office.Seed.AppSettings;
+            var price = request.BuyOvPasType == "Physical" ? settings.PhysicalOvPasPriceInCents : settings.DigitalOvPasPriceInCents;
+            return Results.Json(office.StartTransaction(http, new TransactionRecord
+            {
+                Reason = "BuyOvPas", Amount = price + request.InitialOvPasBalance, PaymentMethod = request.PaymentMethod,
+                BuyOvPasType = request.BuyOvPasType, InitialOvPasBalance = request.InitialOvPasBalance
+            }));
+        });
+
+        api.MapPost("transactions/iban-validation", (HttpRequest http, TransactionRequest request) =>
+        {
+            var iban = (request.Iban ?? string.Empty).Replace(" ", string.Empty).ToUpperInvariant();
+            var account = http.HttpContext.Account();
+            if (iban.Length < 15 || !iban.All(char.IsLetterOrDigit)
+                || BigInteger.Parse(string.Concat((iban[4..] + iban[..4]).Select(c => char.IsDigit(c) ? c.ToString() : (c - 'A' + 10).ToString()))) % 97 != 1
+                || office.Seed.AppSettings.Other["ibanBindingAllowedBankIdentifiersList"].EnumerateArray().All(b => b.GetString() != iban[4..8]))
+            {
+                throw new Refusal(400, "UnsupportedIban");
+            }
+
+            if (account.Tokens.Any(t => t.Pan == iban))
+            {
+                throw new Refusal(400, "CardAlreadyAdded");
+            }
+
+            office.CheckRoomForCard(account);
+            return Results.Json(office.StartTransaction(http, new TransactionRecord
+            {
+                Reason = "BindTokenByIban", Amount = 1, PaymentMethod = "Ideal", Iban = iban
+            }));
+        });
+
+        api.MapGet("transactions/{orderId:guid}", (HttpContext context, Guid orderId, string transactionReason) =>
+        {
+            var transaction = office.Transactions.GetValueOrDefault(orderId);
+            if (transaction?.Account != context.Account() || (!string.IsNullOrEmpty(transactionReason) && transactionReason != transaction.Reason))
+            {
+                throw new Refusal(404, null);
+            }
+
+            return new
+            {
+                transaction.Status, transaction.Reason, OrderId = transaction.OrderId.ToString(), transaction.Amount, transaction.TransactionDate,
+                InvoiceId = transaction.Status == "Success" ? $"INV-{transaction.OrderId.ToString()[..8].ToUpperInvariant()}" : null,
+                transaction.PaymentMethod, PaymentMethodBrand = transaction.PaymentMethod == "CreditCard" ? "Visa" : "iDEAL",
+                Token = transaction.Token == null ? null : AccountRoutes.TokenSummary(transaction.Token),
+                InitialOvPasBalance = transaction.Reason == "BuyOvPas" ? transaction.InitialOvPasBalance : (int?)null, transaction.BuyOvPasType
+            };
+        });
+
+        api.MapGet("tokens/{xtat:guid}/payments", (HttpContext context, Guid xtat, int? offset) =>
+            office.Page(office.TokenByXtat(context.Account(), xtat).Payments.OrderByDescending(p => p.TransactionTimestamp)
+                .Select(p => new { p.Id, p.Type, p.Amount, p.PaymentMethod, p.TransactionTimestamp }), offset));
+
+        api.MapGet("tokens/{xbot:guid}/payments/{paymentId}/receipt", (HttpContext context, Guid xbot, string paymentId) =>
+        {
+            var token = office.TokenByXbot(context.Account(), xbot);
+            var payment = token.Payments.FirstOrDefault(p => p.Id == paymentId) ?? throw new Refusal(404, null);
+            return new
+            {
+                payment.Id, payment.Type, payment.Amount, payment.PaymentMethod, payment.TransactionTimestamp, Token = AccountRoutes.TokenSummary(token),
+                Trips = token.Trips.Where(t => payment.TripIds.Contains(t.Id)).Select(t => TripRoutes.CroTrip(office, token, t))
+            };
+        });
+    }
+
+    private static void CheckDebtSettleable(BackOffice office, Token token)
+    {
+        if (token.Debt == 0)
+        {
+            throw new Refusal(400, "NoDebtOnToken");
+        }
+
+        if (token.Trips.Any(t => t.Status is "CKIEXPECTED" or "CKOEXPECTED" || t.CheckInTimestamp > office.Now.AddMinutes(-30)))
+        {
+            throw new Refusal(400, "RecentTapsOnToken");
+        }
+
+        if (token.DebtPaymentTerm == null)
+        {
+            throw new Refusal(400, "NotAbleToDeterminePaymentTermForDebt");
+        }
+
+        if (token.DebtPaymentTerm < office.Now)
+        {
+            var term = token.DebtPaymentTerm.Value - token.Trips.Where(t => t.Unpaid).Min(t => t.CheckInTimestamp);
+            throw new Refusal(400, "DebtPaymentTermExpired", null, new() { ["PaymentTerm"] = term.ToString("c") });
+        }
+    }
+}
