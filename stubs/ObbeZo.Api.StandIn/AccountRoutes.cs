@@ -168,10 +168,10 @@ public static class AccountRoutes
             return Bound(office.Bind(context.Account(), card ?? throw new Refusal(404, null)));
         });
 
-        api.MapPost("passenger-account/payment-card", (HttpContext context, string serviceReferenceId, int? amountInCents) =>
+        api.MapPost("passenger-account/payment-card", (HttpContext context, string serviceReferenceId, string amountInCents) =>
         {
             var card = office.KnownCard(t => t.Srfid != null && t.Srfid == serviceReferenceId?.ToUpperInvariant());
-            if (card?.MediumType != "Emv" || card.LastTapAmount != amountInCents)
+            if (card?.MediumType != "Emv" || card.LastTapAmount.ToString() != amountInCents)
             {
                 throw new Refusal(404, "CardNotFound", null, new()
                 {
@@ -303,7 +303,7 @@ public static class AccountRoutes
         var data = office.TokenByXtat(context.Account(), xtat).PersonalData ?? throw new Refusal(404, null);
         if (changes(data) >= office.Rules.PersonalDataChangeLimit)
         {
-            throw new Refusal(400, "Change limit reached");
+            throw new Refusal(409, "Change limit reached");
         }
 
         change(data);

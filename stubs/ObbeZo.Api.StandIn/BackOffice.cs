@@ -20,6 +20,16 @@ public class BackOffice
 {
     public static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
 
+    /// <summary>Enum aliases the client may write instead of the EnumMember value.</summary>
+    private static readonly Dictionary<string, string> Aliases = new()
+    {
+        ["Bus"] = "BUS", ["Metro"] = "METRO", ["Train"] = "RAIL", ["Tram"] = "TRAM", ["Ferry"] = "WATER",
+        ["SettleDebt"] = "SettleOpenDebt", ["Payment"] = "SettleOpenDebt", ["RechargeBalance"] = "TopUp", ["Loading"] = "TopUp",
+        ["IbanBinding"] = "BindTokenByIban", ["OvpasPurchase"] = "BuyOvPas"
+    };
+
+    public static string Canonical(string value) => value != null && Aliases.TryGetValue(value, out var canonical) ? canonical : value;
+
     public Seed Seed { get; }
     public Rules Rules => Seed.Rules;
     public DateTimeOffset Now => DateTimeOffset.Now;
@@ -96,10 +106,10 @@ public class BackOffice
         : Rules.BoardingFare + Rules.FarePerKm * Math.Abs(StopOf(trip.CheckOut).Km - StopOf(trip.CheckIn).Km);
 
     /// <summary>One page of a list from an offset cursor; the next cursor follows the last item.</summary>
-    public object Page<T>(IEnumerable<T> items, int? offset)
+    public object Page<T>(IEnumerable<T> items, string offset)
     {
         var all = items.ToList();
-        var start = Math.Clamp(offset ?? 0, 0, all.Count);
+        var start = Math.Clamp(int.TryParse(offset, out var value) ? value : 0, 0, all.Count);
         var page = all.Skip(start).Take(Rules.PageSize).ToList();
         return new { Items = page, Offset = start + page.Count, EndOfListReached = start + page.Count >= all.Count };
     }
@@ -188,7 +198,7 @@ public class BackOffice
         account.Tokens.Where(t => excludedXtats?.Contains(t.Xtat) != true)
             .SelectMany(t => t.Trips.Select(trip => (Token: t, Trip: trip)))
             .Where(x => (from == null || x.Trip.CheckInTimestamp >= from) && (to == null || x.Trip.CheckInTimestamp <= to))
-            .Where(x => excludedTransports?.Contains(x.Trip.Transport) != true)
+            .Where(x => excludedTransports?.Select(Canonical).Contains(x.Trip.Transport) != true)
             .Where(x => !zeroExcluded || x.Trip.Fare != 0)
             .OrderByDescending(x => x.Trip.CheckInTimestamp)
             .ToList();

@@ -86,7 +86,7 @@ public static class PaymentRoutes
         api.MapGet("transactions/{orderId:guid}", (HttpContext context, Guid orderId, string transactionReason) =>
         {
             var transaction = office.Transactions.GetValueOrDefault(orderId);
-            if (transaction?.Account != context.Account() || (!string.IsNullOrEmpty(transactionReason) && transactionReason != transaction.Reason))
+            if (transaction?.Account != context.Account() || (!string.IsNullOrEmpty(transactionReason) && BackOffice.Canonical(transactionReason) != transaction.Reason))
             {
                 throw new Refusal(404, null);
             }
@@ -101,7 +101,7 @@ public static class PaymentRoutes
             };
         });
 
-        api.MapGet("tokens/{xtat:guid}/payments", (HttpContext context, Guid xtat, int? offset) =>
+        api.MapGet("tokens/{xtat:guid}/payments", (HttpContext context, Guid xtat, string offset) =>
             office.Page(office.TokenByXtat(context.Account(), xtat).Payments.OrderByDescending(p => p.TransactionTimestamp)
                 .Select(p => new { p.Id, p.Type, p.Amount, p.PaymentMethod, p.TransactionTimestamp }), offset));
 

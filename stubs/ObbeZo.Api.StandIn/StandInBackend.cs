@@ -9,7 +9,10 @@ public static class StandInBackend
     /// <summary>Where the provider and gateway pages send the browser back to the app.</summary>
     public const string AppLink = "obbezo://";
 
-    /// <summary>Starts a backend with fresh state from the seed on 127.0.0.1 (port 0: a free one) and returns its base URL, ending in '/'.</summary>
+    /// <summary>
+    /// Starts a backend with fresh state from the seed on 127.0.0.1 (port 0: a free one) and returns its base URL, ending in '/'.
+    /// The API (the app's Api:BaseUrl) is under {base URL}api/; the pages and notices are at the base URL.
+    /// </summary>
     public static async Task<string> StartAsync(int port = 0)
     {
         var builder = WebApplication.CreateSlimBuilder();
@@ -49,7 +52,7 @@ public static class StandInBackend
         });
 
         Pages.Map(app, office);
-        var api = app.MapGroup("").AddEndpointFilter(async (context, next) =>
+        var api = app.MapGroup("api").AddEndpointFilter(async (context, next) =>
         {
             var header = context.HttpContext.Request.Headers.Authorization.ToString();
             if (!header.StartsWith("Bearer ") || !office.SignedIn.TryGetValue(header[7..], out var account))
@@ -60,7 +63,7 @@ public static class StandInBackend
             context.HttpContext.Items[nameof(Account)] = account;
             return await next(context);
         });
-        app.MapGet("app-config/anonymous", () => new { AppSettings = new { office.Seed.AppSettings.MinimumSupportedAppVersion } });
+        app.MapGet("api/app-config/anonymous", () => new { AppSettings = new { office.Seed.AppSettings.MinimumSupportedAppVersion } });
         AccountRoutes.Map(api, office);
         TripRoutes.Map(api, office);
         PaymentRoutes.Map(api, office);

@@ -21,7 +21,7 @@ public static class TripRoutes
 
     public static void Map(RouteGroupBuilder api, BackOffice office)
     {
-        api.MapGet("tokens/{xtat:guid}/trips", (HttpContext context, Guid xtat, int? offset) =>
+        api.MapGet("tokens/{xtat:guid}/trips", (HttpContext context, Guid xtat, string offset) =>
         {
             var token = office.TokenByXtat(context.Account(), xtat);
             return office.Page(token.Trips.OrderByDescending(t => t.CheckInTimestamp).Select(t => CroTrip(office, token, t)), offset);
