@@ -185,7 +185,7 @@ public static class AccountRoutes
 
         // Personal account data, answered encrypted for the caller's key.
         api.MapGet("personal-account-data/{xtat:guid}", (HttpContext context, Guid xtat, string pemRsaPublicKey) =>
-            office.EncryptPersonalData(office.TokenByXtat(context.Account(), xtat).PersonalData ?? throw new Refusal(404, null), pemRsaPublicKey));
+            office.EncryptPersonalData(office.TokenByXtat(context.Account(), xtat), pemRsaPublicKey));
 
         api.MapPost("personal-account-data/{xtat:guid}", (HttpContext context, Guid xtat, PersonalDataRequest request) =>
         {

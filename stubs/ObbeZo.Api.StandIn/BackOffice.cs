@@ -306,8 +306,10 @@ public class BackOffice
         Seed.Accounts.SelectMany(a => a.Tokens).Concat(Seed.Cards).FirstOrDefault(match);
 
     /// <summary>The personal data encrypted for the caller's RSA key: an AES key under RSA-OAEP-SHA512, each field IV + AES-CBC.</summary>
-    public object EncryptPersonalData(PersonalData data, string publicKey)
+    public object EncryptPersonalData(Token token, string publicKey)
     {
+        var data = token.PersonalData ?? throw new Refusal(404, null);
+        var ageDiscount = token.Products.FirstOrDefault(p => p.StartsWith("AgeDiscount"));
         using var rsa = RSA.Create();
         rsa.ImportSubjectPublicKeyInfo(Convert.FromBase64String(publicKey), out _);
         using var aes = Aes.Create();
@@ -329,7 +331,8 @@ public class BackOffice
             data.IsTagged,
             IsNameChangeLimitReached = data.NameChanges >= limit,
             IsBirthDateChangeLimitReached = data.BirthdateChanges >= limit,
-            IsPhotoChangeLimitReached = data.PhotoChanges >= limit
+            IsPhotoChangeLimitReached = data.PhotoChanges >= limit,
+            AgeDiscountProfile = ageDiscount == null ? null : new { Name = Seed.Products[ageDiscount], ProfileId = ageDiscount }
         };
     }
 }
