@@ -1,90 +1,101 @@
-using System.Net;
-using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json;
+using Galrivan.ObbeZo.App.Client.Authentication;
+using Galrivan.ObbeZo.App.Client.Services;
+using Galrivan.ObbeZo.App.Implementation.Api;
+using Galrivan.ObbeZo.App.Implementation.Authentication;
+using Galrivan.ObbeZo.App.Implementation.Model;
+using Galrivan.ObbeZo.App.Implementation.Model.Options;
 using ObbeZo.Api.StandIn;
 using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Backend;
 
-/// <summary>The stand-in backend's rules, over HTTP as the app's clients call it; each test gets fresh seeded state.</summary>
+/// <summary>
+/// The app's API clients against the stand-in back office on a free loopback port; each test gets fresh seeded state
+/// and the seeded rider's account.
+/// </summary>
 public class StandInBackendTests
 {
-    private const string BankXtat = "a0000000-0000-0000-0000-000000000001";
-    private const string BankXbot = "b0000000-0000-0000-0000-000000000001";
-    private const string OvPasXbot = "b0000000-0000-0000-0000-000000000002";
+    private static readonly Guid BankXtat = Guid.Parse("a0000000-0000-0000-0000-000000000001");
+    private static readonly Guid BankXbot = Guid.Parse("b0000000-0000-0000-0000-000000000001");
+    private static readonly Guid OvPasXtat = Guid.Parse("a0000000-0000-0000-0000-000000000002");
+    private static readonly Guid OvPasXbot = Guid.Parse("b0000000-0000-0000-0000-000000000002");
 
-    private static async Task<HttpClient> SignedInAsync()
+    private static async Task<ObbeZoApiConfiguration> SignedInAsync()
     {
-        var client = new HttpClient { BaseAddress = new Uri(await StandInBackend.StartAsync()) };
-        var answer = await client.PostAsJsonAsync("signin", new { Email = "rider@example.com" });
+        var baseUrl = await StandInBackend.StartAsync();
+        var answer = await new HttpClient().PostAsJsonAsync(baseUrl + "signin", new { Email = "rider@example.com" });
         var token = (await answer.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("accessToken").GetString();
-        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-        return client;
+        return new ObbeZoApiConfiguration
+        {
+            AuthenticationService = new SignedIn(token),
+            VersionTrackingService = new Installed(),
+            ApiOptions = new ApiOptions { BaseUrl = new Uri(baseUrl + "api/"), WebBaseUrl = new Uri(baseUrl) }
+        };
     }
-
-    private static async Task<JsonElement> JsonAsync(HttpResponseMessage answer) => await answer.Content.ReadFromJsonAsync<JsonElement>();
 
     [Fact]
     public async Task TripHistoryPagesByOffsetUntilTheEnd()
     {
-        using var client = await SignedInAsync();
+        var trips = new TripsClient(await SignedInAsync(), new HttpClient());
         var ids = new List<long>();
         int? offset = null;
-        JsonElement page;
+        GenericPaginatedListOfCroTrip page;
         do
         {
-            page = await client.GetFromJsonAsync<JsonElement>($"api/tokens/{BankXtat}/trips?offset={offset}");
-            ids.AddRange(page.GetProperty("items").EnumerateArray().Select(i => i.GetProperty("trip").GetProperty("id").GetInt64()));
-            offset = page.GetProperty("offset").GetInt32();
+            page = await trips.GetTripHistoryForTokenAsync(BankXtat, offset);
+            ids.AddRange(page.Items.Select(i => i.Trip.Id));
+            offset = page.Offset;
         }
-        while (!page.GetProperty("endOfListReached").GetBoolean());
+        while (!page.EndOfListReached);
 
         Assert.Equal(13, ids.Distinct().Count());
         Assert.Equal(1001, ids[0]);
     }
 
     [Theory]
-    [InlineData("pay", 2250)]
-    [InlineData("cancel", 1250)]
-    public async Task TopUpRaisesTheBalanceOnlyWhenPaid(string action, int balance)
+    [InlineData("pay", TransactionStatus.Success, 2250)]
+    [InlineData("cancel", TransactionStatus.Canceled, 1250)]
+    public async Task TopUpRaisesTheBalanceOnlyWhenPaid(string action, TransactionStatus status, int balance)
     {
-        using var client = await SignedInAsync();
-        var answer = await client.PostAsJsonAsync($"api/tokens/{OvPasXbot}/transactions/recharge-balance", new { PaymentMethod = "Ideal", Amount = 1000 });
-        var providerPage = (await JsonAsync(answer)).GetString();
+        var configuration = await SignedInAsync();
+        var transactions = new TransactionsClient(configuration, new HttpClient());
+        var providerPage = await transactions.StartRechargeBalanceTransactionAsync(OvPasXbot,
+            new RechargeBalanceTransaction { PaymentMethod = TransactionPaymentMethod.Ideal, Amount = 1000 });
 
-        using var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
-        var back = await browser.GetAsync($"{providerPage}/{action}");
+        var back = await new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }).GetAsync($"{providerPage}/{action}");
 
         Assert.StartsWith("obbezo://payment?orderId=", back.Headers.Location.OriginalString);
-        var tokens = await client.GetFromJsonAsync<JsonElement>("api/transit-accounts");
-        Assert.Equal(balance, tokens.EnumerateArray().Single(t => t.GetProperty("xbot").GetString() == OvPasXbot).GetProperty("balance").GetInt32());
+        var details = await transactions.GetTransactionAsync(Guid.Parse(providerPage.Segments[^1]), TransactionReason.TopUp);
+        Assert.Equal(status, details.Status);
+        var tokens = await new TransitAccountsClient(configuration, new HttpClient()).RetrieveTransitAccountsAsync();
+        Assert.Equal(balance, tokens.Single(t => t.Xbot == OvPasXbot).Balance);
     }
 
     [Fact]
     public async Task CorrectionFillsTheStopAndReprices()
     {
-        using var client = await SignedInAsync();
+        var configuration = await SignedInAsync();
 
-        var answer = await client.PutAsync($"api/tokens/{BankXbot}/trips/1001/correction?stopPrivateCode=RET-04", null);
+        var result = await new TripCorrectionClient(configuration, new HttpClient()).PutTripCorrectionAsync(BankXbot, 1001, "RET-04");
 
-        Assert.Equal(2, (await JsonAsync(answer)).GetProperty("numberOfRemainingAttempts").GetInt32());
-        var trip = await client.GetFromJsonAsync<JsonElement>($"api/tokens/{BankXbot}/trips/1001");
-        Assert.Equal("Zuidplein", trip.GetProperty("trip").GetProperty("checkOutLocation").GetString());
-        Assert.Equal(108 + 19 * 7, trip.GetProperty("trip").GetProperty("fare").GetInt32());
-        Assert.Equal("CKOMISSING", trip.GetProperty("correctedFrom").GetProperty("status").GetString());
+        Assert.Equal(2, result.NumberOfRemainingAttempts);
+        var trip = await new TripsClient(configuration, new HttpClient()).GetTripDetailsAsync(BankXbot, "1001");
+        Assert.Equal("Zuidplein", trip.Trip.CheckOutLocation);
+        Assert.Equal(108 + 19 * 7, trip.Trip.Fare);
+        Assert.Equal(TripStatus.CKOMISSING, trip.CorrectedFrom.Status);
     }
 
     [Fact]
     public async Task CorrectionRefusesStopsOffTheLineUntilTheLimit()
     {
-        using var client = await SignedInAsync();
+        var correction = new TripCorrectionClient(await SignedInAsync(), new HttpClient());
         var details = new List<string>();
         foreach (var stop in new[] { "NS-02", "HTM-03", "NS-03", "RET-04" })
         {
-            var answer = await client.PutAsync($"api/tokens/{BankXbot}/trips/1001/correction?stopPrivateCode={stop}", null);
-            Assert.Equal(HttpStatusCode.BadRequest, answer.StatusCode);
-            details.Add((await JsonAsync(answer)).GetProperty("detail").GetString());
+            var refusal = await Assert.ThrowsAsync<ApiException<ValidationProblemDetails>>(() => correction.PutTripCorrectionAsync(BankXbot, 1001, stop));
+            details.Add(refusal.Result.Detail);
         }
 
         Assert.Equal(["InCorrectStopPrivateCode", "InCorrectStopPrivateCode", "InCorrectStopPrivateCode", "TripCorrectionLimitExceeded"], details);
@@ -93,18 +104,43 @@ public class StandInBackendTests
     [Fact]
     public async Task ExportLeavesOutExcludedCardsTransportsAndZeroFares()
     {
-        using var client = await SignedInAsync();
-        var request = new
+        var export = new TripExportClient(await SignedInAsync(), new HttpClient());
+        var (from, to) = (DateTimeOffset.Now.AddDays(-7), DateTimeOffset.Now);
+
+        var trips = await export.RetrieveTripsForExport2Async(new TripExportRequest2
         {
-            From = DateTimeOffset.Now.AddDays(-7), To = DateTimeOffset.Now, HasZeroAmountTripsExcluded = true,
-            ExcludedXtats = new[] { "a0000000-0000-0000-0000-000000000002" }, ExcludedTransportOptions = new[] { "RAIL" }
-        };
+            From = from, To = to, HasZeroAmountTripsExcluded = true, ExcludedXtats = [OvPasXtat], ExcludedTransportOptions = [TransportTypeEnum.RAIL]
+        });
+        var pdf = await export.GenerateAndDownloadTripExportPdfAsync(new TripExportPdfRequest2
+        {
+            From = from, To = to, HasZeroAmountTripsExcluded = true, ExcludedXtats = [OvPasXtat], ExcludedTripIds = [1001], Notes = "Project X"
+        });
 
-        var trips = await JsonAsync(await client.PostAsJsonAsync("api/trip-export", request));
-        var pdf = await client.PostAsJsonAsync("api/trip-export/pdf/download", request);
+        Assert.Equal([1001, 1003, 1002], trips.Select(t => t.Trip.Id));
+        var bytes = new byte[4];
+        pdf.Stream.ReadExactly(bytes);
+        Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(bytes));
+    }
 
-        Assert.Equal([1001, 1003, 1002], trips.EnumerateArray().Select(t => t.GetProperty("trip").GetProperty("id").GetInt64()));
-        Assert.Equal("application/pdf", pdf.Content.Headers.ContentType.MediaType);
-        Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(await pdf.Content.ReadAsByteArrayAsync())[..4]);
+    private sealed class SignedIn(string token) : IAuthenticationService
+    {
+        public event EventHandler UserSignedInInteractively { add { } remove { } }
+        public event EventHandler UserSignedInSilently { add { } remove { } }
+        public event EventHandler<UserSignedOutEventArgs> UserSignedOut { add { } remove { } }
+
+        public bool IsSignedIn => true;
+
+        public Task<SignInResult> SignUpAsync() => SignInAsync();
+
+        public Task<SignInResult> SignInAsync() => Task.FromResult(new SignInResult(token));
+
+        public Task SignOutAsync(bool stayOnPage = false) => Task.CompletedTask;
+    }
+
+    private sealed class Installed : IVersionTrackingService
+    {
+        public string CurrentVersion => "1.0.0";
+
+        public string CurrentVersionWithoutAppendix => "1.0.0";
     }
 }
