@@ -3,7 +3,6 @@ using System.Globalization;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.App.Shared.Extensions;
-using Galrivan.Environment.App.Content;
 using Microsoft.Maui.Graphics.Platform;
 using Microsoft.Maui.Controls.Xaml;
 using Galrivan.ObbeZo.App.Implementation.Api;

@@ -4,7 +4,6 @@ using SkiaSharp.Extended.UI.Controls;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Base;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken

@@ -1,11 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Xaml;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Forms.Pages.Token;
-using Galrivan.ObbeZo.App.Implementation.Providers.Navigation;
-using Galrivan.ObbeZo.App.Implementation.Services.Providers.Navigation;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
-using Galrivan.ObbeZo.App.Shared.Controls.Buttons;
 using Galrivan.ObbeZo.App.Shared.Extensions;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;

@@ -7,7 +7,7 @@ using Galrivan.ObbeZo.App.Implementation.Model.DesignSystem;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.DesignSystem.Forms.Controls;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;
-using static Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers.ButtonsFooter;
+using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers.ButtonsFooter;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
 

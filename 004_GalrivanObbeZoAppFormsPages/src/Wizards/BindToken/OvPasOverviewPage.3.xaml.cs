@@ -7,32 +7,15 @@ using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Model.Currency;
-using Galrivan.ObbeZo.App.Implementation.Model.User;
 using System.Diagnostics.CodeAnalysis;
 using SkiaSharp.Extended.UI.Controls;
 using InputKit.Shared.Controls;
 using System.Windows.Input;
-using Galrivan.ObbeZo.App.Implementation.Constants.Pages;
-using Galrivan.ObbeZo.App.Forms.Controls.Content;
-using TwoLinesContent = Galrivan.ObbeZo.App.Forms.Controls.Content.TwoLinesIconContent;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Home;
-using Galrivan.ObbeZo.App.Forms.Controls.Common;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Errors;
-using Galrivan.ObbeZo.App.Forms.Pages.Errors;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.BasePages;
-using Galrivan.ObbeZo.App.Forms.Pages.BasePages.Templates.List;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.ProfilePages.Nationalities;
-using Galrivan.ObbeZo.App.Forms.Controls.Views.Navigation;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.ProfilePages.Languages;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.ProfilePages.Countries;
 using Microsoft.Maui.Controls.Shapes;
-using Galrivan.ObbeZo.DesignSystem.Forms.Constants;
-using Galrivan.ObbeZo.DesignSystem.Forms.ConstantsPro;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [ExcludeFromCodeCoverage]
     public partial class OvPasOverviewPage
         : BaseModalPage
     {

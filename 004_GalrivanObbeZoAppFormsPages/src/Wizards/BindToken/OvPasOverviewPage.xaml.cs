@@ -8,7 +8,6 @@ using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Model.Currency;
 using Galrivan.ObbeZo.App.Implementation.Model.Options;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
-using Galrivan.ObbeZo.App.Shared.ConfigurationOptions.LegalDoc;
 using Galrivan.ObbeZo.App.Shared.Extensions;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;

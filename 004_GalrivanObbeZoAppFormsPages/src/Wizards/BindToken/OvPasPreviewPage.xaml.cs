@@ -1,5 +1,3 @@
-using Galrivan.Environment.App.Shared.Logging;
-using Galrivan.Environment.App.Shared.Providers;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
 

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Client.Services;
-using Galrivan.ObbeZo.App.Client.Services.Device;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.Model.Currency;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;

@@ -1,6 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Forms.Pages.Wizards.AddCard;
 using Galrivan.ObbeZo.App.Implementation;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;

@@ -5,7 +5,6 @@ using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Common;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Common;
-using IRequirePaymentCardRefresh = Galrivan.ObbeZo.App.Implementation.ViewModels.IRequirePaymentCardRefresh;
 
 #nullable disable
 

@@ -2,10 +2,7 @@ using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Xaml;
 using Galrivan.ObbeZo.App.Content;
-using Galrivan.ObbeZo.App.Forms.Context;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Implementation.Context;
-using Galrivan.ObbeZo.App.Implementation.Filter;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;
 

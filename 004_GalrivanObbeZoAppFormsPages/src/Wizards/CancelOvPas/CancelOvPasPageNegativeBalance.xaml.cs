@@ -1,4 +1,3 @@
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Common;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.CancelOvPas;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Shared.Extensions;

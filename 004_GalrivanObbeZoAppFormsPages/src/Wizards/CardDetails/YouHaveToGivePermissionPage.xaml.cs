@@ -3,12 +3,23 @@ using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.CardDetails;
 using Galrivan.ObbeZo.App.Shared.Extensions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.ApplicationModel;
+using System.Windows.Input;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.CardDetails;
 
 public partial class YouHaveToGivePermissionPage : BaseModalPage
 {
     private readonly YouHaveToGivePermissionPageViewModel? _viewModel;
+
+    public YouHaveToGivePermissionPage(ICommand navigateToDalvanorCommand)
+    {
+        InitializeComponent();
+        _viewModel = Startup.ServiceProvider.GetService<YouHaveToGivePermissionPageViewModel>();
+        _viewModel.NavigateToDalvanorCommand = navigateToDalvanorCommand;
+        _viewModel.ClosePageCommand = new Command(async () => await Navigation.PopModalSafeAsync());
+        _viewModel.NavigateToSettingsCommand = new Command(AppInfo.ShowSettingsUI);
+        BindingContext = _viewModel;
+    }
 
     protected override void OnAppearing()
     {

@@ -8,7 +8,6 @@ using Microsoft.Maui.Controls;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Correction;
-using Galrivan.ObbeZo.App.Services.Helpers;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.Correction;
 

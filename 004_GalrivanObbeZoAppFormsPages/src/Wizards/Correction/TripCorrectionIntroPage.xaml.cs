@@ -1,7 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
-using Galrivan.ObbeZo.App.Client.Abstractions.Pages.Wizards.Correction;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Correction;

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.Extensions.DependencyInjection;
-using Galrivan.Environment.App.Shared.Constants;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Common;

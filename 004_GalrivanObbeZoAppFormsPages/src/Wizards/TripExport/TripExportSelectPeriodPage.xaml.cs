@@ -1,19 +1,47 @@
 using System.Collections.Generic;
+using CommunityToolkit.Mvvm.Input;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
+using Galrivan.ObbeZo.App.Implementation.Model;
+using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.TripExport;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Forms;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Messages;
-using Galrivan.ObbeZo.DesignSystem.Forms.Implementation;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport;
 
 public partial class TripExportSelectPeriodPage : BaseModalPage
 {
+    private readonly TripExportSelectPeriodPageViewModel _viewModel;
+
+    public TripExportSelectPeriodPage()
+    {
+        InitializeComponent();
+
+        _viewModel = Startup.ServiceProvider.GetService<TripExportSelectPeriodPageViewModel>();
+        _viewModel.Initialize();
+        _viewModel.ContinueButtonCommand = new AsyncRelayCommand(_viewModel.LoadTripsForExportAsync);
+        _viewModel.NavigateToSelectTripsPageCommand = new Command(() => MainThread.BeginInvokeOnMainThread(async () =>
+            await Navigation.PushAsync(new TripExportSelectTripsPage(_viewModel.SelectedFromDate, _viewModel.SelectedToDate, CreateTripSelection()))));
+        _viewModel.NavigateToNoTripsPageCommand = new Command(() => MainThread.BeginInvokeOnMainThread(async () =>
+            await Navigation.PushAsync(new TripExportNoTripsPage(_viewModel.SelectedFromDate, _viewModel.SelectedToDate, CreateTripSelection()))));
+
+        BindingContext = _viewModel;
+    }
+
+    private TripSelectionDto CreateTripSelection() => new()
+    {
+        Tokens = _viewModel.PaymentCards,
+        TransportOptions = _viewModel.TransportOptions,
+        Trips = _viewModel.TripsForExport,
+        HasZeroAmountTripsExcluded = _viewModel.HasZeroAmountTripsExcluded
+    };
+
     /// <summary>
     /// Builds the page in code. Bindings resolve by property name against the binding context, so
     /// renaming a view-model property breaks them silently.
@@ -142,7 +170,7 @@ public partial class TripExportSelectPeriodPage : BaseModalPage
         cardsLayout.Children.Add(cardsLabel);
         var paymentCardsLayout = new StackLayout { Spacing = 12 };
         paymentCardsLayout.SetBinding(BindableLayout.ItemsSourceProperty, "PaymentCards");
-        BindableLayout.SetItemTemplate(paymentCardsLayout, new DataTemplate(LoadPaymentCardTemplate));
+        BindableLayout.SetItemTemplate(paymentCardsLayout, new DataTemplate(new TokenItemTemplate().LoadDataTemplate));
         cardsLayout.Children.Add(paymentCardsLayout);
         MainContent.Add(cardsLayout);
 
@@ -157,7 +185,7 @@ public partial class TripExportSelectPeriodPage : BaseModalPage
         transportOptionsLayout.Children.Add(transportOptionsLabel);
         var transportOptionItemsLayout = new StackLayout { Spacing = 12 };
         transportOptionItemsLayout.SetBinding(BindableLayout.ItemsSourceProperty, "TransportOptions");
-        BindableLayout.SetItemTemplate(transportOptionItemsLayout, new DataTemplate(LoadTransportOptionTemplate));
+        BindableLayout.SetItemTemplate(transportOptionItemsLayout, new DataTemplate(new TransportTypeTemplate().LoadDataTemplate));
         transportOptionsLayout.Children.Add(transportOptionItemsLayout);
         MainContent.Add(transportOptionsLayout);
 

@@ -2,8 +2,6 @@ using Galrivan.ObbeZo.App.Forms.Controls;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.TripExport;
-using Galrivan.ObbeZo.App.Shared.Pages.Wizards.Charge.ChargeValueSelect;
-using Galrivan.ObbeZo.App.Shared.Pages.Wizards.TripExport;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport;
 

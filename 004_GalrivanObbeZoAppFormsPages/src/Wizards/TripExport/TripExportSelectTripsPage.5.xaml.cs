@@ -11,6 +11,8 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport
     {
         private sealed partial class TokenItemTemplate
         {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var grid = new Grid

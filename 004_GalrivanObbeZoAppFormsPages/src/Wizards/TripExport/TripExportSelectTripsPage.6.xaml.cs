@@ -9,6 +9,8 @@ public partial class TripExportSelectTripsPage
 {
     private sealed partial class TripGroupTemplate
     {
+        internal object[] parentValues;
+
         internal object LoadDataTemplate()
         {
             var groupLabel = new Label

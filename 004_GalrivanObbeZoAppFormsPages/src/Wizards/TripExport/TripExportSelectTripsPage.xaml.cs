@@ -18,7 +18,7 @@ public partial class TripExportSelectTripsPage : BaseContentPage
     private readonly TripSelectionDto _tripSelection;
 
     public static readonly BindableProperty ViewModelProperty = BindableProperty.Create(
-        nameof(SelectFavouritesPageViewModel),
+        nameof(ViewModel),
         typeof(TripExportSelectTripsPageViewModel),
         typeof(TripExportSelectTripsPage),
         default(TripExportSelectTripsPageViewModel));

@@ -16,7 +16,6 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.WhatsNew
     ///Whats New Page
     ///</summary>
     [XamlCompilation (XamlCompilationOptions.Compile)]
-    [ExcludeFromCodeCoverage]
     public partial class WhatsNewPage : BaseContentPage
     {
         /// <summary>

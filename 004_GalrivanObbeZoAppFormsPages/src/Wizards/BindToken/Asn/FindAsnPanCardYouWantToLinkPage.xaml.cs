@@ -1,8 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Content;
-using Galrivan.ObbeZo.App.Forms.Api.Model.Wizards;
-using Galrivan.ObbeZo.App.Implementation.Analytics;
-using Galrivan.ObbeZo.App.Implementation.Interfaces.Pages.Wizards;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Asn;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 

@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Content;
-using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Shared;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Bunq;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;

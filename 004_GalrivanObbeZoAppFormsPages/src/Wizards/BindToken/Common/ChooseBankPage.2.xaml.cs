@@ -1,5 +1,3 @@
-using Galrivan.ObbeZo.App.Forms.Resources;
-using Galrivan.ObbeZo.App.Implementation.Interfaces;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Common;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 

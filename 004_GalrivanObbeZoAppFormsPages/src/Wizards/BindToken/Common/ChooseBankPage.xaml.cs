@@ -8,9 +8,7 @@ using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Comm
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
-using Galrivan.ObbeZo.App.Implementation.Service;
 using Galrivan.ObbeZo.App.Forms;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.PaymentCard;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Common;
 

@@ -68,6 +68,7 @@ public partial class HaveYouTraveledWithPaymentCardPage :
                 // ApplePay is handled as a digital wallet card and goes to the wallet guide
                 // instead of a bank card search page.
                 case Banks.ApplePay:
+                case Banks.Other:
                     await Navigation.PushAsync(new TravelWithDigitalPaymentCardFirstPage()).ConfigureAwait(false);
                     break;
                 default:

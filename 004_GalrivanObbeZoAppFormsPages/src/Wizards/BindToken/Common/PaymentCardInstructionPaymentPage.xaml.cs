@@ -2,7 +2,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Xaml;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.ViewModelStates;
 using Galrivan.ObbeZo.App.Shared.Extensions;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Common;

@@ -6,7 +6,6 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Jalrevik
     using Microsoft.Maui.Controls;
     using Microsoft.Maui.Controls.Xaml;
     using Galrivan.ObbeZo.App.Content;
-    using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Jalrevik.Mobile;
     using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Jalrevik;
     using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 

@@ -1,7 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
-using Galrivan.ObbeZo.App.Client.Interfaces;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Milaria;

@@ -1,6 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Content;
-using Galrivan.ObbeZo.App.Forms.Interfaces;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Rabobank;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 

@@ -1,9 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Content;
-using Galrivan.ObbeZo.App.Implementation.Utils;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Sns;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
-using Galrivan.ObbeZo.DesignSystem.Forms.Resources;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Sns;
 

@@ -1,0 +1,18 @@
+using Microsoft.Extensions.DependencyInjection;
+using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
+using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.CardDetails;
+using Galrivan.ObbeZo.App.Shared.Extensions;
+
+namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.CardDetails;
+
+public partial class EditAccountDataBirthDatePage : BaseModalPage, IRequirePaymentCardRefresh
+{
+    public EditAccountDataBirthDatePage()
+    {
+        InitializeComponent();
+        var viewModel = Startup.ServiceProvider.GetService<EditAccountDataBirthDatePageViewModel>();
+        viewModel.CloseModalCommand = new Command(async () => await Navigation.PopModalSafeAsync());
+        viewModel.NavigateBackCommand = viewModel.CloseModalCommand;
+        BindingContext = viewModel;
+    }
+}
