@@ -49,7 +49,7 @@ public class PersonalAccountData : IPersonalAccountData
             },
             Birthdate = new BirthdateRecordDto
             {
-                Birthdate = personalAccountDataUserInput.BirthDate!.Value
+                Birthdate = personalAccountDataUserInput.BirthDate
             },
             Photo = new PhotoRecordDto
             {

@@ -32,7 +32,7 @@ public class DocumentUpdateService : IDocumentUpdateService {
         ICollection<HighlightResponseData> highlights = documentUpdate?.Highlights;
         List<HighlightResponseData> localizedHighlights = highlights?.ToList();
         IList<string> item = ToLocalizedHighlight(localizedHighlights, appLanguage);
-        string documentType = documentUpdate?.DocumentType;
+        DocumentUpdateType documentType = documentUpdate.DocumentType;
         return new DocumentUpdate(key, version, item, documentType);
     }
 

@@ -1,4 +1,5 @@
 using Galrivan.ObbeZo.App.Implementation.Api;
+using Galrivan.ObbeZo.App.Implementation.Model;
 
 namespace Galrivan.ObbeZo.App.Implementation.Services;
 
@@ -6,4 +7,5 @@ public interface IPaymentRedirectService
 {
     Task HandlePaymentByIdAsync(Guid transactionId, string paymentReason);
     void RedirectToPageByTransaction(Guid transactionId, TransactionDetails transaction);
+    event EventHandler<RedirectEventArgs> Redirect;
 }

@@ -7,7 +7,6 @@ using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Extensions;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Model.UserAppConfig;
-using IEnumerableExtensions = Galrivan.ObbeZo.App.Implementation.Extensions.IEnumerableExtensions;
 
 namespace Galrivan.ObbeZo.App.Implementation.Services;
 

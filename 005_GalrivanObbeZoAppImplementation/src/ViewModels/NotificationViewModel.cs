@@ -6,7 +6,6 @@ using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
 using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Exceptions.Notifications;
-using Galrivan.ObbeZo.App.Implementation.Extension;
 using Galrivan.ObbeZo.App.Implementation.Model.Currency;
 using Galrivan.ObbeZo.App.Implementation.Model.Notifications;
 using Galrivan.ObbeZo.App.Implementation.Services;
@@ -118,8 +117,7 @@ public class NotificationViewModel
 
         // Fare is in cents; cents are shown only when the fraction is non-zero.
         var fare = (string)Money.FromCents(trip.Fare)
-            .Format(new MoneyFormatOptions(CentFormat.IncludeCentsOnNonZeroFractional, includeNegative: false,
-                isPositive: true));
+            .Format(new MoneyFormatOptions(CentFormat.IncludeCentsOnNonZeroFractional));
         if (string.IsNullOrWhiteSpace(trip.TokenName))
         {
             notificationText = string.Format(CultureInfo.CurrentCulture,
@@ -169,8 +167,7 @@ public class NotificationViewModel
                 badDebt.TokenName);
         // Open debt is shown as a positive amount even if the server sends it negative.
         var openDebt = Money.FromCents(badDebt.OpenDebt)
-            .Format(new MoneyFormatOptions(CentFormat.IncludeCentsOnNonZeroFractional, includeNegative: false,
-                isPositive: true));
+            .Format(new MoneyFormatOptions(CentFormat.IncludeCentsOnNonZeroFractional));
         var body = string.Format(CultureInfo.CurrentCulture,
             Content.AppResources.Notifications_TokenOnDenyListForBadDebtBody, openDebt);
 

@@ -54,7 +54,7 @@ public class DocumentUpdatesResponseData
 
     public ICollection<HighlightResponseData> Highlights { get; set; }
 
-    public string DocumentType { get; set; }
+    public DocumentUpdateType DocumentType { get; set; }
 }
 
 public class WhatIsNewResponseData

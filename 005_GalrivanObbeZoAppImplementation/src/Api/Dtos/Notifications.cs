@@ -3,6 +3,8 @@ namespace Galrivan.ObbeZo.App.Implementation.Api;
 public class NotificationTokenSetting
 {
     public Guid Xbot { get; set; }
+
+    public bool Enabled { get; set; }
 }
 
 public class NotificationTypePreference

@@ -65,6 +65,18 @@ public class IdealIssuer
 
 public class PaymentSummary
 {
+    public string Id { get; set; }
+
+    public Guid Xbot { get; set; }
+
+    public PaymentType PaymentType { get; set; }
+
+    public string Description { get; set; }
+
+    public int Amount { get; set; }
+
+    public string ServiceReferenceId { get; set; }
+
     public DateTimeOffset? TransactionTimestamp { get; set; }
 }
 
@@ -79,4 +91,15 @@ public class GenericPaginatedListOfPaymentSummary
 
 public class ReceiptPersonalized
 {
+    public TokenSummary Token { get; set; }
+
+    public ICollection<PaymentSummary> Payments { get; set; }
+
+    public ICollection<CroTrip> Trips { get; set; }
+
+    public int TotalPaid { get; set; }
+
+    public int TotalTravelCosts { get; set; }
+
+    public int GrandTotal { get; set; }
 }

@@ -64,6 +64,9 @@ public class GetPhotoRequest
 
 public class GetPhotoResponse
 {
+    public string Photo { get; set; }
+
+    public string Hash { get; set; }
 }
 
 public class GetTokenResponse

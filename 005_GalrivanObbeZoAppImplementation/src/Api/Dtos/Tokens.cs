@@ -109,6 +109,9 @@ public class Product
 
 public class AddressDetails
 {
+    public string Street { get; set; }
+
+    public string City { get; set; }
 }
 
 public class GoogleOvPasRequest
@@ -146,7 +149,7 @@ public class TravelerAddress
 
 public class TravelerName
 {
-    public string Initials { get; set; }
+    public ICollection<string> Initials { get; set; }
 
     public string Prefix { get; set; }
 

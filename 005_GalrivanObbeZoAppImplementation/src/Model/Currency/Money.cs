@@ -30,7 +30,7 @@ public readonly record struct Money
     /// </summary>
     public static Money FromEuro(decimal amountInEuros) => new((long)Math.Round(amountInEuros * CentsPerEuro, MidpointRounding.AwayFromZero));
 
-    public FormattedMoney Format(CentFormat centFormat) => Format(new MoneyFormatOptions(centFormat));
+    public FormattedMoney Format(CentFormat centFormat = CentFormat.IncludeCentsOnNonZeroFractional) => Format(new MoneyFormatOptions(centFormat));
 
     public FormattedMoney Format(MoneyFormatOptions options) => MoneyFormatter.Format(AmountInEuros, options);
 

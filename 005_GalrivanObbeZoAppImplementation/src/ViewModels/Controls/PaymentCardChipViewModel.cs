@@ -490,7 +490,7 @@ public class PaymentCardChipViewModel : BaseViewModel
         // On Android, after forwarding the tap, the full label is announced so the new state is
         // spoken. The label is read after TapCommand runs, so it reflects any active-card change
         // that command made synchronously.
-        InternalTapCommand = new Command(delegate
+        InternalTapCommand = new Command(() =>
         {
             TapCommand?.Execute(null);
             if (DeviceInfo.Platform == DevicePlatform.Android)

@@ -254,7 +254,7 @@ public class PaymentCardMessageViewModel : BaseViewModel
         // The view model subscribes to its own PropertyChanged event so that the trip-derived
         // properties are re-raised when HighlightedTrip changes.
         base.PropertyChanged += new PropertyChangedEventHandler(OnPropertyChanged);
-        InternalBalanceToLowCommand = new Command(delegate
+        InternalBalanceToLowCommand = new Command(() =>
         {
             if (CanExecuteCommand)
             {

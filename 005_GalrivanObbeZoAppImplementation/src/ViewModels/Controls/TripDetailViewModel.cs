@@ -6,7 +6,6 @@ using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Extensions;
 using Galrivan.ObbeZo.App.Implementation.Helpers;
 using Galrivan.ObbeZo.App.Implementation.Services;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Base;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 

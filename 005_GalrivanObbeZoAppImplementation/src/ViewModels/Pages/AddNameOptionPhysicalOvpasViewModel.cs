@@ -1,10 +1,7 @@
 using System.Windows.Input;
 using System.Text.RegularExpressions;
-using Galrivan.ObbeZo.App.Client.Api;
 using Galrivan.ObbeZo.App.Content;
-using Galrivan.ObbeZo.App.Implementation.Models;
 using Galrivan.ObbeZo.App.Implementation.Services;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Popup;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 

@@ -391,7 +391,7 @@ public class PaymentsPageViewModel : BasePageViewModel
 
     private string GetDateTimeLabel(PaymentSummary paymentSummary)
     {
-        return _timeService.GetDateTimeLabel(paymentSummary.TransactionTimestamp, LangExt.DateFormat, useAbbrevations: true);
+        return _timeService.GetDateTimeLabel(paymentSummary.TransactionTimestamp, LangExt.DateFormat, true);
     }
 
     private static PaymentSummaryViewModel Map(PaymentSummary paymentSummary)

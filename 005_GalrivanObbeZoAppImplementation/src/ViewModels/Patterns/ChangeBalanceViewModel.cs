@@ -19,10 +19,10 @@ public class ChangeBalanceViewModel : BaseViewModel
     private const int MaxInputLength = 10;
     private readonly ChangeBalanceMode _mode;
 
-    private Money MaximumBalanceAmount { get; set; } = null!;
-    private Money MinimalAmount { get; set; } = null!;
-    private Money MaximumAmount { get; set; } = null!;
-    public Money CurrentBalance { get; set; } = null!;
+    private Money MaximumBalanceAmount { get; set; }
+    private Money MinimalAmount { get; set; }
+    private Money MaximumAmount { get; set; }
+    public Money CurrentBalance { get; set; }
     public CurrencyEntryViewModel CurrencyEntryViewModel { get; set; } = null!;
 
     public string DefaultEntryInfoText => GetDefaultEntryInfoText();

@@ -1,4 +1,5 @@
 using System.Windows.Input;
+using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Content;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.CardDetails;

@@ -5,7 +5,6 @@ using Galrivan.ObbeZo.App.Implementation.Extensions;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Events;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Correction
 {

@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Services;
-using Galrivan.ObbeZo.App.Implementation.Utils;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Correction

@@ -8,7 +8,6 @@ using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Model.Currency;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Transactions;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Payment;
 

@@ -4,10 +4,8 @@ using Microsoft.Maui.Devices;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Business;
-using Galrivan.ObbeZo.App.Implementation.Configuration;
 using Galrivan.ObbeZo.App.Implementation.Helpers;
 using Galrivan.ObbeZo.App.Implementation.Services;
-using Galrivan.ObbeZo.App.Implementation.Services.Client;
 using Galrivan.ObbeZo.App.Implementation.Extensions;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.TripExport;

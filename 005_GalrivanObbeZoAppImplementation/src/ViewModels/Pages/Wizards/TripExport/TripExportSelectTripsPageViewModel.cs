@@ -6,7 +6,6 @@ using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Extensions;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Model.Currency;
-using Galrivan.ObbeZo.App.Implementation.Navigation.Page.TripExport;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 

@@ -23,5 +23,5 @@ public partial class WithdrawBalanceCompletedViewModel : ObservableObject
     /// operator suppresses no null check and a null Amount throws here.
     /// </summary>
     public string? Message => string.Format(CultureInfo.CurrentCulture, Content.AppResources.Wizard_WithdrawBalance_Completed_Content, Amount!
-        .Format(CentFormat.IncludeCentsOnNonZeroFractional));
+        .Value.Format(CentFormat.IncludeCentsOnNonZeroFractional));
 }

@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
+using Galrivan.ObbeZo.App.Implementation.Services;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Asn
 {
