@@ -43,6 +43,8 @@ using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.AbnA
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Common;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.WhatsNew;
 using Microsoft.Maui.Networking;
+using Galrivan.ObbeZo.App.Content;
+using Galrivan.ObbeZo.App.Implementation.Model.WhatsNew;
 using AbnAmro = Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.AbnAmro;
 using Asn = Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Asn;
 using Bunq = Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Bunq;
@@ -258,7 +260,19 @@ namespace Galrivan.ObbeZo.App.Implementation
                      AddSingleton<IBrowserService, BrowserService>().
                      AddScoped<IAnalyticsService, AnalyticsService>().
                      AddSingleton<ITheme, Theme>().
-                     AddSingleton<IResourceHelper, ResourceHelper>();
+                     AddSingleton<IResourceHelper, ResourceHelper>().
+                     AddSingleton<IPaymentRedirectService, PaymentRedirectService>().
+                     AddSingleton<ISecurityGatewayRedirectService, SecurityGatewayRedirectService>().
+                     AddSingleton<IWhatsNewFeatureProvider>(e => new WhatsNewFeatureProvider(WhatsNewFeatureKey.Settings, () => true,
+                         AppResources.WhatsNew_Settings_Title, AppResources.WhatsNew_Settings_Body, WhatsNewThemeValues.ExtrasImageSource)).
+                     AddSingleton<IWhatsNewFeatureProvider>(e => new WhatsNewFeatureProvider(WhatsNewFeatureKey.TripNotifications,
+                         () => e.GetRequiredService<IDeviceInstallationService>().NotificationsSupported,
+                         AppResources.WhatsNew_TripNotifications_Title, AppResources.WhatsNew_TripNotifications_Body, WhatsNewThemeValues.CheckInNotificationAnimationSource)).
+                     AddSingleton<IWhatsNewFeatureProvider>(e => new WhatsNewFeatureProvider(WhatsNewFeatureKey.MultipleTokens, () => true,
+                         AppResources.WhatsNew_MultipleTokens_Title, AppResources.WhatsNew_MultipleTokens_Body, WhatsNewThemeValues.AddMultipleCardsImageSource)).
+                     AddSingleton<IWhatsNewFeatureProvider>(e => new WhatsNewFeatureProvider(WhatsNewFeatureKey.AgeDiscount,
+                         () => e.GetRequiredService<IFeatureFlagService>().IsEnabled(FeatureFlags.AccountBasedAgeDiscountEnabled),
+                         AppResources.WhatsNew_AgeDiscount_Title, AppResources.WhatsNew_AgeDiscount_Body, WhatsNewThemeValues.AgeDiscountImageSource));
 
         }
 
