@@ -41,7 +41,7 @@ public partial class ObbeZoCheckboxSwitch : ContentView
             // Raising the guard before setting the control keeps a model-driven change from being
             // echoed back into ChangeValueCommand.
             SetAllowManualToggle(true);
-            SetChecked(e.isChecked);
+            SetChecked(e.Item1);
             SetAllowManualToggle(false);
         };
         InternalCheckBox.CheckChanged += (_, _) => HandleManualToggle();
