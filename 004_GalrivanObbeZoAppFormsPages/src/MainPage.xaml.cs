@@ -251,7 +251,7 @@ public partial class MainPage : BaseTabbedPage
                     await Navigation.PushModalAsync(
                         new NoticesPage(
                             userConfiguration.TermsAndConditions,
-                            DocumentUpdateType.TermsOfUse,
+                            DocumentUpdateType.TermsAndConditions,
                             closeCommand),
                         false);
                 });
@@ -301,7 +301,7 @@ public partial class MainPage : BaseTabbedPage
             await Navigation.PushModalAsync(
                 new NoticesPage(
                     userConfiguration.PrivacyStatement,
-                    DocumentUpdateType.PrivacyStatement,
+                    DocumentUpdateType.PrivacyPolicy,
                     closeCommandWithWhatsNew),
                 false);
         });

@@ -2,19 +2,13 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.Xaml;
-using Galrivan.ObbeZo.App.Content.Enums;
 using PureWeen.Maui.FixesAndWorkarounds;
-using Galrivan.ObbeZo.App.Content.Localization;
-using Galrivan.ObbeZo.App.Forms.Pages.Base;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 using Galrivan.ObbeZo.App.Shared;
-using Galrivan.ObbeZo.App.Shared.Language;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages;
 
-[ExcludeFromCodeCoverage]
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class MyCardsPage : TabContentPage
 {
     private static object GetCardsSource(MyCardsPageViewModel b) => b;

@@ -10,14 +10,11 @@ using Microsoft.Maui.Controls;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Extensions;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Forms.Pages.ErrorHandling;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Correction;
-using Galrivan.ObbeZo.App.Forms.Templates;
 using Galrivan.ObbeZo.App.Implementation.Helpers;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
-using Galrivan.ObbeZo.App.Shared.Exceptions;
 using Galrivan.ObbeZo.DesignSystem.Forms.Behaviors;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Buttons;
 

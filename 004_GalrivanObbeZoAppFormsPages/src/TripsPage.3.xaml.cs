@@ -9,7 +9,6 @@ using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages;
 
-[ExcludeFromCodeCoverage]
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class TripsPage : TabContentPage
 {

@@ -1,4 +1,3 @@
-using Galrivan.ObbeZo.App.Forms.Helpers;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;

@@ -22,29 +22,5 @@ namespace Galrivan.ObbeZo.App.Forms.Controls
 
         public static readonly BindableProperty ShowCheckboxProperty = BindableProperty.Create(
             nameof(ShowCheckbox), typeof(bool), typeof(TripItemView), null, BindingMode.TwoWay);
-
-        public TripSummaryViewModel TripViewModel
-        {
-            set
-            {
-                SetValue(TripViewModelProperty, value);
-                // Only assignments through this setter reach TripEntryDateTime. A XAML binding
-                // calls SetValue on TripViewModelProperty directly and skips this line.
-                this.TripEntryDateTime.TripViewModel = value;
-            }
-            get => (TripSummaryViewModel)GetValue(TripViewModelProperty);
-        }
-
-        public Command<TripSummaryViewModel> StartCorrectionCommand
-        {
-            set => SetValue(StartCorrectionCommandProperty, value);
-            get => (Command<TripSummaryViewModel>)GetValue(StartCorrectionCommandProperty);
-        }
-
-        public bool ShowCheckbox
-        {
-			set => SetValue(ShowCheckboxProperty, value);
-            get => (bool)GetValue(ShowCheckboxProperty);
-        }
 	}
 }

@@ -1,7 +1,5 @@
 using CommunityToolkit.Mvvm.Messaging;
 using Galrivan.ObbeZo.App.Implementation;
-using Galrivan.ObbeZo.App.Implementation.Model.Trips;
-using Galrivan.ObbeZo.App.Shared.Interfaces;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Trips;
 
 namespace Galrivan.ObbeZo.App.Forms.Controls;

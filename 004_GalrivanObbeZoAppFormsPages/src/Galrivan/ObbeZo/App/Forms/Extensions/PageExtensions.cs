@@ -16,6 +16,7 @@ public static class PageExtensions
     /// <summary>
     /// Defaults wrap the page in a navigation page and present it full screen on iOS.
     /// </summary>
+    [System.Runtime.CompilerServices.OverloadResolutionPriority(1)]
     public static Task PushModalAsync(this Page source, Page modalRoot, bool addNavigationPage = true, bool backButton = false, UIModalPresentationStyle uIModalPresentationStyle = UIModalPresentationStyle.FullScreen, Microsoft.Maui.Controls.Style navigationPageStyle = null)
     {
         // Arguments are checked here, outside the async method, so a null throws at the call
@@ -33,7 +34,21 @@ public static class PageExtensions
         return PushModalInternalAsync(source, modalRoot, addNavigationPage, backButton, uIModalPresentationStyle, navigationPageStyle);
     }
 
-    private static async Task PushModalInternalAsync(Page source, Page modalRoot, bool addNavigationPage, bool backButton, UIModalPresentationStyle uIModalPresentationStyle, Microsoft.Maui.Controls.Style navigationPageStyle)
+    /// <summary>
+    /// The callers' named options: no animation, no navigation bar on the root page, and the navigation page's
+    /// style under the names the callers give it.
+    /// </summary>
+    public static Task PushModalAsync(this Page source, Page modalRoot, bool noAnimation = false, bool hideNavigationBarForRoot = false, Microsoft.Maui.Controls.Style style = null, Microsoft.Maui.Controls.Style navStyle = null, Microsoft.Maui.Controls.Style modalNavigationPageStyle = null, Microsoft.Maui.Controls.Style modalPageStyle = null)
+    {
+        if (hideNavigationBarForRoot)
+        {
+            NavigationPage.SetHasNavigationBar(modalRoot, false);
+        }
+
+        return PushModalInternalAsync(source, modalRoot, true, false, UIModalPresentationStyle.FullScreen, style ?? navStyle ?? modalNavigationPageStyle ?? modalPageStyle, !noAnimation);
+    }
+
+    private static async Task PushModalInternalAsync(Page source, Page modalRoot, bool addNavigationPage, bool backButton, UIModalPresentationStyle uIModalPresentationStyle, Microsoft.Maui.Controls.Style navigationPageStyle, bool animated = true)
     {
         Page rootPage = modalRoot;
 
@@ -70,7 +85,7 @@ public static class PageExtensions
             rootPage.On<iOS>().SetModalPresentationStyle(uIModalPresentationStyle);
         }
 
-        await source.Navigation.PushModalAsync(rootPage).ConfigureAwait(continueOnCapturedContext: false);
+        await source.Navigation.PushModalAsync(rootPage, animated).ConfigureAwait(continueOnCapturedContext: false);
     }
 
     private sealed class ModalNavigationPage : NavigationPage

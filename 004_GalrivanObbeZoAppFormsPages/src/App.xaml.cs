@@ -1,0 +1,63 @@
+using System.Web;
+using Microsoft.Extensions.DependencyInjection;
+using Galrivan.ObbeZo.App.Forms.Pages;
+using Galrivan.ObbeZo.App.Implementation.Services;
+
+namespace Galrivan.ObbeZo.App.Forms;
+
+public partial class App : Application
+{
+    public static App CurrentObbeZoApp { get; private set; }
+
+    /// <summary>
+    /// The platform's window or activity that the interactive sign-in opens over.
+    /// </summary>
+    public static object ParentWindow { get; set; }
+
+    public event EventHandler Resumed;
+
+    public App()
+    {
+        InitializeComponent();
+        CurrentObbeZoApp = this;
+    }
+
+    protected override Window CreateWindow(IActivationState activationState)
+    {
+        return new Window(new NavigationPage(new SplashScreen()));
+    }
+
+    /// <summary>
+    /// Starts again from the splash screen, so every page is created anew (e.g. in a new language).
+    /// </summary>
+    public void StartOrRestartApp()
+    {
+        Windows[0].Page = new NavigationPage(new SplashScreen());
+    }
+
+    protected override void OnResume()
+    {
+        base.OnResume();
+        Resumed?.Invoke(this, EventArgs.Empty);
+    }
+
+    /// <summary>
+    /// The browser returns here from the payment provider (payment?orderId=…&amp;reason=…) and from the
+    /// security gateway (securitygateway?eToken=… or ?error=…).
+    /// </summary>
+    protected override async void OnAppLinkRequestReceived(Uri uri)
+    {
+        base.OnAppLinkRequestReceived(uri);
+        var query = HttpUtility.ParseQueryString(uri.Query);
+        if (uri.Host == "payment")
+        {
+            await Startup.ServiceProvider.GetRequiredService<IPaymentRedirectService>()
+                .HandlePaymentByIdAsync(Guid.Parse(query["orderId"]), query["reason"]).ConfigureAwait(false);
+        }
+        else if (uri.Host == "securitygateway")
+        {
+            await Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>()
+                .HandlePanBindingAsync(query["eToken"], query["error"]).ConfigureAwait(false);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galrivan.ObbeZo.App.Forms;
+
+/// <summary>
+/// The app's services; MauiProgram.CreateMauiApp sets them once, and pages resolve their view models and
+/// services here.
+/// </summary>
+public static class Startup
+{
+    public static IServiceProvider ServiceProvider { get; set; }
+}
