@@ -6,7 +6,7 @@ using Microsoft.Extensions.DependencyInjection;
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken
 {
 	[global::Microsoft.Maui.Controls.Xaml.XamlCompilation(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
-	public partial class GoogleOvPasRequestPage : global::Galrivan.ObbeZo.App.Forms.Pages.BasePages.BaseModalPageNoCancel, global::Galrivan.ObbeZo.App.Implementation.Interfaces.Refresh.IRequirePaymentCardRefresh
+	public partial class GoogleOvPasRequestPage : global::Galrivan.ObbeZo.App.Forms.Pages.BasePages.BaseModalPageNoCancel, global::Galrivan.ObbeZo.App.Forms.Pages.Wizards.IRequirePaymentCardRefresh
 	{
 		private readonly global::Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.GoogleOvPasRequestPageViewModel _viewModel;
 

@@ -5,7 +5,7 @@ using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Common;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Common;
-using IRequirePaymentCardRefresh = Galrivan.ObbeZo.App.Implementation.ViewModels.IRequirePaymentCardRefresh;
+using IRequirePaymentCardRefresh = Galrivan.ObbeZo.App.Forms.Pages.Wizards.IRequirePaymentCardRefresh;
 
 #nullable disable
 

@@ -6,7 +6,7 @@ using Microsoft.Maui.Controls.Xaml;
 #pragma warning restore CS0105
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Jalrevik {
     [global::Microsoft.Maui.Controls.Xaml.XamlCompilationAttribute (global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
-    public partial class FindCardYouWantToLinkPage : global::Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts.ModalPage, global::Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Jalrevik.IRequirePaymentCardRefresh {
+    public partial class FindCardYouWantToLinkPage : global::Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts.ModalPage, global::Galrivan.ObbeZo.App.Forms.Pages.Wizards.IRequirePaymentCardRefresh {
         private readonly global::Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken.Jalrevik.FindCardYouWantToLinkPageViewModel _viewModel;
 
         /// <summary>

@@ -415,7 +415,7 @@ namespace Galrivan.ObbeZo.App.Forms.Authentication
         private static bool IsRunningInAppCenterTestOnAppleDevice()
         {
             // Only the exact value "1" counts. Android ignores the keychain setting.
-            return Environment.GetEnvironmentVariable("RUNNING_IN_APP_CENTER") == "1";
+            return System.Environment.GetEnvironmentVariable("RUNNING_IN_APP_CENTER") == "1";
         }
         #endregion
 
