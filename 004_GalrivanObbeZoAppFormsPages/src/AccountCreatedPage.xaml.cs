@@ -8,6 +8,7 @@ using Microsoft.Maui.Controls;
 using Galrivan.ObbeZo.App.Forms.Services;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Model;
+using Galrivan.ObbeZo.App.Implementation.Model.Notices;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages
 {

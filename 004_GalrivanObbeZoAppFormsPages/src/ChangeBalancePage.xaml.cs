@@ -21,7 +21,7 @@ public partial class ChangeBalancePage : BaseModalPage
     /// Only Recharge validates the amount here; every other mode goes straight to withdrawal
     /// details with the selected amount unchecked on this page.
     /// </summary>
-    public ChangeBalancePage(ChangeBalanceMode mode)
+    public ChangeBalancePage(ChangeBalanceMode mode = ChangeBalanceMode.Recharge)
     {
         _viewModel = Startup.ServiceProvider.GetService<ChangeBalancePageViewModel>();
 

@@ -12,6 +12,7 @@ using Galrivan.ObbeZo.App.Implementation;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Exceptions;
 using Galrivan.ObbeZo.App.Implementation.Model;
+using Galrivan.ObbeZo.App.Implementation.Model.Notices;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 using Galrivan.ObbeZo.App.Shared.Extensions;
 

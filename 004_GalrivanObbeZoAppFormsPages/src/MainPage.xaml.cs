@@ -16,6 +16,7 @@ using Galrivan.ObbeZo.App.Implementation.Api.Anonymous;
 using Galrivan.ObbeZo.App.Implementation.Authentication;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Model;
+using Galrivan.ObbeZo.App.Implementation.Model.Notices;
 using Galrivan.ObbeZo.App.Implementation.Model.ApplicationEvents;
 using Galrivan.ObbeZo.App.Implementation.Model.Notifications;
 using Galrivan.ObbeZo.App.Implementation.Services;

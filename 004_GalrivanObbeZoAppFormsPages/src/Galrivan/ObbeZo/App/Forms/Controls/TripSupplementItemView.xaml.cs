@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.Messaging;
 using Galrivan.ObbeZo.App.Implementation;
+using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Trips;
 
 namespace Galrivan.ObbeZo.App.Forms.Controls;
@@ -13,5 +14,17 @@ public partial class TripSupplementItemView : ContentView
     public TripSupplementItemView()
     {
         InitializeComponent();
+    }
+
+    public TripSummaryViewModel TripViewModel
+    {
+        get => (TripSummaryViewModel)GetValue(TripViewModelProperty);
+        set => SetValue(TripViewModelProperty, value);
+    }
+
+    public bool ShowCheckbox
+    {
+        get => (bool)GetValue(ShowCheckboxProperty);
+        set => SetValue(ShowCheckboxProperty, value);
     }
 }
