@@ -16,6 +16,7 @@ using Galrivan.ObbeZo.App.Implementation.Api.Anonymous;
 using Galrivan.ObbeZo.App.Implementation.Authentication;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Model;
+using Galrivan.ObbeZo.App.Implementation.Model.Notices;
 using Galrivan.ObbeZo.App.Implementation.Model.ApplicationEvents;
 using Galrivan.ObbeZo.App.Implementation.Model.Notifications;
 using Galrivan.ObbeZo.App.Implementation.Services;
@@ -251,7 +252,7 @@ public partial class MainPage : BaseTabbedPage
                     await Navigation.PushModalAsync(
                         new NoticesPage(
                             userConfiguration.TermsAndConditions,
-                            DocumentUpdateType.TermsOfUse,
+                            DocumentUpdateType.TermsAndConditions,
                             closeCommand),
                         false);
                 });
@@ -301,7 +302,7 @@ public partial class MainPage : BaseTabbedPage
             await Navigation.PushModalAsync(
                 new NoticesPage(
                     userConfiguration.PrivacyStatement,
-                    DocumentUpdateType.PrivacyStatement,
+                    DocumentUpdateType.PrivacyPolicy,
                     closeCommandWithWhatsNew),
                 false);
         });
