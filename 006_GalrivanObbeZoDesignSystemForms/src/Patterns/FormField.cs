@@ -32,6 +32,7 @@ public class FormField : ContentView
         infoButton.SetBinding(Button.TextProperty, new Binding(nameof(InfoButtonText), source: this));
         infoButton.SetBinding(IsVisibleProperty, new Binding(nameof(ShowInfoButton), source: this));
         infoButton.SetBinding(Components.Buttons.ObbeZoIconButton.HighlightButtonProperty, new Binding(nameof(HighlightInfoButton), source: this));
+        infoButton.Clicked += (_, e) => InfoButtonTapped?.Invoke(this, e);
         Grid.SetColumn(infoButton, 1);
 
         var counter = new Label { HorizontalOptions = LayoutOptions.End, StyleClass = new List<string> { "LabelSmallFontSize" } };
@@ -55,6 +56,8 @@ public class FormField : ContentView
             }
         };
     }
+
+    public event EventHandler InfoButtonTapped;
 
     public string Label
     {

@@ -33,7 +33,7 @@ public partial class CardNotificationPreferencesPage : BaseModalPageNoCancel, IR
             await _viewModel.UpdateTokenNotificiationPreferencesAsync().ConfigureAwait(false);
             if (_viewModel.UpdatingPreferencesSuccessful)
                 MainThread.BeginInvokeOnMainThread(async () =>
-                    await Navigation.PushAndClearNavigationStackAsync(new CardAddedPage(viewModel: _viewModel.PaymentCard)).ConfigureAwait(false));
+                    await Navigation.PushAndClearNavigationStackAsync(new CardAddedPage(paymentCard: _viewModel.PaymentCard)).ConfigureAwait(false));
         });
 
         _viewModel.NavigatedToPage();

@@ -2,6 +2,7 @@ using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Xaml;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
+using Galrivan.ObbeZo.App.Shared.Extensions;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
 
@@ -27,6 +28,8 @@ public partial class OvPasAddToWalletPage : BaseModalPageNoCancel, IRequirePayme
         var googleWalletButtonViewModel = Startup.ServiceProvider.GetRequiredService<GoogleWalletButtonViewModel>();
         GoogleWalletButton.BindingContext = googleWalletButtonViewModel;
     }
+
+    private Task ClosePageAsync() => Navigation.PopModalSafeAsync();
 
     protected override bool OnBackButtonPressed()
     {

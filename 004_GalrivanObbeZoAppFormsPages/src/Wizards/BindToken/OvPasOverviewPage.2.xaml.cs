@@ -353,7 +353,7 @@ public partial class OvPasOverviewPage : BaseModalPage
 
 		// Footer
 		var footer = new StickyButtonsFooter();
-		footer.SetValue(StickyButtonsFooter.ButtonLayoutProperty, FooterButtonLayout.StackedInverted);
+		footer.SetValue(StickyButtonsFooter.ButtonLayoutProperty, FooterButtonLayout.PrimaryButtonOnly);
 		footer.SetBinding(StickyButtonsFooter.PrimaryButtonTextProperty, nameof(OvPasOverviewPageViewModel.PayButtonText));
 		footer.SetBinding(StickyButtonsFooter.PrimaryButtonCommandProperty, nameof(OvPasOverviewPageViewModel.ActionOvPasPay));
 		footer.SetValue(StickyButtonsFooter.MessageTypeProperty, FooterMessage.Custom);

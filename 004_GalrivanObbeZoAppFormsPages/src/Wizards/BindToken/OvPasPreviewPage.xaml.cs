@@ -1,5 +1,6 @@
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
 
@@ -14,4 +15,14 @@ public partial class OvPasPreviewPage : BaseModalPage
 	private readonly OvPasPreviewPageViewModel _viewModel;
 
 	#endregion
+
+	public OvPasPreviewPage(string nameLine1, string nameLine2)
+	{
+		InitializeComponent();
+		_viewModel = Startup.ServiceProvider.GetService<OvPasPreviewPageViewModel>();
+		_viewModel.NameLine1 = nameLine1;
+		_viewModel.NameLine2 = nameLine2;
+		_viewModel.ActionBack = new Command(async () => await Navigation.PopAsync());
+		BindingContext = _viewModel;
+	}
 }

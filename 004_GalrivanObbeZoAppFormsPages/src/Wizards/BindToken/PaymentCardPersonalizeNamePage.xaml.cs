@@ -19,7 +19,7 @@ public partial class PaymentCardPersonalizeNamePage : BaseModalPageNoCancel, IRe
 
 		_viewModel = Startup.ServiceProvider.GetService<PaymentCardPersonalizeNamePageViewModel>()!;
 		_viewModel.PaymentCardViewModel.MapTokenSummaryWithXtat(_viewModel.PaymentCard);
-		_viewModel.PaymentCardViewModel.CurrentState = Implementation.Model.LayoutState.LoadedContent;
+		_viewModel.PaymentCardViewModel.CurrentState = Implementation.Model.LayoutState.None;
 		_viewModel.SkipCommand = new Command(SkipCommand);
 
 		_viewModel.NavigatedToPage();

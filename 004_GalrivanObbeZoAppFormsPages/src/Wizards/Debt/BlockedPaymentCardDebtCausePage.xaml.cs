@@ -14,6 +14,7 @@ using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 using Galrivan.ObbeZo.DesignSystem.Forms.Controls;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Faq;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;
+using ButtonsFooter = Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers.ButtonsFooter;
 using iOSPage = Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific.Page;
 using LargeTitleDisplayMode = Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific.LargeTitleDisplayMode;
 #nullable disable
@@ -136,7 +137,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt
             // Footer
             var stickyButtonsFooter = new StickyButtonsFooter();
             stickyButtonsFooter.SetBinding(VisualElement.IsVisibleProperty, new Binding("HideFooter", converter: (IValueConverter)GetStaticResource("InverseBoolConverter")));
-            stickyButtonsFooter.SetValue(StickyButtonsFooter.ButtonLayoutProperty, ButtonsFooter.FooterButtonLayout.OneButtonRegular);
+            stickyButtonsFooter.SetValue(StickyButtonsFooter.ButtonLayoutProperty, ButtonsFooter.FooterButtonLayout.Custom);
             stickyButtonsFooter.SetValue(StickyButtonsFooter.MessageTypeProperty, FooterMessage.Custom);
 
             var buttonLayout = new VerticalStackLayout

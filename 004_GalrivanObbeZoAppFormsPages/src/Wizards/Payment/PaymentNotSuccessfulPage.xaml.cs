@@ -66,7 +66,7 @@ public partial class PaymentNotSuccessfulPage
                 // Only the physical-card flow receives the failed transaction's details; the other
                 // flows start without them.
                 case StartPaymentOptions.BuyPhysicalOvPas:
-                    await Navigation.PushAsync(new OvPasOverviewPage(onCanceled: null, additionalServiceCost: null, transactionDetails: 
+                    await Navigation.PushAsync(new OvPasOverviewPage(ovPasDetails: null, rechargeBalanceAmount: null, transactionDetails: 
                         _paymentNotSuccessfulPageViewModel.TransactionDetails)).ConfigureAwait(false);
                     break;
                 case StartPaymentOptions.BindTokenByIban:

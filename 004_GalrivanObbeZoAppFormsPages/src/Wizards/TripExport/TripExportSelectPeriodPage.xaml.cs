@@ -12,6 +12,7 @@ using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.TripExport;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Forms;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Messages;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;
+using ButtonsFooter = Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers.ButtonsFooter;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport;
 
@@ -238,8 +239,8 @@ public partial class TripExportSelectPeriodPage : BaseModalPage
         MainContent.Add(otherLayout);
 
         var footer = new StickyButtonsFooter();
-        footer.SetValue(StickyButtonsFooter.ErrorLayoutProperty, ButtonsFooter.FooterErrorLayout.TopErrorLayout);
-        footer.SetValue(StickyButtonsFooter.ButtonLayoutProperty, ButtonsFooter.FooterButtonLayout.Full);
+        footer.SetValue(StickyButtonsFooter.ErrorLayoutProperty, ButtonsFooter.FooterErrorLayout.Custom);
+        footer.SetValue(StickyButtonsFooter.ButtonLayoutProperty, ButtonsFooter.FooterButtonLayout.PrimaryButtonOnly);
         footer.SetValue(StickyButtonsFooter.PrimaryButtonTextProperty, AppResources.TripExportSelectPeriodPage_ShowResult);
         footer.SetBinding(StickyButtonsFooter.PrimaryButtonCommandProperty, "ContinueButtonCommand");
         footer.SetBinding(StickyButtonsFooter.PrimaryButtonIsVisibleProperty, "IsPeriodSelected");

@@ -3,17 +3,19 @@ using System.Collections.ObjectModel;
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 
 /// <summary>
-/// Modal page frame: a navigation bar with the page title, MainContent below it and the
+/// Modal page frame: a navigation bar with the page title, the MainContent views below it and the
 /// FooterContent views at the bottom. The constructor argument says whether the bar shows a cancel
 /// button that closes the modal.
 /// </summary>
 public class ModalPage : ContentPage
 {
-    public static readonly BindableProperty MainContentProperty = BindableProperty.Create(nameof(MainContent), typeof(View), typeof(ModalPage), propertyChanged: (b, _, n) => ((ModalPage)b)._mainContentHost.Content = (View)n);
     public static readonly BindableProperty AlwaysShowBackButtonProperty = BindableProperty.Create(nameof(AlwaysShowBackButton), typeof(bool), typeof(ModalPage), propertyChanged: (b, _, _) => ((ModalPage)b).UpdateBackButton());
+    public static readonly BindableProperty ShowSkipButtonProperty = BindableProperty.Create(nameof(ShowSkipButton), typeof(bool), typeof(ModalPage));
+    public static readonly BindableProperty SkipButtonTextProperty = BindableProperty.Create(nameof(SkipButtonText), typeof(string), typeof(ModalPage));
+    public static readonly BindableProperty SkipButtonCommandProperty = BindableProperty.Create(nameof(SkipButtonCommand), typeof(System.Windows.Input.ICommand), typeof(ModalPage));
     public static readonly BindableProperty HideFooterProperty = BindableProperty.Create(nameof(HideFooter), typeof(bool), typeof(ModalPage), propertyChanged: (b, _, n) => ((ModalPage)b)._footer.IsVisible = !(bool)n);
 
-    private readonly ContentView _mainContentHost = new();
+    private readonly VerticalStackLayout _mainContentHost = new();
     private readonly VerticalStackLayout _footer = new();
     private readonly ObbeZoNavigationBar _navigationBar;
 
@@ -25,31 +27,26 @@ public class ModalPage : ContentPage
         _navigationBar.CancelButtonCommand = new Command(async () => await Navigation.PopModalAsync());
         _navigationBar.Loaded += OnPageTitleLoaded;
 
-        var footerContent = new ObservableCollection<View>();
-        footerContent.CollectionChanged += (_, _) =>
-        {
-            _footer.Children.Clear();
-            foreach (var view in footerContent)
-            {
-                _footer.Children.Add(view);
-            }
-        };
-        FooterContent = footerContent;
+        MainContent = Mirror(_mainContentHost);
+        FooterContent = Mirror(_footer);
 
-        Grid.SetRow(_mainContentHost, 1);
+        // The skip button sits where the cancel button would be; the pages that show it have none.
+        var skipButton = new Button { HorizontalOptions = LayoutOptions.End, BackgroundColor = Colors.Transparent };
+        skipButton.SetBinding(Button.TextProperty, new Binding(nameof(SkipButtonText), source: this));
+        skipButton.SetBinding(Button.CommandProperty, new Binding(nameof(SkipButtonCommand), source: this));
+        skipButton.SetBinding(IsVisibleProperty, new Binding(nameof(ShowSkipButton), source: this));
+
+        var scrollView = new ScrollView { Content = _mainContentHost };
+        Grid.SetRow(scrollView, 1);
         Grid.SetRow(_footer, 2);
         Content = new Grid
         {
             RowDefinitions = new RowDefinitionCollection(new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Star), new RowDefinition(GridLength.Auto)),
-            Children = { _navigationBar, _mainContentHost, _footer }
+            Children = { _navigationBar, skipButton, scrollView, _footer }
         };
     }
 
-    public View MainContent
-    {
-        get => (View)GetValue(MainContentProperty);
-        set => SetValue(MainContentProperty, value);
-    }
+    public IList<View> MainContent { get; }
 
     public IList<View> FooterContent { get; }
 
@@ -57,6 +54,24 @@ public class ModalPage : ContentPage
     {
         get => (bool)GetValue(AlwaysShowBackButtonProperty);
         set => SetValue(AlwaysShowBackButtonProperty, value);
+    }
+
+    public bool ShowSkipButton
+    {
+        get => (bool)GetValue(ShowSkipButtonProperty);
+        set => SetValue(ShowSkipButtonProperty, value);
+    }
+
+    public string SkipButtonText
+    {
+        get => (string)GetValue(SkipButtonTextProperty);
+        set => SetValue(SkipButtonTextProperty, value);
+    }
+
+    public System.Windows.Input.ICommand SkipButtonCommand
+    {
+        get => (System.Windows.Input.ICommand)GetValue(SkipButtonCommandProperty);
+        set => SetValue(SkipButtonCommandProperty, value);
     }
 
     public bool HideFooter
@@ -71,6 +86,23 @@ public class ModalPage : ContentPage
     public virtual void OnPageTitleLoaded(object sender, EventArgs e)
     {
         (sender as VisualElement)?.SetSemanticFocus();
+    }
+
+    /// <summary>
+    /// A collection whose views the host layout shows, in order.
+    /// </summary>
+    private static IList<View> Mirror(Layout host)
+    {
+        var views = new ObservableCollection<View>();
+        views.CollectionChanged += (_, _) =>
+        {
+            host.Children.Clear();
+            foreach (var view in views)
+            {
+                host.Children.Add(view);
+            }
+        };
+        return views;
     }
 
     protected override void OnAppearing()

@@ -25,7 +25,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken.Jalrevik
         /// Initializes a new instance of the <see cref="SelectPaymentCardTypePage"/> class.
         /// </summary>
         public SelectPaymentCardTypePage()
-            : base(alwaysShowBackButton: true)
+            : base(true)
         {
             this.InitializeComponent();
 

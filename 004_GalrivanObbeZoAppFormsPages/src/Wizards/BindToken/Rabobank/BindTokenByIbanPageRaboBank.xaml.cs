@@ -32,6 +32,6 @@ public partial class BindTokenByIbanPageRaboBank : BaseModalPage
         // Discarded task, so errors in the card-status check are not observed here and OnAppearing
         // returns before it completes; the XAML Appearing behavior also invokes
         // OnAppearingCommandAsync.
-        _ = _viewModel.CheckCardStatusAndSetErrorMessage();
+        _viewModel.CheckCardStatusAndSetErrorMessage();
     }
 }

@@ -10,7 +10,7 @@ public partial class
 {
     private readonly FindRegioBankIbanCardYouWantToLinkPageViewModel _viewModel;
 
-    public FindRegioBankIbanCardYouWantToLinkPage() : base(animateIn: true)
+    public FindRegioBankIbanCardYouWantToLinkPage() : base(true)
     {
         InitializeComponent();
 

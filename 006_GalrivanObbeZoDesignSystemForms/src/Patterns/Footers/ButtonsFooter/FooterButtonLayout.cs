@@ -4,6 +4,7 @@ public enum FooterButtonLayout
 {
     Empty,
     PrimaryButtonOnly,
+    Single = PrimaryButtonOnly,
     Horizontal,
     Vertical,
     VerticalWithTwoSecondaryStyledButtons,

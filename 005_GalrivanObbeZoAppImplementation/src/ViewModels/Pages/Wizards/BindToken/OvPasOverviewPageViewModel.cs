@@ -29,7 +29,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken
         /// share the most recently configured price.
         /// </summary>
         public static Money OvPasPrice;
-        public Money BalanceRechargeAmount { get; private set; }
+        public Money BalanceRechargeAmount { get; set; }
 
         public string FullName => GetFullName();
         /// <summary>
