@@ -1,3 +1,4 @@
+using CommunityToolkit.Maui;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Droid.Services;
@@ -18,7 +19,7 @@ public static class MauiProgram
     public static MauiApp CreateMauiApp(Action<MauiAppBuilder> configurePlatform = null)
     {
         var builder = MauiApp.CreateBuilder();
-        builder.UseMauiApp<App>();
+        builder.UseMauiApp<App>().UseMauiCommunityToolkit();
 
         using (var appSettings = typeof(MauiProgram).Assembly.GetManifestResourceStream("appsettings.json"))
         {

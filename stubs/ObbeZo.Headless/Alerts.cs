@@ -24,6 +24,15 @@ public static class Alerts
         return arguments.Result.Task;
     }
 
+    /// <summary>Shows one of the phone's own text prompts; `alert TEXT` answers it, `alert CANCEL` gives null.</summary>
+    public static Task<string> Prompt(string title, string message, string accept, string cancel)
+    {
+        var arguments = new PromptArguments(title, message, accept, cancel);
+        lock (PhoneDialogs)
+            PhoneDialogs.Add(new PendingAlert(null, null, arguments));
+        return arguments.Result.Task;
+    }
+
     public static IEnumerable<PendingAlert> Pending(Window window)
     {
         PendingAlert[] dialogs;
@@ -43,7 +52,7 @@ public static class Alerts
     {
         AlertArguments a => $"alert \"{a.Title}\": {a.Message}   [{a.Accept}]" + (a.Cancel == null ? "" : $" [{a.Cancel}]"),
         ActionSheetArguments s => $"choose \"{s.Title}\": " + string.Join(" ", new[] { s.Destruction }.Concat(s.Buttons).Append(s.Cancel).Where(b => b != null).Select(b => $"[{b}]")),
-        PromptArguments p => $"prompt \"{p.Title}\": {p.Message} ({p.Placeholder})   [{p.Accept}] [{p.Cancel}]   (alert {p.Accept} TEXT)",
+        PromptArguments p => $"prompt \"{p.Title}\": {p.Message} ({p.Placeholder})   [{p.Accept}] [{p.Cancel}]   (alert TEXT)",
         _ => arguments.ToString(),
     };
 
@@ -66,7 +75,7 @@ public static class Alerts
                 break;
             case PromptArguments p:
                 var text = answer.StartsWith(p.Accept + " ", StringComparison.OrdinalIgnoreCase) ? answer[(p.Accept.Length + 1)..] : null;
-                p.SetResult(Is(answer, p.Cancel) ? null : text ?? p.InitialValue);
+                p.SetResult(Is(answer, p.Cancel) ? null : text ?? (Is(answer, p.Accept) ? p.InitialValue : answer.Trim()));
                 break;
         }
         if (pending.Page == null)

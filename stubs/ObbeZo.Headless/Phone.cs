@@ -47,9 +47,13 @@ public static class Phone
         var input = Task.Run(Console.ReadLine);
         var still = Stopwatch.StartNew();
         var sincePrint = Stopwatch.StartNew();
+        // The page the app opens on, before the app has run anything.
+        var printed = renderer.Render(window);
+        Console.Write("\n" + printed);
         var dirty = true;
-        var force = true;
-        string printed = null;
+        var force = false;
+        // Work on the app's pool threads (the splash screen picks the start page there) keeps the phone busy too.
+        var cpu = Process.GetCurrentProcess().TotalProcessorTime;
         while (true)
         {
             if (loop.RunOne(20))
@@ -61,6 +65,12 @@ public static class Phone
             }
             else if (loop.Waiting || still.Elapsed < quiet)
                 continue;
+            else if (Process.GetCurrentProcess().TotalProcessorTime - cpu > quiet / 4)
+            {
+                cpu = Process.GetCurrentProcess().TotalProcessorTime;
+                still.Restart();
+                continue;
+            }
             if (dirty)
             {
                 var page = renderer.Render(window);

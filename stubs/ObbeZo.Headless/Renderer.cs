@@ -42,7 +42,7 @@ public sealed class Renderer
             return "(no page)\n";
         Page(top, window.Navigation.ModalStack.Count > 0 ? "modal" : null);
         foreach (var alert in Alerts.Pending(window))
-            Line("!! " + Alerts.Describe(alert.Arguments) + "   (alert BUTTON)");
+            Line("!! " + Alerts.Describe(alert.Arguments) + (alert.Arguments is PromptArguments ? "" : "   (alert BUTTON)"));
         return _text.ToString();
     }
 
@@ -58,7 +58,7 @@ public sealed class Renderer
                 Page(tabs.CurrentPage, marks);
                 return;
         }
-        Line($"==== {page?.Title} ====" + (marks == null ? "" : $" ({marks})"));
+        Line($"==== {page?.GetType().Name}{(string.IsNullOrEmpty(page?.Title) ? "" : ": " + page.Title)} ====" + (marks == null ? "" : $" ({marks})"));
         if (page == null)
             return;
         foreach (var item in page.ToolbarItems)

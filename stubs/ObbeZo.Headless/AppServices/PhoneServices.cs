@@ -1,16 +1,20 @@
 // Stand-ins for the app's Android-only services (Forms/Platforms/Android/Services and Droid/Services, left out
 // of the build): InAppUpdateService, AndroidPlatformService, GoogleTapAndPayService, DeviceInstallationService,
 // PushNotificationPermission(Reader)Service, DeviceInfoService (Localization) and DalvaNorAndroid (the
-// face-capture SDK). Left out of the build until the app compiles (see the csproj).
+// face-capture SDK), and the Android MainActivity's hand-over of a tapped push notification to the app.
 using Galrivan.ObbeZo.App.Forms.Platforms.Services;
 using Galrivan.ObbeZo.App.Implementation.Authentication;
 using Galrivan.ObbeZo.App.Implementation.Business;
-using Galrivan.ObbeZo.App.Implementation.Exceptions.Notifications;
+using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Model;
+using Galrivan.ObbeZo.App.Implementation.Model.ApplicationEvents;
 using Galrivan.ObbeZo.App.Implementation.Model.Notifications;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Implementation.Services.DalvaNor;
+using Galrivan.ObbeZo.App.Implementation.ViewModels;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Storage;
 
@@ -30,8 +34,45 @@ public static class PhoneServices
         services.AddSingleton<IPushNotificationPermissionService, PushNotificationPermissionService>();
         services.AddSingleton<IDeviceInfoService, DeviceInfoService>();
         services.AddSingleton<IIProovPlatformHandler, FaceCapture>();
-        // TODO(backend): services.AddSingleton<IAuthenticationService>(… sign-in stand-in against `backend` …)
-        // TODO(settings): point the app's URLs at `backend` (builder.Configuration) once appsettings.json names them.
+        services.AddSingleton<IAuthenticationService>(new SignInService(backend));
+        builder.Configuration.AddInMemoryCollection(new Dictionary<string, string>
+        {
+            ["Api:BaseUrl"] = new Uri(backend, "api/").ToString(),
+            ["Api:WebBaseUrl"] = backend.ToString(),
+            ["Notice:DisruptionUrl"] = backend.ToString(),
+            ["DalvaNor:BaseUrl"] = backend.ToString(),
+        });
+    }
+
+    /// <summary>Hooks the phone's push command and toasts to the built app.</summary>
+    public static void Connect(MauiApp app, Commands commands)
+    {
+        commands.Push = (action, json) => Notify(app.Services, action, json);
+        CommunityToolkit.Maui.Alerts.Toast.Shown += text => Essentials.Show("toast: " + text);
+    }
+
+    /// <summary>
+    /// A push message with Action and CustomObject, as the messaging service gets it: its text is shown, and the
+    /// user's tap on it is handed to the app as MainActivity hands on the extras notificationAction /
+    /// notificationCustomObject: an event on the app's event queue, which MainPage acts on.
+    /// </summary>
+    public static void Notify(IServiceProvider services, string action, string json)
+    {
+        var notification = services.GetRequiredService<NotificationViewModel>();
+        notification.HandleNotification(action, json);
+        Essentials.Show($"notification \"{notification.NotificationTitle}\": {notification.NotificationBody}");
+        var applicationEvent = Enum.TryParse<NotificationType>(action, out var type) ? type switch
+        {
+            NotificationType.CheckIn or NotificationType.CheckOut =>
+                new ObbeZoApplicationEvent(ObbeZoApplicationEventType.SelectPaymentCard, JsonConvert.DeserializeObject<NotificationTrip>(json)),
+            NotificationType.LowBalance =>
+                new ObbeZoApplicationEvent(ObbeZoApplicationEventType.SelectPaymentCard, JsonConvert.DeserializeObject<NotificationLowBalance>(json)),
+            NotificationType.BadDebtBlocked =>
+                new ObbeZoApplicationEvent(ObbeZoApplicationEventType.StartDebtRecovery, JsonConvert.DeserializeObject<NotificationBadDebt>(json)),
+            _ => null,
+        } : null;
+        if (applicationEvent != null)
+            services.GetRequiredService<IObbeZoEventQueueService>().EnqueueOnce(applicationEvent);
     }
 }
 
@@ -80,8 +121,6 @@ public sealed class DeviceInstallationService(IPreferencesService preferencesSer
         // The messaging service stores a token when it is issued; on the phone stand-in it is issued on first use.
         if (string.IsNullOrWhiteSpace(preferencesService.NotificationsToken))
             preferencesService.NotificationsToken = "headless-" + DeviceId;
-        if (string.IsNullOrWhiteSpace(preferencesService.NotificationsToken))
-            throw new NotificationTokenException("Unable to resolve token for FCM");
         return new AppDeviceInstallation { InstallationId = DeviceId, PushChannel = preferencesService.NotificationsToken };
     }
 }
