@@ -15,21 +15,13 @@ public static class Phone
     public static int Run(string[] args, Func<Uri> startBackend, Func<Uri, MauiApp> createApp, Action<MauiApp, Commands> connect = null)
     {
         var settings = new PhoneSettings(args);
-        var loop = new MainLoop();
-        DispatcherProvider.SetCurrent(loop);
-        Essentials.Install(settings, loop);
+        var loop = Install(settings);
         var backend = settings.Backend != null ? new Uri(settings.Backend) : startBackend();
         Console.WriteLine($"» back office at {backend}; app data in {settings.DataFolder}");
 
         var mauiApp = createApp(backend);
-        var application = mauiApp.Services.GetRequiredService<IApplication>();
-        var context = new MauiContext(mauiApp.Services);
-        var window = (Window)application.CreateWindow(new ActivationState(context));
-        Screen.Attach(window, context, loop);
+        var window = Open(mauiApp, loop);
         IWindow lifecycle = window;
-        lifecycle.Created();
-        lifecycle.Activated();
-        lifecycle.Resumed();
 
         var renderer = new Renderer();
         var commands = new Commands(window, renderer);
@@ -39,6 +31,29 @@ public static class Phone
         lifecycle.Stopped();
         lifecycle.Destroying();
         return 0;
+    }
+
+    /// <summary>Makes this thread the phone's main thread and installs the phone's Essentials.</summary>
+    public static MainLoop Install(PhoneSettings settings)
+    {
+        var loop = new MainLoop();
+        DispatcherProvider.SetCurrent(loop);
+        Essentials.Install(settings, loop);
+        return loop;
+    }
+
+    /// <summary>Creates the app's window on the phone's screen and starts it, as Android starts the activity.</summary>
+    public static Window Open(MauiApp mauiApp, MainLoop loop)
+    {
+        var application = mauiApp.Services.GetRequiredService<IApplication>();
+        var context = new MauiContext(mauiApp.Services);
+        var window = (Window)application.CreateWindow(new ActivationState(context));
+        Screen.Attach(window, context, loop);
+        IWindow lifecycle = window;
+        lifecycle.Created();
+        lifecycle.Activated();
+        lifecycle.Resumed();
+        return window;
     }
 
     private static void Pump(MainLoop loop, TimeSpan quiet, Window window, Renderer renderer, Commands commands)
