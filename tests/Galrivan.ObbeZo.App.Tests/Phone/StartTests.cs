@@ -13,6 +13,7 @@ using Xunit;
 namespace Galrivan.ObbeZo.App.Tests.Phone;
 
 /// <summary>The app built and started as the phone stand-in starts it, against the stand-in back office on a free port.</summary>
+[Collection(PhoneCollection.Name)]
 public class StartTests
 {
     [Fact]

@@ -1,0 +1,91 @@
+using System.Diagnostics;
+using Galrivan.ObbeZo.App.Forms;
+using Microsoft.Maui.Controls;
+using ObbeZo.Api.StandIn;
+using ObbeZo.Headless;
+using ObbeZo.Headless.AppServices;
+using Xunit;
+
+namespace Galrivan.ObbeZo.App.Tests.Phone;
+
+/// <summary>The app's tests that boot the app share MAUI's static state, so they run one at a time.</summary>
+[CollectionDefinition(Name, DisableParallelization = true)]
+public class PhoneCollection
+{
+    public const string Name = "Phone";
+}
+
+/// <summary>
+/// The app started as the phone stand-in starts it (fresh data folder, the stand-in back office on a free port),
+/// driven by the phone's own commands; each command waits until the app is idle and gives the screen as the phone prints it.
+/// </summary>
+public sealed class PhoneSession
+{
+    public MainLoop Loop { get; }
+    public Uri Backend { get; }
+    public Window Window { get; }
+    public Commands Commands { get; }
+    private readonly Renderer _renderer = new();
+
+    private PhoneSession(MainLoop loop, Uri backend, Window window, Action<global::Microsoft.Maui.Hosting.MauiApp, Commands> connect, global::Microsoft.Maui.Hosting.MauiApp app)
+    {
+        Loop = loop;
+        Backend = backend;
+        Window = window;
+        Commands = new Commands(window, _renderer);
+        connect(app, Commands);
+        WaitUntilIdle();
+    }
+
+    /// <param name="prepare">runs on the phone before the app is built (e.g. to set preferences)</param>
+    public static PhoneSession Start(Action prepare = null, params string[] settings)
+    {
+        var loop = global::ObbeZo.Headless.Phone.Install(new PhoneSettings([$"OBBEZO_DATA={Directory.CreateTempSubdirectory().FullName}", .. settings]));
+        prepare?.Invoke();
+        var backend = new Uri(Task.Run(() => StandInBackend.StartAsync()).GetAwaiter().GetResult());
+        var app = MauiProgram.CreateMauiApp(builder => PhoneServices.Register(builder, backend));
+        var window = global::ObbeZo.Headless.Phone.Open(app, loop);
+        return new PhoneSession(loop, backend, window, PhoneServices.Connect, app);
+    }
+
+    /// <summary>The page the phone shows.</summary>
+    public Page Page => Renderer.ShownPage(Renderer.TopPage(Window));
+
+    /// <summary>The screen as the phone prints it.</summary>
+    public string Screen => _renderer.Render(Window);
+
+    /// <summary>Runs one of the phone's commands (tap N, type N TEXT, alert BUTTON, …) and gives the screen once the app is idle.</summary>
+    public string Do(string command)
+    {
+        var answer = Commands.Execute(command);
+        WaitUntilIdle();
+        return answer + "\n" + Screen;
+    }
+
+    /// <summary>Taps the first numbered element whose printed line holds the text.</summary>
+    public string Tap(string text)
+    {
+        var line = Screen.Split('\n').First(l => l.Contains(text, StringComparison.Ordinal) && l.TrimStart().StartsWith('['));
+        return Do("tap " + line.TrimStart()[1..line.TrimStart().IndexOf(']')]);
+    }
+
+    public void WaitUntilIdle(double seconds = 30)
+    {
+        var clock = Stopwatch.StartNew();
+        var still = Stopwatch.StartNew();
+        var cpu = Process.GetCurrentProcess().TotalProcessorTime;
+        while (clock.Elapsed < TimeSpan.FromSeconds(seconds))
+        {
+            if (Loop.RunOne(20) || Loop.Waiting)
+                still.Restart();
+            else if (still.Elapsed > TimeSpan.FromMilliseconds(400))
+            {
+                var now = Process.GetCurrentProcess().TotalProcessorTime;
+                if (now - cpu < TimeSpan.FromMilliseconds(100))
+                    return;
+                cpu = now;
+                still.Restart();
+            }
+        }
+    }
+}
