@@ -6,9 +6,7 @@ using Microsoft.Maui.Layouts;
 using PureWeen.Maui.Controls;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Forms.PopUps;
 using Galrivan.ObbeZo.App.Forms.Services;
-using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Patterns;
 using Galrivan.ObbeZo.DesignSystem.Forms.Behaviors;
 using Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
@@ -18,12 +16,14 @@ using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.FailedAndTryAgain;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Skeleton;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Tokens;
 using MauiSkeleton = global::Maui.Skeleton.Skeleton;
-using SizeChangedEventArgs = Microsoft.Maui.Controls.SizeChangedEventArgs;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages;
 
 public partial class TripDetailsPage : BaseContentPage
 {
+    private TripDetailsPage This;
+    private ScrollViewScrollBehavior ScrollBehavior;
+
     /// <summary>
     /// Builds the page in code. The error panel and the details block bind to the same CurrentState
     /// through paired converters, and each skeleton's label uses the inverse busy converter, so
@@ -140,13 +140,13 @@ public partial class TripDetailsPage : BaseContentPage
         var ageDiscountsLayout = new VerticalStackLayout { Spacing = 16 };
         ageDiscountsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("TripDetailViewModel.AgeDiscounts"));
         ageDiscountsLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("TripDetailViewModel.AgeDiscountsVisible"));
-        BindableLayout.SetItemTemplate(ageDiscountsLayout, new DataTemplate(LoadAgeDiscountTemplate));
+        BindableLayout.SetItemTemplate(ageDiscountsLayout, CreateAgeDiscountTemplate());
         otherDetailsItemsLayout.Children.Add(ageDiscountsLayout);
 
         var productDiscountsLayout = new VerticalStackLayout { Spacing = 16 };
         productDiscountsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("TripDetailViewModel.ProductDiscounts"));
         productDiscountsLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("TripDetailViewModel.ProductDiscountsVisible"));
-        BindableLayout.SetItemTemplate(productDiscountsLayout, new DataTemplate(LoadProductDiscountTemplate));
+        BindableLayout.SetItemTemplate(productDiscountsLayout, CreateProductDiscountTemplate());
         otherDetailsItemsLayout.Children.Add(productDiscountsLayout);
 
         var dayCappingLayout = new VerticalStackLayout { Spacing = 16 };

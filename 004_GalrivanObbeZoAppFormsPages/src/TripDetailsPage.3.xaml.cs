@@ -1,4 +1,3 @@
-using Galrivan.ObbeZo.App.Api;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Services;

@@ -6,18 +6,11 @@ using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.AgeDiscounts;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.ProductDiscounts;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Skeleton;
-using TableSectionExtensions = Galrivan.ObbeZo.DesignSystem.Forms.Components.Molecules.TableView.TableSectionExtensions;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages;
 
 public partial class TripDetailsPage : BaseContentPage
 {
-    public TripDetailsPage(TripDetailsPageConfiguration configuration) : base(configuration)
-    {
-        this.InitializeComponent();
-        NavigationPage.SetHasNavigationBar(this, false);
-    }
-
     private DataTemplate CreateAgeDiscountTemplate()
     {
         return new DataTemplate(() =>

@@ -1,8 +1,6 @@
 using Microsoft.Maui.Controls;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Forms.ViewModels;
-using Galrivan.ObbeZo.App.Implementation.Payments;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.ProductDiscounts;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages
