@@ -9,7 +9,6 @@ using SkiaSharp.Extended.UI.Controls;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Controls;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 using Galrivan.ObbeZo.DesignSystem.Forms.Behaviors;
@@ -23,11 +22,9 @@ namespace Galrivan.ObbeZo.App.Forms.Pages;
 
 public partial class PaymentsPage : BaseContentPage
 {
-    public PaymentsPage(PaymentsPageViewModel viewModel)
-        : base(viewModel)
-    {
-        InitializeComponent();
-    }
+    private PaymentsPage This;
+    private FixedInfiniteCollectionView CollectionView;
+    private CollectionViewScrollBehavior ScrollBehavior;
 
     /// <summary>
     /// Builds the whole page in code; it must run before the page is shown because bindings resolve
@@ -108,7 +105,7 @@ public partial class PaymentsPage : BaseContentPage
         CollectionView.VerticalScrollBarVisibility = DeviceInfo.Platform == DevicePlatform.Android
             ? ScrollBarVisibility.Always
             : ScrollBarVisibility.Default;
-        CollectionView.ItemTemplate = new DataTemplate(LoadPaymentItemTemplate);
+        CollectionView.ItemTemplate = CreatePaymentSummaryTemplate();
 
         var emptyPaymentsLayout = new VerticalStackLayout
         {

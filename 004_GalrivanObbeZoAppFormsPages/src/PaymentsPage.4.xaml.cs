@@ -6,17 +6,10 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Hosting;
-using Shared.Exceptions;
-using Galrivan.ObbeZo.App.Forms.Api.Services;
 using Galrivan.ObbeZo.App.Forms.Controls;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Implementation.Implementations.Pages;
-using Galrivan.ObbeZo.App.Implementation.Implementations.Resources;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
-using Galrivan.ObbeZo.App.Implementation.ViewModels.ViewElements.MainHeader;
-using Galrivan.ObbeZo.DesignSystem.Forms.Controls.NavigationBar;
-using Galrivan.ObbeZo.DesignSystem.Forms.Navigation;
 using XamlAnimation;
 
 public partial class PaymentsPage : BaseContentPage
@@ -24,7 +17,7 @@ public partial class PaymentsPage : BaseContentPage
     /// <summary>
     /// Gets the view-model for this page.
     /// </summary>
-    public new PaymentsPageViewModel ViewModel => (PaymentsPageViewModel)base.ViewModel!;
+    public PaymentsPageViewModel ViewModel => _paymentsViewModel;
 
     /// <summary>
     /// Creates the template that shows a payment with its optional group header.
@@ -111,19 +104,5 @@ public partial class PaymentsPage : BaseContentPage
 
             return container;
         });
-    }
-
-    private object GetStaticResource(string key)
-    {
-        // The page's own resources come first, so a page-level key overrides an application-wide
-        // one with the same name.
-        if (Resources.TryGetValue(key, out var value))
-        {
-            return value;
-        }
-
-        // A key missing from both dictionaries throws here, which shows up while the template is
-        // being built.
-        return Application.Current!.Resources[key];
     }
 }

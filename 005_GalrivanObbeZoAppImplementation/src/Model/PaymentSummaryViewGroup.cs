@@ -7,7 +7,21 @@ public class PaymentSummaryViewGroup : NamedGroup<PaymentSummaryViewModel>
 {
     public PaymentSummaryViewGroup(string name, IEnumerable<PaymentSummaryViewModel> groupedItems) : base(name, groupedItems)
     {
+        for (var i = 0; i < Count; i++)
+        {
+            this[i].IsFirst = i == 0;
+            this[i].GroupHeaderText = Name;
+        }
+    }
 
+    /// <summary>
+    /// A payment added to the group later (a next batch continuing this date) never heads it.
+    /// </summary>
+    public new void Add(PaymentSummaryViewModel payment)
+    {
+        payment.IsFirst = Count == 0;
+        payment.GroupHeaderText = Name;
+        base.Add(payment);
     }
 
     /// <summary>

@@ -34,6 +34,13 @@ public class PaymentSummaryViewModel : BaseViewModel
 
     public bool IsBusy { get; private set; }
 
+    /// <summary>
+    /// The first payment of its date group shows the group's heading, GroupHeaderText.
+    /// </summary>
+    public bool IsFirst { get; set; }
+
+    public string GroupHeaderText { get; set; }
+
     public PaymentSummaryViewModel InitializeForSkeletonLoading()
     {
         IsBusy = true;
