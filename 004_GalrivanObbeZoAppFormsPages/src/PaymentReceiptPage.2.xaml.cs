@@ -8,7 +8,6 @@ using Microsoft.Maui.Graphics;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.DataTemplates;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 using Galrivan.ObbeZo.App.Shared;
 using Galrivan.ObbeZo.DesignSystem.Forms.Behaviors;
@@ -26,19 +25,6 @@ public partial class PaymentReceiptPage : BaseContentPage
     private VerticalStackLayout Trips;
 
     private ObbeZoIconButton InfoButton;
-
-    #endregion
-
-    #region Constructors
-
-    public PaymentReceiptPage()
-    {
-        // The view model is assigned before the tree is built, so every binding created in
-        // InitializeComponent resolves against it from the start.
-        this.BindingContext = AppService.GetPageViewModel<PaymentReceiptPageViewModel>();
-  
-        this.InitializeComponent();
-    }
 
     #endregion
 
@@ -152,7 +138,7 @@ public partial class PaymentReceiptPage : BaseContentPage
         this.Trips = new VerticalStackLayout();
         this.Trips.StyleId = "Trips";
         this.Trips.SetBinding(BindableLayout.ItemsSourceProperty, "PaymentReceiptViewModel.Trips");
-        BindableLayout.SetItemTemplate(this.Trips, new DataTemplate(this.CreateTripGroupTemplate));
+        BindableLayout.SetItemTemplate(this.Trips, new DataTemplate(this.CreateTripSummaryGroupView));
         tripsLayout.Children.Add(this.Trips);
 
         var tripsDivider = new BoxView

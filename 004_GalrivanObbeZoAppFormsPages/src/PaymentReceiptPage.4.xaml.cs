@@ -12,21 +12,14 @@ using Microsoft.Maui.Graphics;
 
 using Galrivan.ObbeZo.App.Client;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
-using Galrivan.ObbeZo.App.Forms.ViewModels.Pages;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
-using Galrivan.ObbeZo.EnvironmentTypes;
 
 namespace Galrivan.ObbeZo.App.Forms.Pages;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class PaymentReceiptPage : BaseContentPage
 {
-    public PaymentReceiptPage()
-    {
-        InitializeComponent();
-    }
-
     // Template for one group of trips: a header with the group name and the group's trips below it.
     private View CreateTripSummaryGroupView()
     {
@@ -49,7 +42,7 @@ public partial class PaymentReceiptPage : BaseContentPage
             new Binding(
                 "BindingContext.PaymentReceiptCurrentState",
                 converter: (IValueConverter)GetResource("LayoutStateToBusyConverter"),
-                source: FindByName("This")));
+                source: this));
         // Sets the placeholder colour shown while the name is busy, with one value for the light
         // theme and one for the dark theme.
         nameLabel.SetAppThemeColor(Skeleton.BackgroundColorProperty, (Color)GetResource("ObbeZoGrey300"), (Color)GetResource("ObbeZoGrey800"));
