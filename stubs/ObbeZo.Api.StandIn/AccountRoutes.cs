@@ -157,7 +157,7 @@ public static class AccountRoutes
 
         api.MapPost("passenger-account/ov-pas", (HttpContext context, string cardNumber, string cardSequenceNumber) =>
         {
-            var card = office.KnownCard(t => t.MediumType == "OVPAS" && Digits(t.CardNumber) == Digits(cardNumber) && t.CardSequenceNumber == Digits(cardSequenceNumber))
+            var card = office.KnownCard(t => t.MediumType.EndsWith("EmvClt") && Digits(t.CardNumber) == Digits(cardNumber) && t.CardSequenceNumber == Digits(cardSequenceNumber))
                 ?? throw new Refusal(404, null);
             return Bound(office.Bind(context.Account(), card));
         });

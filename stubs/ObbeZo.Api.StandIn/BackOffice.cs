@@ -244,13 +244,13 @@ public class BackOffice
                 token.TokenOnDenyListForBadDebt = false;
                 break;
             case "BuyOvPas":
-                token = NewToken("OVPAS", transaction.InitialOvPasBalance, false);
+                token = NewToken(transaction.BuyOvPasType == "Physical" ? "PhysicalEmvClt" : "DigitalEmvClt", transaction.InitialOvPasBalance, false);
                 token.CardNumber = transaction.BuyOvPasType == "Physical" ? null : $"3528 0{Random.Shared.Next(100, 999)} {Random.Shared.Next(1000, 9999)} {Random.Shared.Next(1000, 9999)}";
                 token.Status = transaction.BuyOvPasType == "Physical" ? "OnStock" : "Active";
                 transaction.Account.Tokens.Add(token);
                 break;
             case "BindTokenByIban":
-                token = NewToken("Emv", 0, true);
+                token = NewToken("Emv", null, true);
                 token.CardNumber = "IBAN " + transaction.Iban[^4..];
                 token.Pan = transaction.Iban;
                 transaction.Account.Tokens.Add(token);
@@ -265,12 +265,12 @@ public class BackOffice
         });
     }
 
-    public Token NewToken(string mediumType, int balance, bool provisional) => new()
+    public Token NewToken(string mediumType, int? balance, bool provisional) => new()
     {
         Xtat = Guid.NewGuid(), Xbot = Guid.NewGuid(), MediumType = mediumType, Status = provisional ? "Provisional" : "Active",
         Balance = balance, IsProvisional = provisional, ExpirationDate = Now.AddYears(5),
         ProvisionalFinalTravelDate = provisional ? Now.Add(Seed.AppSettings.ProvisionalTokenTerm) : null,
-        Personalization = new Personalization { Name = mediumType == "OVPAS" ? "OV-pas" : "Bankpas", Color = "Sky", Medium = "PlasticCard" }
+        Personalization = new Personalization { Name = mediumType.EndsWith("EmvClt") ? "OV-pas" : "Bankpas", Color = "Sky", Medium = "PlasticCard" }
     };
 
     /// <summary>Moves a known card to the account, after the limits on linked cards.</summary>
@@ -289,7 +289,7 @@ public class BackOffice
         CheckRoomForCard(account);
         Seed.Cards.Remove(card);
         account.Tokens.Add(card);
-        card.Personalization ??= new Personalization { Name = card.MediumType == "OVPAS" ? "OV-pas" : "Bankpas", Color = "Green", Medium = "PlasticCard" };
+        card.Personalization ??= new Personalization { Name = card.MediumType.EndsWith("EmvClt") ? "OV-pas" : "Bankpas", Color = "Green", Medium = "PlasticCard" };
         return card;
     }
 

@@ -81,7 +81,7 @@ public class Token
     public Guid Xbot { get; set; }
     public string MediumType { get; set; }
     public string Status { get; set; }
-    public int Balance { get; set; }
+    public int? Balance { get; set; }
     public int Debt => Trips.Where(t => t.Unpaid).Sum(t => t.Fare ?? 0);
     public int TraveledToday { get; set; }
     public string CardNumber { get; set; }

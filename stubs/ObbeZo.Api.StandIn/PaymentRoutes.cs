@@ -37,7 +37,7 @@ public static class PaymentRoutes
         {
             var token = office.TokenByXbot(http.HttpContext.Account(), xbot);
             var settings = office.Seed.AppSettings;
-            if (token.MediumType != "OVPAS" || request.Amount < settings.OVpasMinTopUpBalanceAmountInCents || token.Balance + request.Amount > settings.OVpasMaxBalanceAmountInCents)
+            if (!token.MediumType.EndsWith("EmvClt") || request.Amount < settings.OVpasMinTopUpBalanceAmountInCents || token.Balance + request.Amount > settings.OVpasMaxBalanceAmountInCents)
             {
                 throw new Refusal(400, "InvalidAmount");
             }

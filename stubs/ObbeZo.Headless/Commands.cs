@@ -7,7 +7,7 @@ namespace ObbeZo.Headless;
 
 public sealed class Commands(Window window, Renderer renderer)
 {
-    public const string Help = "commands: tap N | type N TEXT | pick N VALUE | back | tab NAME | alert BUTTON | "
+    public const string Help = "commands: tap N | type N TEXT | pick N VALUE | move N up|down | back | refresh | tab NAME | alert BUTTON | "
         + "browser [complete|cancel|fill NAME=VALUE…] | push TYPE [JSON] | offline | online | quit";
 
     private static readonly MethodInfo SendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
@@ -29,7 +29,9 @@ public sealed class Commands(Window window, Renderer renderer)
             "tap" when words.Length == 2 => Tap(Target(words[1])),
             "type" when words.Length >= 2 => Type(Target(words[1]), words.Length == 3 ? words[2] : ""),
             "pick" when words.Length == 3 => Pick(Target(words[1]), words[2]),
+            "move" when words.Length == 3 => Move(Target(words[1]), words[2]),
             "back" => Back(),
+            "refresh" => Refresh(),
             "tab" when rest.Length > 0 => Tab(rest),
             "alert" when rest.Length > 0 => Alerts.Answer(window, rest),
             "browser" => Browser(rest),
@@ -118,6 +120,34 @@ public sealed class Commands(Window window, Renderer renderer)
                 return "that is not a picker";
         }
     }
+
+    /// <summary>Drags an item of a reorderable list one place up or down and lets go.</summary>
+    private static string Move(object target, string direction)
+    {
+        if (target is not ListItem { List: ReorderableItemsView { CanReorderItems: true, ItemsSource: System.Collections.IList items } list } item)
+            return "that is not an item of a list you can reorder";
+        var from = items.IndexOf(item.Item);
+        var to = from + (direction.Equals("up", StringComparison.OrdinalIgnoreCase) ? -1 : 1);
+        if (to < 0 || to >= items.Count)
+            return "it cannot move further";
+        items.RemoveAt(from);
+        items.Insert(to, item.Item);
+        list.SendReorderCompleted();
+        return null;
+    }
+
+    /// <summary>Pulls the page down to refresh it.</summary>
+    private string Refresh()
+    {
+        var refresh = Find<RefreshView>(Renderer.ShownPage(Renderer.TopPage(window)));
+        if (refresh == null)
+            return "this page cannot be pulled to refresh";
+        refresh.IsRefreshing = true;
+        return null;
+    }
+
+    private static T Find<T>(IVisualTreeElement element) where T : class =>
+        element as T ?? element.GetVisualChildren().Select(Find<T>).FirstOrDefault(found => found != null);
 
     private string Back()
     {

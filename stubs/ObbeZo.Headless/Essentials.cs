@@ -41,6 +41,9 @@ public static class Essentials
         Set(typeof(Clipboard), "SetDefault", new PhoneClipboard());
         Set(typeof(SemanticScreenReader), "SetDefault", new PhoneScreenReader());
         Set(typeof(FileSystem), "SetCurrent", fileSystem);
+#pragma warning disable CS0618 // named font sizes are obsolete in MAUI but still read by XAML's FontSize="Medium"
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new PhoneFontSizes());
+#pragma warning restore CS0618
     }
 
     /// <summary>What the phone shows outside the app's pages (share sheet, dialer, toasts…).</summary>
@@ -118,6 +121,19 @@ public sealed class PhoneDeviceInfo : IDeviceInfo
     public DeviceIdiom Idiom => DeviceIdiom.Phone;
     public DeviceType DeviceType => DeviceType.Virtual;
 }
+
+/// <summary>Android's named font sizes (in sp), which XAML's FontSize="Medium" and the like read.</summary>
+#pragma warning disable CS0618
+public sealed class PhoneFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+{
+    public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+    {
+        NamedSize.Micro => 10, NamedSize.Small => 14, NamedSize.Medium => 17, NamedSize.Large => 22,
+        NamedSize.Body => 16, NamedSize.Caption => 12, NamedSize.Header => 96, NamedSize.Title => 24, NamedSize.Subtitle => 16,
+        _ => 14,
+    };
+}
+#pragma warning restore CS0618
 
 /// <summary>A 1080×2400 phone screen at density 2.75 (about 393 by 873 units), upright.</summary>
 public sealed class PhoneDisplay : IDeviceDisplay

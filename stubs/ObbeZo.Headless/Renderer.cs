@@ -166,6 +166,8 @@ public sealed class Renderer
             var selected = selectable.SelectedItem == item || selectable.SelectedItems?.Contains(item) == true;
             Number(new ListItem(selectable, item), "item" + (selected ? " (selected)" : "") + (view == null ? ": " + item : ""));
         }
+        else if (list is ReorderableItemsView { CanReorderItems: true } reorderable)
+            Number(new ListItem(reorderable, item), "item (move N up|down)");
         else if (view == null)
             Line("- " + item);
         _indent++;

@@ -244,12 +244,12 @@ public class MyCardsPageViewModel : BasePageWithNoticesViewModel
     }
 
     /// <summary>
-    /// Only an OVPAS medium with Inactive status counts as retired. A null selection never does.
+    /// Only an OV-pas (EMV-CLT) medium with Inactive status counts as retired. A null selection never does.
     /// </summary>
     public bool CardIsRetired =>
         _transitAccounts.SelectedPaymentCard is
         {
-            MediumType: MediumType.OVPAS,
+            MediumType: MediumType.PhysicalEmvClt or MediumType.DigitalEmvClt,
             Status: MediumStatus.Inactive
         };
 
@@ -279,7 +279,7 @@ public class MyCardsPageViewModel : BasePageWithNoticesViewModel
                 return false;
             }
 
-            return _transitAccounts.SelectedPaymentCard is { MediumType: MediumType.OVPAS }
+            return _transitAccounts.SelectedPaymentCard is { MediumType: MediumType.PhysicalEmvClt or MediumType.DigitalEmvClt }
                    && _featureService.IsEnabled(FeatureFlags.EndOVpasEnabled);
         }
     }
