@@ -197,7 +197,7 @@ public class BackOffice
         IEnumerable<Guid> excludedXtats, IEnumerable<string> excludedTransports, bool zeroExcluded) =>
         account.Tokens.Where(t => excludedXtats?.Contains(t.Xtat) != true)
             .SelectMany(t => t.Trips.Select(trip => (Token: t, Trip: trip)))
-            .Where(x => (from == null || x.Trip.CheckInTimestamp >= from) && (to == null || x.Trip.CheckInTimestamp <= to))
+            .Where(x => (from == null || x.Trip.CheckInTimestamp >= from) && (to == null || x.Trip.CheckInTimestamp < to.Value.Date.AddDays(1)))
             .Where(x => excludedTransports?.Select(Canonical).Contains(x.Trip.Transport) != true)
             .Where(x => !zeroExcluded || x.Trip.Fare != 0)
             .OrderByDescending(x => x.Trip.CheckInTimestamp)

@@ -41,6 +41,7 @@ public static class Essentials
         Set(typeof(Clipboard), "SetDefault", new PhoneClipboard());
         Set(typeof(SemanticScreenReader), "SetDefault", new PhoneScreenReader());
         Set(typeof(FileSystem), "SetCurrent", fileSystem);
+        Microsoft.Maui.Controls.DependencyService.Register<Microsoft.Maui.Controls.Internals.IFontNamedSizeService, PhoneFontSizes>();
     }
 
     /// <summary>What the phone shows outside the app's pages (share sheet, dialer, toasts…).</summary>

@@ -15,6 +15,8 @@ public sealed class Renderer
 {
     private readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> _itemViews = new();
     private readonly HashSet<object> _seen = new(ReferenceEqualityComparer.Instance);
+    private readonly ConditionalWeakTable<DatePicker, object> _datePickers = new();
+    private DatePicker _dateDialog;
     private StringBuilder _text;
     private int _indent;
 
@@ -41,6 +43,9 @@ public sealed class Renderer
         if (top == null)
             return "(no page)\n";
         Page(top, window.Navigation.ModalStack.Count > 0 ? "modal" : null);
+        for (Element on = _dateDialog; on != null; on = on.Parent)
+            if (on == top)
+                Number(_dateDialog, $"date dialog {_dateDialog.Date:yyyy-MM-dd}   (pick N DATE)");
         foreach (var alert in Alerts.Pending(window))
             Line("!! " + Alerts.Describe(alert.Arguments) + (alert.Arguments is PromptArguments ? "" : "   (alert BUTTON)"));
         return _text.ToString();
@@ -69,6 +74,8 @@ public sealed class Renderer
 
     private void Walk(Element element)
     {
+        if (element is DatePicker datePicker && _datePickers.TryAdd(datePicker, null))
+            DateDialog(datePicker);
         if (element == null || element is VisualElement { IsVisible: false })
             return;
         var tapped = element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
@@ -129,6 +136,18 @@ public sealed class Renderer
         _indent -= tapped ? 1 : 0;
     }
 
+    /// <summary>Android's date dialog: a date picker asked for focus (also a hidden one behind a button) opens it; a picked date closes it.</summary>
+    private void DateDialog(DatePicker picker)
+    {
+        ((IVisualElementController)picker).FocusChangeRequested += (_, e) =>
+        {
+            if (e.Focus)
+                _dateDialog = picker;
+            e.Result = e.Focus;
+        };
+        picker.DateSelected += (_, _) => _dateDialog = null;
+    }
+
     private void Items(ItemsView list)
     {
         if (list is StructuredItemsView structured)
@@ -177,7 +196,12 @@ public sealed class Renderer
     private void Extra(ItemsView list, object content, DataTemplate template)
     {
         if (content is View view)
+        {
+            // The platform's list adds a header, footer or empty view to the list, so it takes the list's binding context.
+            if (view.Parent == null)
+                list.AddLogicalChild(view);
             Walk(view);
+        }
         else if (template != null && content != null)
         {
             var views = _itemViews.GetOrCreateValue(list);
