@@ -1,3 +1,4 @@
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Tests.Phone;
 using Microsoft.Maui.Storage;
@@ -10,7 +11,7 @@ namespace Galrivan.ObbeZo.App.Tests.Jobs;
 public class TripExportTests
 {
     [Fact]
-    public void ThePdfSharedHoldsTheTripsLeftTickedAndTheNote()
+    public void ThePdfSharedHoldsTheTripsLeftTickedAndTheNoteAndAnEMailIsSent()
     {
         var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true));
         phone.Tap("Log in");
@@ -52,5 +53,9 @@ public class TripExportTests
         Assert.Contains("Project X", text);
         Assert.DoesNotContain("18:02", text);
         Assert.Contains("09:10", text);
+
+        // Sent by e-mail instead: the back office is asked and the last page names the account's address.
+        Assert.Contains("Your trip overview is on its way\nrider@example.com", phone.Do("tap 3"));
+        Assert.IsType<TripExportCompletePage>(phone.Page);
     }
 }

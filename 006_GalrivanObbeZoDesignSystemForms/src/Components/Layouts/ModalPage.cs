@@ -81,11 +81,11 @@ public class ModalPage : ContentPage
     }
 
     /// <summary>
-    /// Runs when the title bar has loaded; screen readers start at the title.
+    /// Runs when the title bar has loaded; screen readers start at the title once the page is shown.
     /// </summary>
     public virtual void OnPageTitleLoaded(object sender, EventArgs e)
     {
-        (sender as VisualElement)?.SetSemanticFocus();
+        Dispatcher.Dispatch(() => (sender as VisualElement)?.SetSemanticFocus());
     }
 
     /// <summary>
