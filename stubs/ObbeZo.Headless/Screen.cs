@@ -1,5 +1,6 @@
-// Stand-in for the Android window handler and the phone's animation ticker: the window gets a handler that
-// draws nothing, so that pages and views find the app's services and an animation manager through it. The
+// Stand-in for the Android window and view handlers and the phone's animation ticker: the window gets a handler
+// that draws nothing, so that pages and views find the app's services and an animation manager through it, and
+// every view that joins the window gets one with a platform view (e.g. to take the screen reader's focus). The
 // ticker reports animations as switched off (as a phone in battery-saver mode does), so they end at once.
 using System.Reflection;
 using Microsoft.Maui.Animations;
@@ -20,9 +21,24 @@ public sealed class Screen : ElementHandler<IWindow, object>
         var screen = new Screen();
         screen.SetMauiContext(context);
         window.Handler = screen;
+        window.DescendantAdded += (_, e) => Plain.Attach(e.Element, context);
     }
 
     protected override object CreatePlatformElement() => new();
+
+    private sealed class Plain() : ViewHandler<IView, object>(new PropertyMapper<IView>())
+    {
+        public static void Attach(Element element, IMauiContext context)
+        {
+            if (element is not View { Handler: null } view)
+                return;
+            var handler = new Plain();
+            handler.SetMauiContext(context);
+            view.Handler = handler;
+        }
+
+        protected override object CreatePlatformView() => new();
+    }
 
     private sealed class Ticks(MainLoop loop) : Ticker
     {
