@@ -1,7 +1,11 @@
 using System.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Forms.Pages;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
+using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Services;
+using Galrivan.ObbeZo.App.Shared.Extensions;
 
 namespace Galrivan.ObbeZo.App.Forms;
 
@@ -24,8 +28,32 @@ public partial class App : Application
 
     protected override Window CreateWindow(IActivationState activationState)
     {
+        Startup.ServiceProvider.GetRequiredService<IPaymentRedirectService>().Redirect += OnRedirect;
+        Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>().Redirect += OnRedirect;
         return new Window(new NavigationPage(new SplashScreen()));
     }
+
+    /// <summary>
+    /// Shows the page a link back leads to in the wizard that opened the browser (the top modal).
+    /// </summary>
+    private void OnRedirect(object sender, RedirectEventArgs e) => MainThread.BeginInvokeOnMainThread(async () =>
+    {
+        Page page = e.Page switch
+        {
+            RedirectPage.PaymentCompleted => new PaymentCompletedPage(e.Transaction),
+            RedirectPage.PaymentNotSuccessful => new PaymentNotSuccessfulPage(e.Transaction),
+            RedirectPage.PaymentNotYetCompleted => new PaymentNotYetCompletedPage(e.TransactionId, e.TransactionReason),
+            RedirectPage.PaymentRetrieveFailed => new PaymentRetrieveFailed(e.TransactionId, e.TransactionReason),
+            RedirectPage.IbanBindingCompleted => new IbanBindingCompletedPage(e.Transaction),
+            RedirectPage.IbanBindingFailed => new IbanBindingFailedPage(),
+            RedirectPage.PanBindingCompleted => new PanBindingCompletedPage(e.PassengerAccount),
+            RedirectPage.PanBindingFailed => new PanBindingFailedPage(),
+            RedirectPage.PanBindingFailedTryAnotherMethod => new PanBindingFailedTryAnotherMethodPage(),
+            _ => new CardAlreadyAddedPage()
+        };
+        var navigation = Windows[0].Page.Navigation;
+        await (navigation.ModalStack.LastOrDefault()?.Navigation ?? navigation).PushAndClearNavigationStackAsync(page);
+    });
 
     /// <summary>
     /// Starts again from the splash screen, so every page is created anew (e.g. in a new language).

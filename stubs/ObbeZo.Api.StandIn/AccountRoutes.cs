@@ -33,7 +33,7 @@ public static class AccountRoutes
 
     private static object Bound(Token token) => new { token.Xbot, token.MediumType, DefaultTokenPersonalization = token.Personalization };
 
-    private static string Digits(string text) => new((text ?? string.Empty).Where(char.IsDigit).ToArray());
+    private static string Characters(string text) => new((text ?? string.Empty).Where(char.IsLetterOrDigit).Select(char.ToUpperInvariant).ToArray());
 
     public static void Map(RouteGroupBuilder api, BackOffice office)
     {
@@ -157,7 +157,7 @@ public static class AccountRoutes
 
         api.MapPost("passenger-account/ov-pas", (HttpContext context, string cardNumber, string cardSequenceNumber) =>
         {
-            var card = office.KnownCard(t => t.MediumType == "OVPAS" && Digits(t.CardNumber) == Digits(cardNumber) && t.CardSequenceNumber == Digits(cardSequenceNumber))
+            var card = office.KnownCard(t => t.MediumType == "OVPAS" && Characters(t.CardNumber) == Characters(cardNumber) && t.CardSequenceNumber == Characters(cardSequenceNumber))
                 ?? throw new Refusal(404, null);
             return Bound(office.Bind(context.Account(), card));
         });

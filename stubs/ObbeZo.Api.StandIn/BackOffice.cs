@@ -245,7 +245,8 @@ public class BackOffice
                 break;
             case "BuyOvPas":
                 token = NewToken("OVPAS", transaction.InitialOvPasBalance, false);
-                token.CardNumber = transaction.BuyOvPasType == "Physical" ? null : $"3528 0{Random.Shared.Next(100, 999)} {Random.Shared.Next(1000, 9999)} {Random.Shared.Next(1000, 9999)}";
+                token.CardNumber = transaction.BuyOvPasType == "Physical" ? null : Code(7);
+                token.CardSequenceNumber = transaction.BuyOvPasType == "Physical" ? null : Code(4);
                 token.Status = transaction.BuyOvPasType == "Physical" ? "OnStock" : "Active";
                 transaction.Account.Tokens.Add(token);
                 break;
@@ -264,6 +265,9 @@ public class BackOffice
             Amount = transaction.Amount, PaymentMethod = transaction.PaymentMethod, TransactionTimestamp = Now
         });
     }
+
+    /// <summary>A card or sequence number in the characters an OV-pas prints (no B, I, O, 0, 1 or 8).</summary>
+    private static string Code(int length) => new(Enumerable.Range(0, length).Select(_ => "ACDEFGHJKLMNPQRSTUVWXYZ234579"[Random.Shared.Next(29)]).ToArray());
 
     public Token NewToken(string mediumType, int balance, bool provisional) => new()
     {

@@ -26,10 +26,12 @@ public static class Pages
                 $"<p><a href=\"/provider/{orderId}/pay\">pay</a></p><p><a href=\"/provider/{orderId}/cancel\">cancel</a></p>");
         });
         app.MapGet("provider/{orderId:guid}/{action}", (Guid orderId, string action) =>
+            action is "pay" or "cancel" ? Pay(office, orderId, action == "pay") : throw new Refusal(404, null));
+        // The page's form as the phone's browser submits it: action=complete (pay) or cancel.
+        app.MapPost("provider/{orderId:guid}", async (Guid orderId, HttpRequest request) =>
         {
-            var transaction = action is "pay" or "cancel" ? Transaction(office, orderId) : throw new Refusal(404, null);
-            office.FinishTransaction(transaction, action == "pay");
-            return Results.Redirect($"{StandInBackend.AppLink}payment?orderId={orderId}&reason={transaction.Reason}&status={transaction.Status}");
+            var action = (await request.ReadFormAsync())["action"].ToString();
+            return action is "complete" or "cancel" ? Pay(office, orderId, action == "complete") : throw new Refusal(400, "UnknownAction");
         });
 
         // Security gateway: the rider types the card number; a known card yields an eToken for PAN binding.
@@ -44,6 +46,13 @@ public static class Pages
             var notices = office.Seed.Notices.Where(n => n["Channel"].AsArray().Any(c => (string)c == channel)).Select(n => n.DeepClone());
             return notices.Any() ? Results.Text(new JsonArray([.. notices]).ToJsonString(), "application/json") : Results.NotFound();
         });
+    }
+
+    private static IResult Pay(BackOffice office, Guid orderId, bool paid)
+    {
+        var transaction = Transaction(office, orderId);
+        office.FinishTransaction(transaction, paid);
+        return Results.Redirect($"{StandInBackend.AppLink}payment?orderId={orderId}&reason={transaction.Reason}&status={transaction.Status}");
     }
 
     private static TransactionRecord Transaction(BackOffice office, Guid orderId) =>

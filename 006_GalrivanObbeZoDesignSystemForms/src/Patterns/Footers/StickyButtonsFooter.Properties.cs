@@ -202,7 +202,8 @@ public partial class StickyButtonsFooter
         set => SetValue(LabelIsVisibleProperty, value);
     }
 
-    public bool ShowErrorView => ShowErrorMessage;
+    /// <summary>A custom error view is always there; its own views show or hide themselves.</summary>
+    public bool ShowErrorView => ShowErrorMessage || ErrorLayout == ButtonsFooter.FooterErrorLayout.Custom;
 
     public bool ShowMessageView => MessageType != default;
 
@@ -213,7 +214,7 @@ public partial class StickyButtonsFooter
     protected override void OnPropertyChanged(string propertyName = null)
     {
         base.OnPropertyChanged(propertyName);
-        if (propertyName is nameof(ShowErrorMessage) or nameof(Spacing))
+        if (propertyName is nameof(ShowErrorMessage) or nameof(Spacing) or nameof(ErrorLayout))
         {
             OnPropertyChanged(nameof(ShowErrorView));
             OnPropertyChanged(nameof(ErrorViewMargin));

@@ -1,0 +1,86 @@
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
+using Galrivan.ObbeZo.App.Implementation;
+using Galrivan.ObbeZo.App.Implementation.Api;
+using Galrivan.ObbeZo.App.Implementation.Services;
+using Galrivan.ObbeZo.App.Tests.Phone;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Storage;
+using Xunit;
+
+namespace Galrivan.ObbeZo.App.Tests.Jobs;
+
+/// <summary>Jobs 15 and 16: link an OV-pas the back office knows, order a digital OV-pas into the wallet.</summary>
+[Collection(PhoneCollection.Name)]
+public class OvPasTests
+{
+    private static PhoneSession AddCard()
+    {
+        var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true));
+        phone.Tap("Log in");
+        phone.Do("alert rider@example.com");
+        // The changed terms and what's new come up one after the other once signed in.
+        for (var i = 0; i < 20 && !phone.Screen.Contains("==== TripsPage"); i++)
+        {
+            var notice = new[] { "[OK]", "[Got it]" }.FirstOrDefault(phone.Screen.Contains);
+            if (notice != null)
+                phone.Tap(notice);
+            phone.WaitUntilIdle();
+        }
+
+        var cards = phone.Do("tab My cards");
+        Assert.True(cards.Contains("[Add card]"), cards);
+        phone.Tap("Add card");
+        return phone;
+    }
+
+    [Fact]
+    public void LinkAKnownOvPasAfterAnUnknownOne()
+    {
+        var phone = AddCard();
+        phone.Do("tap 4");
+        phone.Do("type 3 ZZZZZZZ");
+        phone.Do("type 4 K7M3");
+        Assert.Contains("We can't find an OV-pas", phone.Tap("Add OV-pas"));
+
+        phone.Do("type 3 xe5n2pc");
+        phone.Tap("Add OV-pas");
+
+        Assert.IsType<PaymentCardPersonalizeNamePage>(phone.Page);
+    }
+
+    [Fact]
+    public void OrderADigitalOvPasIntoTheWallet()
+    {
+        var phone = AddCard();
+        phone.Do("tap 5");
+        phone.Do("tap 3");
+        phone.Tap("Next");
+        phone.Do("type 6 10");
+        phone.Tap("Add €10 balance");
+        phone.Tap("Pay €10,00");
+        phone.Do("tap 3");
+        Assert.Contains("Payment successful", phone.Do("browser complete"));
+        phone.Tap("Done");
+        Assert.IsType<OvPasAddToWalletPage>(phone.Page);
+        phone.Do("tap 2");
+
+        Assert.Contains("Google Wallet: add the OV-pas (16 characters", phone.Screen);
+        phone.Do("alert Add");
+    }
+
+    [Fact]
+    public void WithoutPhysicalOrdersOrInitialBalanceTheOrderStartsAtTheDigitalOverview()
+    {
+        var phone = AddCard();
+        Forms.Startup.ServiceProvider.GetRequiredService<IFeatureFlagService>().InitializeFeatureFlagsAsync(
+        [
+            new FeatureFlagsResponseData { Key = nameof(FeatureFlags.RequestDigitalGoogleOVpasEnabled), Enabled = true },
+            new FeatureFlagsResponseData { Key = nameof(FeatureFlags.RequestPhysicalOVpasEnabled), Enabled = false },
+        ]);
+
+        phone.Do("tap 5");
+
+        Assert.IsType<DigitalOvPasOverviewPage>(phone.Page);
+    }
+}
