@@ -15,9 +15,9 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.CancelOvPas
             var viewModel = Startup.ServiceProvider.GetService<CancelOvPasPageNegativeBalanceViewModel>();
             viewModel.NextPageCommand = new Command(async () =>
             {
-                // A negative balance is settled by withdrawing, and clearing the stack stops
+                // A negative balance is settled by topping up, and clearing the stack stops
                 // back-navigation into the cancel wizard.
-                await Navigation.PushAndClearNavigationStackAsync(new ChangeBalancePage(Implementation.ViewModels.Patterns.ChangeBalanceMode.Withdraw));
+                await Navigation.PushAndClearNavigationStackAsync(new ChangeBalancePage(Implementation.ViewModels.Patterns.ChangeBalanceMode.Recharge));
             });
             BindingContext = viewModel;
         }
