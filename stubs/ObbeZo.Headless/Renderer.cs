@@ -145,6 +145,7 @@ public sealed class Renderer
                 _dateDialog = picker;
             e.Result = e.Focus;
         };
+        Screen.FocusRequested += view => _dateDialog = view == picker ? picker : _dateDialog;
         picker.DateSelected += (_, _) => _dateDialog = null;
     }
 

@@ -34,11 +34,24 @@ public sealed class Screen : ElementHandler<IWindow, object>
         window.Handler = screen;
     }
 
+    /// <summary>A view with the phone's handler asked for the focus.</summary>
+    public static event Action<IView> FocusRequested;
+
     protected override object CreatePlatformElement() => new();
 
     private sealed class Blank : ViewHandler<IView, object>
     {
-        public Blank(IMauiContext context) : base(new PropertyMapper<IView>(), new CommandMapper<IView, IViewHandler>()) => SetMauiContext(context);
+        public Blank(IMauiContext context) : base(new PropertyMapper<IView>(), Commands) => SetMauiContext(context);
+
+        // A view that asks for the focus gets it; the phone opens what a focused view opens (the date dialog).
+        private static readonly CommandMapper<IView, IViewHandler> Commands = new()
+        {
+            [nameof(IView.Focus)] = (_, view, args) =>
+            {
+                FocusRequested?.Invoke(view);
+                (args as FocusRequest)?.TrySetResult(true);
+            },
+        };
 
         protected override object CreatePlatformView() => new();
     }

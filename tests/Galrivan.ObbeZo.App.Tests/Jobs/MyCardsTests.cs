@@ -35,7 +35,7 @@ public class MyCardsTests
 
         var screen = phone.Do("tap 2");
         Assert.Contains("Balance €12,50", screen);
-        Assert.Contains("3528 0100 1234 5678", screen);
+        Assert.Contains("HT4K7WQ", screen);
         Assert.Contains("[Recharge balance]", screen);
 
         screen = phone.Do("refresh");
