@@ -6,6 +6,7 @@ using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
 using Microsoft.Extensions.DependencyInjection;
 using SkiaSharp.Extended.UI.Controls;
+using Galrivan.ObbeZo.App.Forms.DataTemplates;
 using Galrivan.ObbeZo.App.Forms.Extensions;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt;
@@ -40,6 +41,7 @@ public partial class TripsPage : TabContentPage
     public TripsPage()
     {
         InitializeComponent();
+        CollectionViewComponent.ItemTemplate = new TripItemDataTemplateSelector { TripItemTemplate = CreateTripSummaryItemTemplate(), TripSupplementItemTemplate = new DataTemplate(LoadTripSupplementTemplate) };
 
         // TripsPageViewModel must be registered in the container. Otherwise GetService returns
         // null and the next line throws.

@@ -41,7 +41,7 @@ public static class TripRoutes
                     CorrectableStatus = status, OnboardValidation = trip.Transport != "RAIL",
                     CorrectionWindowStart = office.CorrectionWindowStart(trip),
                     Stops = status == "Correctable"
-                        ? office.CorrectionStops(trip).Select(s => new { s.PrivateCode, LocalizedNames = new[] { new { Language = "nl", Text = s.Name } } })
+                        ? office.CorrectionStops(trip).Select(s => new { s.PrivateCode, LocalizedNames = new[] { new { Language = "nl-NL", Text = s.Name } } })
                         : null
                 },
                 Token = AccountRoutes.TokenSummary(token),

@@ -7,7 +7,7 @@ namespace ObbeZo.Headless;
 
 public sealed class Commands(Window window, Renderer renderer)
 {
-    public const string Help = "commands: tap N | type N TEXT | pick N VALUE | back | tab NAME | alert BUTTON | "
+    public const string Help = "commands: tap N | type N TEXT | pick N VALUE | scroll N | back | tab NAME | alert BUTTON | "
         + "browser [complete|cancel|fill NAME=VALUE…] | push TYPE [JSON] | offline | online | quit";
 
     private static readonly MethodInfo SendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
@@ -29,6 +29,7 @@ public sealed class Commands(Window window, Renderer renderer)
             "tap" when words.Length == 2 => Tap(Target(words[1])),
             "type" when words.Length >= 2 => Type(Target(words[1]), words.Length == 3 ? words[2] : ""),
             "pick" when words.Length == 3 => Pick(Target(words[1]), words[2]),
+            "scroll" when words.Length == 2 => Scroll(words[1]),
             "back" => Back(),
             "tab" when rest.Length > 0 => Tab(rest),
             "alert" when rest.Length > 0 => Alerts.Answer(window, rest),
@@ -117,6 +118,18 @@ public sealed class Commands(Window window, Renderer renderer)
             default:
                 return "that is not a picker";
         }
+    }
+
+    /// <summary>Scrolls list N to its end: the list reports it as Android's list does when the last items come into
+    /// view (RemainingItemsThresholdReached and its command, unless the threshold is -1, i.e. off).</summary>
+    private string Scroll(string number)
+    {
+        if (!int.TryParse(number, out var n) || n < 1 || n > renderer.Lists.Count)
+            return "no such list on the page";
+        var list = renderer.Lists[n - 1];
+        if (list.RemainingItemsThreshold >= 0)
+            list.SendRemainingItemsThresholdReached();
+        return null;
     }
 
     private string Back()

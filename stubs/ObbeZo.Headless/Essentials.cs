@@ -41,6 +41,7 @@ public static class Essentials
         Set(typeof(Clipboard), "SetDefault", new PhoneClipboard());
         Set(typeof(SemanticScreenReader), "SetDefault", new PhoneScreenReader());
         Set(typeof(FileSystem), "SetCurrent", fileSystem);
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new PhoneFontSizes());
     }
 
     /// <summary>What the phone shows outside the app's pages (share sheet, dialer, toasts…).</summary>
@@ -48,6 +49,16 @@ public static class Essentials
 
     private static void Set(Type type, string setter, params object[] values) =>
         type.GetMethod(setter, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)!.Invoke(null, values);
+}
+
+/// <summary>Android's named font sizes (sp), which XAML's FontSize="Medium" and the like ask for.</summary>
+public sealed class PhoneFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+{
+    public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+    {
+        NamedSize.Micro => 10, NamedSize.Medium => 17, NamedSize.Large => 22, NamedSize.Caption => 12,
+        NamedSize.Title => 24, NamedSize.Header => 96, NamedSize.Body or NamedSize.Subtitle => 16, _ => 14,
+    };
 }
 
 /// <summary>Android's SharedPreferences: kept in a JSON file, one table per shared name.</summary>

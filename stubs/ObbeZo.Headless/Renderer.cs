@@ -5,6 +5,7 @@ using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Text;
 using Microsoft.Maui.Controls.Internals;
+using SkiaSharp.Extended.UI.Controls;
 
 namespace ObbeZo.Headless;
 
@@ -21,6 +22,9 @@ public sealed class Renderer
     /// <summary>What the numbers of the last printed page stand for (number N is at N - 1).</summary>
     public List<object> Numbered { get; } = [];
 
+    /// <summary>The lists of the last printed page, top to bottom (list N is at N - 1).</summary>
+    public List<ItemsView> Lists { get; } = [];
+
     public static Page TopPage(Window window) => window.Navigation.ModalStack.LastOrDefault() ?? window.Page;
 
     /// <summary>The page the user sees inside tabs and navigation pages.</summary>
@@ -34,6 +38,7 @@ public sealed class Renderer
     public string Render(Window window)
     {
         Numbered.Clear();
+        Lists.Clear();
         _seen.Clear();
         _text = new StringBuilder();
         _indent = 0;
@@ -120,6 +125,9 @@ public sealed class Renderer
             case ItemsView items:
                 Items(items);
                 return;
+            case SKLottieView animation:
+                Line($"(animation {(animation.Source as SKFileLottieImageSource)?.File})");
+                return;
         }
         if (tapped)
             Number(element, "tap:");
@@ -131,6 +139,8 @@ public sealed class Renderer
 
     private void Items(ItemsView list)
     {
+        Lists.Add(list);
+        Line($"(list {Lists.Count})");
         if (list is StructuredItemsView structured)
             Extra(list, structured.Header, structured.HeaderTemplate);
         var source = list.ItemsSource?.Cast<object>().ToList() ?? [];
@@ -173,11 +183,16 @@ public sealed class Renderer
         _indent--;
     }
 
-    /// <summary>A header, footer or empty view: a string, a view, or an object shown through its template.</summary>
+    /// <summary>A header, footer or empty view: a string, a view (joined to the list as Android's adapter joins it,
+    /// so it takes the list's binding context), or an object shown through its template.</summary>
     private void Extra(ItemsView list, object content, DataTemplate template)
     {
         if (content is View view)
+        {
+            if (view.Parent == null)
+                list.AddLogicalChild(view);
             Walk(view);
+        }
         else if (template != null && content != null)
         {
             var views = _itemViews.GetOrCreateValue(list);

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Services;
 
@@ -58,6 +59,7 @@ public class PaymentCardChipSelectorViewModel : BaseViewModel
         chips.Add(new PaymentCardChipViewModel(_resourceHelper)
         {
             IsAddButton = true,
+            MainText = AppResources.AddPaymentCard,
             TapCommand = new Command(() => NewPaymentCardCommand?.Execute(null))
         });
         PaymentCardChips = chips;

@@ -81,11 +81,15 @@ public class ModalPage : ContentPage
     }
 
     /// <summary>
-    /// Runs when the title bar has loaded; screen readers start at the title.
+    /// Runs when the title bar has loaded; screen readers start at the title (of its platform view,
+    /// so a title without one has nothing to focus).
     /// </summary>
     public virtual void OnPageTitleLoaded(object sender, EventArgs e)
     {
-        (sender as VisualElement)?.SetSemanticFocus();
+        if (sender is VisualElement { Handler: not null } title)
+        {
+            title.SetSemanticFocus();
+        }
     }
 
     /// <summary>

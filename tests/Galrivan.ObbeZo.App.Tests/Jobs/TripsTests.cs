@@ -1,0 +1,56 @@
+using Galrivan.ObbeZo.App.Forms.Pages;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Correction;
+using Galrivan.ObbeZo.App.Implementation.Services;
+using Galrivan.ObbeZo.App.Tests.Phone;
+using Microsoft.Maui.Storage;
+using Xunit;
+
+namespace Galrivan.ObbeZo.App.Tests.Jobs;
+
+/// <summary>Jobs 9–11: see my trips, trip details, correct a trip; the seed account signed in on the Trips tab.</summary>
+[Collection(PhoneCollection.Name)]
+public class TripsTests
+{
+    private static PhoneSession SignedIn()
+    {
+        var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true));
+        phone.Tap("Log in");
+        phone.Do("alert rider@example.com");
+        while (phone.Page is not TripsPage)
+        {
+            phone.Tap(phone.Screen.Contains("[OK]") ? "[OK]" : "[Next]");
+        }
+
+        return phone;
+    }
+
+    private static int Trips(string screen) => screen.Split('\n').Count(l => l.EndsWith("] item"));
+
+    [Fact]
+    public void TheTripsOfTheSelectedCardLoadPageByPageAndFollowTheChips()
+    {
+        var phone = SignedIn();
+        Assert.Equal(10, Trips(phone.Screen));
+        Assert.Equal(13, Trips(phone.Do("scroll 1")));
+        Assert.Equal(13, Trips(phone.Do("scroll 1")));
+
+        // The second chip is the seed account's OV-pas, with three trips.
+        Assert.Equal(3, Trips(phone.Do("tap 2")));
+    }
+
+    [Fact]
+    public void ATripMissingItsCheckOutIsCorrectedToAChosenStop()
+    {
+        var phone = SignedIn();
+        var details = phone.Tap("] item");
+        Assert.IsType<TripDetailsPage>(phone.Page);
+        Assert.Contains("Check-out missing", details);
+        phone.Tap("Correct trip");
+        phone.Tap("Start");
+        phone.Tap("Search for a stop");
+        phone.Tap("] item");
+        phone.Tap("Continue with this stop");
+        phone.Tap("Confirm correction");
+        Assert.IsType<TripCorrectionCompletedPage>(phone.Page);
+    }
+}
