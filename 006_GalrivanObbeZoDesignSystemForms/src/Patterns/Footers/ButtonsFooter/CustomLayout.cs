@@ -1,15 +1,16 @@
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers.ButtonsFooter;
 
 /// <summary>
-/// Shows the page's own view given as CustomContent. The layout's BindingContext is the footer (its
-/// templates bind to it), so the view binds to what the footer itself is bound to: the page's view model.
+/// Shows the page's own view given as CustomContent, bound as the page declared it: to the
+/// context of the footer (this layout's context) rather than to the footer itself.
 /// </summary>
 public class CustomLayout : ContentView
 {
     public static readonly BindableProperty CustomContentProperty = BindableProperty.Create(nameof(CustomContent), typeof(IView), typeof(CustomLayout), propertyChanged: (b, _, n) =>
     {
-        (n as View)?.SetBinding(BindingContextProperty, new Binding("BindingContext.BindingContext", source: b));
-        ((CustomLayout)b).Content = n as View;
+        var layout = (CustomLayout)b;
+        layout.Content = n as View;
+        layout.Content?.SetBinding(BindingContextProperty, new Binding("BindingContext.BindingContext", source: layout));
     });
 
     public IView CustomContent
