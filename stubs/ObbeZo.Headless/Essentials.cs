@@ -51,15 +51,6 @@ public static class Essentials
         type.GetMethod(setter, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)!.Invoke(null, values);
 }
 
-/// <summary>Android's named font sizes (sp), which XAML's FontSize="Medium" and the like ask for.</summary>
-public sealed class PhoneFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
-{
-    public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
-    {
-        NamedSize.Micro => 10, NamedSize.Medium => 17, NamedSize.Large => 22, NamedSize.Caption => 12,
-        NamedSize.Title => 24, NamedSize.Header => 96, NamedSize.Body or NamedSize.Subtitle => 16, _ => 14,
-    };
-}
 
 /// <summary>Android's SharedPreferences: kept in a JSON file, one table per shared name.</summary>
 public sealed class FilePreferences(string file) : IPreferences
