@@ -1,6 +1,11 @@
 using System.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Forms.Pages;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
+using Galrivan.ObbeZo.App.Implementation.Business;
+using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Services;
 
 namespace Galrivan.ObbeZo.App.Forms;
@@ -20,6 +25,20 @@ public partial class App : Application
     {
         InitializeComponent();
         CurrentObbeZoApp = this;
+        Startup.ServiceProvider.GetRequiredService<IPaymentRedirectService>().Redirect += OnRedirect;
+        Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>().Redirect += OnRedirect;
+        ModalPopped += OnModalPopped;
+    }
+
+    /// <summary>
+    /// A wizard closed on a page that changed the cards: the cards are loaded again.
+    /// </summary>
+    private void OnModalPopped(object sender, ModalPoppedEventArgs e)
+    {
+        if (e.Modal is IRequirePaymentCardRefresh || (e.Modal as NavigationPage)?.CurrentPage is IRequirePaymentCardRefresh)
+        {
+            _ = Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().RetrievePaymentCardsAsync();
+        }
     }
 
     protected override Window CreateWindow(IActivationState activationState)
@@ -59,5 +78,30 @@ public partial class App : Application
             await Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>()
                 .HandlePanBindingAsync(query["eToken"], query["error"]).ConfigureAwait(false);
         }
+    }
+
+    /// <summary>
+    /// Shows the page a link back leads to, on top of the wizard that opened the browser.
+    /// </summary>
+    private void OnRedirect(object sender, RedirectEventArgs e)
+    {
+        MainThread.BeginInvokeOnMainThread(async () =>
+        {
+            Page page = e.Page switch
+            {
+                RedirectPage.PaymentCompleted => new PaymentCompletedPage(e.Transaction),
+                RedirectPage.PaymentNotSuccessful => new PaymentNotSuccessfulPage(e.Transaction),
+                RedirectPage.PaymentNotYetCompleted => new PaymentNotYetCompletedPage(e.TransactionId, e.TransactionReason),
+                RedirectPage.PaymentRetrieveFailed => new PaymentRetrieveFailed(e.TransactionId, e.TransactionReason),
+                RedirectPage.IbanBindingCompleted => new IbanBindingCompletedPage(e.Transaction),
+                RedirectPage.IbanBindingFailed => new IbanBindingFailedPage(),
+                RedirectPage.PanBindingCompleted => new PanBindingCompletedPage(e.PassengerAccount),
+                RedirectPage.PanBindingFailed => new PanBindingFailedPage(),
+                RedirectPage.PanBindingFailedTryAnotherMethod => new PanBindingFailedTryAnotherMethodPage(),
+                _ => new CardAlreadyAddedPage()
+            };
+            var navigation = Windows[0].Page.Navigation;
+            await (navigation.ModalStack.LastOrDefault()?.Navigation ?? navigation).PushAsync(page);
+        });
     }
 }

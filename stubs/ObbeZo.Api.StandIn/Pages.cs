@@ -1,9 +1,10 @@
 // Stands in for the transit back office's outside parties: the sign-in service, the payment provider's page,
 // the security gateway's card page, and the disruption-notices file. Return links to the app:
 //   obbezo://payment?orderId={orderId}&reason={TransactionReason}&status={Success|Canceled}
-//   obbezo://securitygateway?eToken={eToken}   or   obbezo://securitygateway?error={InvalidCardNumber|CardRefused|UnknownCard}
+//   obbezo://securitygateway?eToken={eToken}   or   obbezo://securitygateway?error={InvalidCardNumber|CardRefused|UnknownCard|Canceled}
 using System.Net;
 using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Mvc;
 
 namespace ObbeZo.Api.StandIn;
 
@@ -25,18 +26,28 @@ public static class Pages
                 $"<p>Amount: &euro; {transaction.Amount / 100m:0.00} ({transaction.PaymentMethod})</p><p>Status: {transaction.Status}</p>" +
                 $"<p><a href=\"/provider/{orderId}/pay\">pay</a></p><p><a href=\"/provider/{orderId}/cancel\">cancel</a></p>");
         });
-        app.MapGet("provider/{orderId:guid}/{action}", (Guid orderId, string action) =>
+        IResult Finish(Guid orderId, string action)
         {
             var transaction = action is "pay" or "cancel" ? Transaction(office, orderId) : throw new Refusal(404, null);
             office.FinishTransaction(transaction, action == "pay");
             return Results.Redirect($"{StandInBackend.AppLink}payment?orderId={orderId}&reason={transaction.Reason}&status={transaction.Status}");
-        });
+        }
+
+        app.MapGet("provider/{orderId:guid}/{action}", Finish);
+
+        // The phone's browser posts a page's form with action=complete|cancel.
+        app.MapPost("provider/{orderId:guid}", (Guid orderId, [FromForm] string action) =>
+            Finish(orderId, action == "complete" ? "pay" : "cancel")).DisableAntiforgery();
 
         // Security gateway: the rider types the card number; a known card yields an eToken for PAN binding.
         app.MapGet("gateway/{session}", (string session, string cardNumber) =>
             !office.GatewaySessions.ContainsKey(session) ? Results.NotFound()
-            : cardNumber == null ? Html("Card number", "<form method=\"get\"><input name=\"cardNumber\" inputmode=\"numeric\"/><button>continue</button></form>")
+            : cardNumber == null ? Html("Card number", "<form method=\"post\"><input name=\"cardNumber\" inputmode=\"numeric\"/><button name=\"action\" value=\"complete\">continue</button><button name=\"action\" value=\"cancel\">cancel</button></form>")
             : Gateway(office, session, cardNumber));
+        app.MapPost("gateway/{session}", (string session, [FromForm] string cardNumber, [FromForm] string action) =>
+            !office.GatewaySessions.ContainsKey(session) ? Results.NotFound()
+            : action == "cancel" ? Results.Redirect($"{StandInBackend.AppLink}securitygateway?error=Canceled")
+            : Gateway(office, session, cardNumber)).DisableAntiforgery();
 
         // Disruption notices: GET {DisruptionUrl}{DisruptionFilePath} with the file named after a channel, e.g. notices/ObbeZoApp.json.
         app.MapGet("notices/{channel}.json", (string channel) =>

@@ -39,6 +39,7 @@ public static class Phone
         var loop = new MainLoop();
         DispatcherProvider.SetCurrent(loop);
         Essentials.Install(settings, loop);
+        PlatformViews.Install();
         return loop;
     }
 

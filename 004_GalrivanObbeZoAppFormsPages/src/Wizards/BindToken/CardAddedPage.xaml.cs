@@ -6,6 +6,7 @@ using Galrivan.ObbeZo.App.Shared.Extensions;
 using Microsoft.Maui.Graphics.Platform;
 using Microsoft.Maui.Controls.Xaml;
 using Galrivan.ObbeZo.App.Implementation.Api;
+using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using SkiaSharp.Extended.UI.Controls;
 using System.Diagnostics.CodeAnalysis;
@@ -25,7 +26,12 @@ public partial class CardAddedPage : BaseModalPage, IRequirePaymentCardRefresh
         InitializeComponent();
         
         _viewModel = Startup.ServiceProvider.GetService<CardAddedPageViewModel>();
-        _viewModel.ActionToTheApp = new Command(async () => await Navigation.PopModalSafeAsync());
+        _viewModel.ActionToTheApp = new Command(async () =>
+        {
+            // The new card is selected once the cards are loaded again.
+            Startup.ServiceProvider.GetService<ITransitAccounts>().SelectPaymentCardByXbot(paymentCard.Xbot);
+            await Navigation.PopModalSafeAsync();
+        });
         _viewModel.ActionAddAnotherCard = new Command(async () => await  Navigation.PushAndClearNavigationStackAsync(new CardsOverviewPage()));
 
         BindingContext = _viewModel;

@@ -5,8 +5,9 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Components.Layouts;
 /// <summary>
 /// Modal page frame: a navigation bar with the page title, the MainContent views below it and the
 /// FooterContent views at the bottom. The constructor argument says whether the bar shows a cancel
-/// button that closes the modal.
+/// button that closes the modal. Views set directly in a page's XAML go to MainContent.
 /// </summary>
+[ContentProperty(nameof(MainContent))]
 public class ModalPage : ContentPage
 {
     public static readonly BindableProperty AlwaysShowBackButtonProperty = BindableProperty.Create(nameof(AlwaysShowBackButton), typeof(bool), typeof(ModalPage), propertyChanged: (b, _, _) => ((ModalPage)b).UpdateBackButton());

@@ -68,8 +68,12 @@ public partial class HaveYouTraveledWithPaymentCardPage :
                 // ApplePay is handled as a digital wallet card and goes to the wallet guide
                 // instead of a bank card search page.
                 case Banks.ApplePay:
-                case Banks.Other:
                     await Navigation.PushAsync(new TravelWithDigitalPaymentCardFirstPage()).ConfigureAwait(false);
+                    break;
+                // A physical card of another bank without digits to link: travel with it first,
+                // as for a debit card that has not travelled.
+                case Banks.Other:
+                    await Navigation.PushAsync(new PaymentCardInstructionTapPage(CardType.Debit)).ConfigureAwait(false);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(selectedBank), selectedBank, null);

@@ -5,12 +5,21 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers.ButtonsFooter;
 /// </summary>
 public class CustomLayout : ContentView
 {
-    public static readonly BindableProperty CustomContentProperty = BindableProperty.Create(nameof(CustomContent), typeof(IView), typeof(CustomLayout), propertyChanged: (b, _, n) => ((CustomLayout)b).Content = n as View);
+    public static readonly BindableProperty CustomContentProperty = BindableProperty.Create(nameof(CustomContent), typeof(IView), typeof(CustomLayout), propertyChanged: (b, _, n) => ((CustomLayout)b).Show(n as View));
 
     public IView CustomContent
     {
         get => (IView)GetValue(CustomContentProperty);
         set => SetValue(CustomContentProperty, value);
+    }
+
+    /// <summary>
+    /// The template binds to the footer; the page's own view keeps the footer's binding context (the page's).
+    /// </summary>
+    private void Show(View view)
+    {
+        view?.SetBinding(BindingContextProperty, new Binding("BindingContext.BindingContext", source: this));
+        Content = view;
     }
 }
 
