@@ -20,7 +20,7 @@ public class TemplateSelectorTests
         object Pick(FooterButtonLayout layout) => selector.Convert(layout, typeof(ControlTemplate), null, Culture);
 
         Assert.Same(selector.DefaultLayout, Pick(FooterButtonLayout.PrimaryButtonOnly));
-        Assert.Same(selector.DefaultLayout, Pick(FooterButtonLayout.Vertical));
+        Assert.Same(selector.VerticalWithTwoSecondaryStyledButtons, Pick(FooterButtonLayout.Vertical));
         Assert.Same(selector.HorizontalLayout, Pick(FooterButtonLayout.Horizontal));
         Assert.Same(selector.VerticalWithTwoSecondaryStyledButtons, Pick(FooterButtonLayout.VerticalWithTwoSecondaryStyledButtons));
         Assert.Throws<NotSupportedException>(() => selector.Convert(null, typeof(ControlTemplate), null, Culture));

@@ -202,7 +202,10 @@ public partial class StickyButtonsFooter
         set => SetValue(LabelIsVisibleProperty, value);
     }
 
-    public bool ShowErrorView => ShowErrorMessage;
+    /// <summary>
+    /// A page's own error content shows its messages itself.
+    /// </summary>
+    public bool ShowErrorView => ShowErrorMessage || ErrorLayout == ButtonsFooter.FooterErrorLayout.Custom;
 
     public bool ShowMessageView => MessageType != default;
 
@@ -213,7 +216,7 @@ public partial class StickyButtonsFooter
     protected override void OnPropertyChanged(string propertyName = null)
     {
         base.OnPropertyChanged(propertyName);
-        if (propertyName is nameof(ShowErrorMessage) or nameof(Spacing))
+        if (propertyName is nameof(ShowErrorMessage) or nameof(Spacing) or nameof(ErrorLayout))
         {
             OnPropertyChanged(nameof(ShowErrorView));
             OnPropertyChanged(nameof(ErrorViewMargin));

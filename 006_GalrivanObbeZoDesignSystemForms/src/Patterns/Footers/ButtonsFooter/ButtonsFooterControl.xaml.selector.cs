@@ -25,7 +25,7 @@ public class ButtonLayoutSelector : IValueConverter
                 FooterButtonLayout.Empty => Empty,
                 FooterButtonLayout.PrimaryButtonOnly => DefaultLayout, // same as DefaultLayout
                 FooterButtonLayout.Horizontal => HorizontalLayout,
-                FooterButtonLayout.Vertical => DefaultLayout, // same as DefaultLayout
+                FooterButtonLayout.Vertical => VerticalWithTwoSecondaryStyledButtons, // the primary and its secondary buttons
                 FooterButtonLayout.VerticalWithTwoSecondaryStyledButtons => VerticalWithTwoSecondaryStyledButtons,
                 FooterButtonLayout.Custom => Custom,
                 _ => throw new NotSupportedException()
