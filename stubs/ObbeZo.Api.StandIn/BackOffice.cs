@@ -42,7 +42,9 @@ public class BackOffice
 
     public BackOffice()
     {
-        using var stream = typeof(BackOffice).Assembly.GetManifestResourceStream("seed.json");
+        // OBBEZO_SEED names another seed file (e.g. a copy of seed.json with other settings); without it the built-in seed.
+        var seedFile = Environment.GetEnvironmentVariable("OBBEZO_SEED");
+        using var stream = seedFile != null ? File.OpenRead(seedFile) : typeof(BackOffice).Assembly.GetManifestResourceStream("seed.json");
         Seed = JsonSerializer.Deserialize<Seed>(stream, Json);
         var today = new DateTimeOffset(DateTime.Today);
         foreach (var token in Seed.Accounts.SelectMany(a => a.Tokens).Concat(Seed.Cards))
@@ -72,7 +74,8 @@ public class BackOffice
         var account = FindAccount(email);
         if (account == null && signUp && email?.Contains('@') == true)
         {
-            account = new Account { Email = email };
+            // The new account has just accepted the current documents; nothing has changed for it yet.
+            account = new Account { Email = email, SeenKeys = [.. Seed.DocumentUpdates.Concat(Seed.WhatIsNew).Select(i => i.Key)] };
             Seed.Accounts.Add(account);
         }
 

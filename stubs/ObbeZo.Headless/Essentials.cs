@@ -44,7 +44,14 @@ public static class Essentials
     }
 
     /// <summary>What the phone shows outside the app's pages (share sheet, dialer, toasts…).</summary>
-    public static void Show(string text) => Console.WriteLine("» " + text);
+    public static void Show(string text)
+    {
+        Console.WriteLine("» " + text);
+        Shown?.Invoke(text);
+    }
+
+    /// <summary>What the phone showed outside the app (toasts, notifications, browser, store).</summary>
+    public static event Action<string> Shown;
 
     private static void Set(Type type, string setter, params object[] values) =>
         type.GetMethod(setter, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)!.Invoke(null, values);

@@ -32,7 +32,11 @@ public class WhatsNewFeatureProvider : IWhatsNewFeatureProvider
     public WhatsNewFeatureViewModel WhatsNewFeature() =>
         WhatsNewFeatureBuilder.ForFeature(FeatureKey)
             .WithoutOnCompleteAction()
-            .WithThemeValue(page => page.IllustrationSource = _illustrationSource)
+            .WithThemeValue(page =>
+            {
+                page.IllustrationSource = _illustrationSource;
+                page.Color = WhatsNewThemeValues.Green;
+            })
             .WithContent(content =>
             {
                 content.Title = _title;
