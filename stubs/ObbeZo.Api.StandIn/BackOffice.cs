@@ -200,7 +200,7 @@ public class BackOffice
         IEnumerable<Guid> excludedXtats, IEnumerable<string> excludedTransports, bool zeroExcluded) =>
         account.Tokens.Where(t => excludedXtats?.Contains(t.Xtat) != true)
             .SelectMany(t => t.Trips.Select(trip => (Token: t, Trip: trip)))
-            .Where(x => (from == null || x.Trip.CheckInTimestamp >= from) && (to == null || x.Trip.CheckInTimestamp <= to))
+            .Where(x => (from == null || x.Trip.CheckInTimestamp >= from) && (to == null || x.Trip.CheckInTimestamp < to.Value.Date.AddDays(1)))
             .Where(x => excludedTransports?.Select(Canonical).Contains(x.Trip.Transport) != true)
             .Where(x => !zeroExcluded || x.Trip.Fare != 0)
             .OrderByDescending(x => x.Trip.CheckInTimestamp)
@@ -247,13 +247,14 @@ public class BackOffice
                 token.TokenOnDenyListForBadDebt = false;
                 break;
             case "BuyOvPas":
-                token = NewToken("OVPAS", transaction.InitialOvPasBalance, false);
-                token.CardNumber = transaction.BuyOvPasType == "Physical" ? null : $"3528 0{Random.Shared.Next(100, 999)} {Random.Shared.Next(1000, 9999)} {Random.Shared.Next(1000, 9999)}";
+                token = NewToken(transaction.BuyOvPasType == "Physical" ? "PhysicalEmvClt" : "DigitalEmvClt", transaction.InitialOvPasBalance, false);
+                token.CardNumber = transaction.BuyOvPasType == "Physical" ? null : Code(7);
+                token.CardSequenceNumber = transaction.BuyOvPasType == "Physical" ? null : Code(4);
                 token.Status = transaction.BuyOvPasType == "Physical" ? "OnStock" : "Active";
                 transaction.Account.Tokens.Add(token);
                 break;
             case "BindTokenByIban":
-                token = NewToken("Emv", 0, true);
+                token = NewToken("Emv", null, true);
                 token.CardNumber = "IBAN " + transaction.Iban[^4..];
                 token.Pan = transaction.Iban;
                 transaction.Account.Tokens.Add(token);
@@ -268,12 +269,15 @@ public class BackOffice
         });
     }
 
-    public Token NewToken(string mediumType, int balance, bool provisional) => new()
+    /// <summary>A card or sequence number in the characters an OV-pas prints (no B, I, O, 0, 1 or 8).</summary>
+    private static string Code(int length) => new(Enumerable.Range(0, length).Select(_ => "ACDEFGHJKLMNPQRSTUVWXYZ234579"[Random.Shared.Next(29)]).ToArray());
+
+    public Token NewToken(string mediumType, int? balance, bool provisional) => new()
     {
         Xtat = Guid.NewGuid(), Xbot = Guid.NewGuid(), MediumType = mediumType, Status = provisional ? "Provisional" : "Active",
         Balance = balance, IsProvisional = provisional, ExpirationDate = Now.AddYears(5),
         ProvisionalFinalTravelDate = provisional ? Now.Add(Seed.AppSettings.ProvisionalTokenTerm) : null,
-        Personalization = new Personalization { Name = mediumType == "OVPAS" ? "OV-pas" : "Bankpas", Color = "Sky", Medium = "PlasticCard" }
+        Personalization = new Personalization { Name = mediumType.EndsWith("EmvClt") ? "OV-pas" : "Bankpas", Color = "Sky", Medium = "PlasticCard" }
     };
 
     /// <summary>Moves a known card to the account, after the limits on linked cards.</summary>
@@ -292,7 +296,7 @@ public class BackOffice
         CheckRoomForCard(account);
         Seed.Cards.Remove(card);
         account.Tokens.Add(card);
-        card.Personalization ??= new Personalization { Name = card.MediumType == "OVPAS" ? "OV-pas" : "Bankpas", Color = "Green", Medium = "PlasticCard" };
+        card.Personalization ??= new Personalization { Name = card.MediumType.EndsWith("EmvClt") ? "OV-pas" : "Bankpas", Color = "Green", Medium = "PlasticCard" };
         return card;
     }
 
