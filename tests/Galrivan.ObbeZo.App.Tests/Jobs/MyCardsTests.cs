@@ -19,7 +19,7 @@ public class MyCardsTests
     {
         var phone = PhoneSession.Start();
         _ = phone.Screen;
-        foreach (var command in new[] { "tap 1", "tap 2", "alert Allow", "tap 2", "alert rider@example.com", "tap 2", "tap 1", "tab My cards" })
+        foreach (var command in new[] { "tap 1", "tap 2", "alert Allow", "tap 3", "alert rider@example.com", "tap 2", "tap 2", "tap 1", "tab My cards" })
             phone.Do(command);
         return phone;
     }

@@ -19,14 +19,15 @@ public class ServiceTests
         phone.Tap("Log in");
         phone.Do("alert rider@example.com");
         phone.Tap("OK");
+        phone.Tap("OK");
         phone.Tap("Next");
         phone.Do("tab Service");
 
-        Assert.Contains("Inspectors check your card", phone.Do("tap 1"));
+        Assert.Contains("Inspectors check your card", phone.Do("tap 2"));
         Assert.IsType<FaqDetailsPage>(phone.Page);
         phone.Do("back");
         Assert.IsType<ServicePage>(phone.Page);
-        phone.Do("tap 4");
+        phone.Do("tap 5");
         Assert.EndsWith("/faq", Essentials.Browser.Opened.AbsolutePath);
     }
 }

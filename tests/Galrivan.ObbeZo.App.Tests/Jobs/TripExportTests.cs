@@ -17,6 +17,7 @@ public class TripExportTests
         phone.Tap("Log in");
         phone.Do("alert rider@example.com");
         phone.Tap("OK");
+        phone.Tap("OK");
         phone.Tap("Got it");
         phone.Tap("Expense claim");
         var day = DateTime.Today;
