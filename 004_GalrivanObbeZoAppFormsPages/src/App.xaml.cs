@@ -1,6 +1,8 @@
 using System.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Forms.Pages;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards;
+using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Services;
 
 namespace Galrivan.ObbeZo.App.Forms;
@@ -20,6 +22,15 @@ public partial class App : Application
     {
         InitializeComponent();
         CurrentObbeZoApp = this;
+        // A closed modal that held a page marked IRequirePaymentCardRefresh has the cards loaded again.
+        ModalPopped += (_, e) =>
+        {
+            var pages = e.Modal is NavigationPage navigationPage ? navigationPage.Navigation.NavigationStack : [e.Modal];
+            if (pages.Any(page => page is IRequirePaymentCardRefresh))
+            {
+                _ = Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().RetrievePaymentCardsAsync();
+            }
+        };
     }
 
     protected override Window CreateWindow(IActivationState activationState)

@@ -1,6 +1,7 @@
 // Stands in for the transit back office: the passenger account and its cards (transit accounts, tokens, binding,
 // OV-pas orders), personal account data, app config and notification preferences.
 using System.Globalization;
+using System.Security.Cryptography;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Mvc;
 
@@ -37,7 +38,6 @@ public static class AccountRoutes
 
     public static void Map(RouteGroupBuilder api, BackOffice office)
     {
-        Dictionary<string, Guid> photoTokens = [];
 
         api.MapGet("transit-accounts", (HttpContext context) =>
             context.Account().Tokens.OrderBy(t => t.Personalization?.Order ?? int.MaxValue).Select(Summary));
@@ -219,12 +219,16 @@ public static class AccountRoutes
         api.MapGet("personal-account-data/photo-token", (Guid userId) =>
         {
             var token = Convert.ToHexString(Guid.NewGuid().ToByteArray());
-            photoTokens[token] = userId;
+            office.FaceCaptures[token] = (userId, null);
             return new { Token = token };
         });
 
+        // The photo the face capture took under the token, once, for the user id the token was given for.
         api.MapPost("personal-account-data/photo", (PhotoRequest request) =>
-            photoTokens.GetValueOrDefault(request.Token ?? string.Empty) == request.UserId && photoTokens.Remove(request.Token) ? Results.Json(new { }) : Results.NotFound());
+            office.FaceCaptures.GetValueOrDefault(request.Token ?? string.Empty) is { Frame: not null } capture && capture.UserId == request.UserId
+                && office.FaceCaptures.Remove(request.Token)
+                ? Results.Json(new { Photo = Convert.ToBase64String(capture.Frame), Hash = Convert.ToHexString(SHA256.HashData(capture.Frame)) })
+                : Results.NotFound());
 
         // App config: settings, flags, and the documents and what's-new items this account has not seen.
         api.MapGet("app-config", (HttpContext context) => new

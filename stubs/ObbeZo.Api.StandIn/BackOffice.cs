@@ -38,6 +38,8 @@ public class BackOffice
     /// <summary>Security-gateway sessions (id → account) and the eTokens they gave out (eToken → PAN).</summary>
     public Dictionary<string, Account> GatewaySessions { get; } = [];
     public Dictionary<string, string> ETokens { get; } = [];
+    /// <summary>Face-capture sessions: token → the user id it was given for, and the frame the phone captured under it.</summary>
+    public Dictionary<string, (Guid UserId, byte[] Frame)> FaceCaptures { get; } = [];
     private long _nextTripId;
 
     public BackOffice()

@@ -1,5 +1,5 @@
 // Stands in for the transit back office's outside parties: the sign-in service, the payment provider's page,
-// the security gateway's card page, and the disruption-notices file. Return links to the app:
+// the security gateway's card page, the face-capture server and the disruption-notices file. Return links to the app:
 //   obbezo://payment?orderId={orderId}&reason={TransactionReason}&status={Success|Canceled}
 //   obbezo://securitygateway?eToken={eToken}   or   obbezo://securitygateway?error={InvalidCardNumber|CardRefused|UnknownCard}
 using System.Net;
@@ -37,6 +37,20 @@ public static class Pages
             !office.GatewaySessions.ContainsKey(session) ? Results.NotFound()
             : cardNumber == null ? Html("Card number", "<form method=\"get\"><input name=\"cardNumber\" inputmode=\"numeric\"/><button>continue</button></form>")
             : Gateway(office, session, cardNumber));
+
+        // Face-capture server: the phone's face-capture SDK sends the frame it took under a token the back office gave out.
+        app.MapPost("face-capture/{token}", async (string token, HttpRequest request) =>
+        {
+            if (!office.FaceCaptures.TryGetValue(token, out var capture))
+            {
+                return Results.NotFound();
+            }
+
+            using var frame = new MemoryStream();
+            await request.Body.CopyToAsync(frame);
+            office.FaceCaptures[token] = (capture.UserId, frame.ToArray());
+            return Results.Ok();
+        });
 
         // Disruption notices: GET {DisruptionUrl}{DisruptionFilePath} with the file named after a channel, e.g. notices/ObbeZoApp.json.
         app.MapGet("notices/{channel}.json", (string channel) =>

@@ -1,11 +1,12 @@
 // Stand-ins for the Android implementations of the MAUI Essentials the app calls (Preferences, DeviceInfo,
 // DeviceDisplay, VersionTracking, AppInfo, Connectivity, Browser, Share, PhoneDialer, Clipboard,
-// SemanticScreenReader, FileSystem, MainThread). On plain net10.0 these throw until set; MAUI's internal
-// SetDefault/SetCurrent/SetCustomImplementation members take them, called here by reflection.
-// Permissions has no such setter: Permissions.CheckStatusAsync<Camera>() cannot be answered from here.
+// SemanticScreenReader, FileSystem, MainThread, Permissions). On plain net10.0 these throw until set; MAUI's internal
+// SetDefault/SetCurrent/SetCustomImplementation members take them, called here by reflection. Permissions has no
+// such setter: its platform permissions' CheckStatusAsync/RequestAsync are patched (Harmony) to the phone's own.
 using System.Globalization;
 using System.Reflection;
 using System.Text.Json;
+using HarmonyLib;
 using Microsoft.Maui.Accessibility;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.ApplicationModel.Communication;
@@ -41,6 +42,7 @@ public static class Essentials
         Set(typeof(Clipboard), "SetDefault", new PhoneClipboard());
         Set(typeof(SemanticScreenReader), "SetDefault", new PhoneScreenReader());
         Set(typeof(FileSystem), "SetCurrent", fileSystem);
+        PhonePermissions.Install();
     }
 
     /// <summary>What the phone shows outside the app's pages (share sheet, dialer, toasts…).</summary>
@@ -235,4 +237,46 @@ public sealed class PhoneFileSystem(string folder) : IFileSystem
     public string AppDataDirectory => Directory.CreateDirectory(Path.Combine(folder, "files")).FullName;
     public Task<Stream> OpenAppPackageFileAsync(string filename) => Task.FromResult<Stream>(File.OpenRead(Path.Combine(AppContext.BaseDirectory, filename)));
     public Task<bool> AppPackageFileExistsAsync(string filename) => Task.FromResult(File.Exists(Path.Combine(AppContext.BaseDirectory, filename)));
+}
+
+/// <summary>
+/// Android's runtime permissions: what the user gave is kept with the phone's settings; a permission not given reads
+/// Denied, and a request asks the user (`alert Allow` / `alert Don't allow`).
+/// </summary>
+public static class PhonePermissions
+{
+    private const string Id = "ObbeZo.Headless.Permissions";
+
+    public static void Install()
+    {
+        if (Harmony.HasAnyPatches(Id))
+            return;
+        var harmony = new Harmony(Id);
+        var type = typeof(Permissions.BasePlatformPermission);
+        harmony.Patch(type.GetMethod(nameof(Permissions.BasePlatformPermission.CheckStatusAsync)), new HarmonyMethod(typeof(PhonePermissions), nameof(Check)));
+        harmony.Patch(type.GetMethod(nameof(Permissions.BasePlatformPermission.RequestAsync)), new HarmonyMethod(typeof(PhonePermissions), nameof(Request)));
+    }
+
+    private static bool Check(Permissions.BasePermission __instance, ref Task<PermissionStatus> __result)
+    {
+        __result = Task.FromResult(Status(__instance));
+        return false;
+    }
+
+    private static bool Request(Permissions.BasePermission __instance, ref Task<PermissionStatus> __result)
+    {
+        __result = Status(__instance) == PermissionStatus.Granted ? Task.FromResult(PermissionStatus.Granted) : Ask(__instance);
+        return false;
+    }
+
+    private static async Task<PermissionStatus> Ask(Permissions.BasePermission permission)
+    {
+        var name = permission.GetType().Name;
+        var granted = await Alerts.Ask($"Allow ObbeZo to use the {name.ToLowerInvariant()}?", "Allow", "Don't allow") == "Allow";
+        Preferences.Set("Permission." + name, granted, "phone");
+        return Status(permission);
+    }
+
+    private static PermissionStatus Status(Permissions.BasePermission permission) =>
+        Preferences.Get("Permission." + permission.GetType().Name, false, "phone") ? PermissionStatus.Granted : PermissionStatus.Denied;
 }

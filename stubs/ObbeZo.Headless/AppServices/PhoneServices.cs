@@ -184,9 +184,14 @@ public sealed class DeviceInfoService : IDeviceInfoService
     public string Platform { get; set; } = DeviceInfo.Platform.ToString();
 }
 
-/// <summary>The face-capture SDK's screen: the user answers it with `alert Success|Failure|Cancel`.</summary>
+/// <summary>
+/// The face-capture SDK's screen: the user answers it with `alert Success|Failure|Cancel`; on success the front
+/// camera's frame goes to the face-capture server under the session's token, where the back office fetches it.
+/// </summary>
 public sealed class FaceCapture : IIProovPlatformHandler
 {
+    private static readonly HttpClient Http = new();
+
     public async void Launch(Uri baseUrl, string token, IIProovResultHandler handler)
     {
         handler.OnConnecting();
@@ -195,7 +200,11 @@ public sealed class FaceCapture : IIProovPlatformHandler
         {
             case "Success":
                 handler.OnProcessing();
-                handler.OnSuccess();
+                var sent = await Http.PostAsync(new Uri(baseUrl, "face-capture/" + Uri.EscapeDataString(token)), new ByteArrayContent(Frame()));
+                if (sent.IsSuccessStatusCode)
+                    handler.OnSuccess();
+                else
+                    handler.OnError();
                 break;
             case "Failure":
                 handler.OnFailure();
@@ -204,5 +213,24 @@ public sealed class FaceCapture : IIProovPlatformHandler
                 handler.OnCanceled();
                 break;
         }
+    }
+
+    /// <summary>The front camera's frame: an 8×8 24-bit bitmap of what it sees (noise, on the stand-in).</summary>
+    private static byte[] Frame()
+    {
+        const int size = 8;
+        var pixels = new byte[size * size * 3];
+        Random.Shared.NextBytes(pixels);
+        using var bitmap = new MemoryStream();
+        using var writer = new BinaryWriter(bitmap);
+        writer.Write("BM"u8);
+        foreach (var value in new[] { 54 + pixels.Length, 0, 54, 40, size, size })
+            writer.Write(value);
+        writer.Write((short)1);
+        writer.Write((short)24);
+        foreach (var value in new[] { 0, pixels.Length, 2835, 2835, 0, 0 })
+            writer.Write(value);
+        writer.Write(pixels);
+        return bitmap.ToArray();
     }
 }

@@ -26,6 +26,14 @@ public partial class CreateAccountDataPage : BaseModalPage
                 await Navigation.PushAsync(new YouHaveToGivePermissionPage(navigateToDalvanorCommand));
             }
         });
+        _viewModel.InvalidBirthDate = true;
         BindingContext = _viewModel;
+    }
+
+    /// <summary>A birth date counts once it is picked, and only before today (the picker's untouched date).</summary>
+    private void OnBirthDateSelected(object sender, DateChangedEventArgs e)
+    {
+        _viewModel.DatePickerTouched = true;
+        _viewModel.InvalidBirthDate = !(e.NewDate < _viewModel.MaximumDate);
     }
 }

@@ -85,7 +85,11 @@ public class ModalPage : ContentPage
     /// </summary>
     public virtual void OnPageTitleLoaded(object sender, EventArgs e)
     {
-        (sender as VisualElement)?.SetSemanticFocus();
+        // Only a bar that is on the screen (has its platform view) can take the focus.
+        if (sender is VisualElement { Handler: not null } visualElement)
+        {
+            visualElement.SetSemanticFocus();
+        }
     }
 
     /// <summary>
