@@ -28,18 +28,15 @@ public partial class App : Application
         CurrentObbeZoApp = this;
         Startup.ServiceProvider.GetRequiredService<IPaymentRedirectService>().Redirect += OnRedirect;
         Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>().Redirect += OnRedirect;
-        ModalPopped += OnModalPopped;
-    }
-
-    /// <summary>
-    /// A wizard closed on a page that changed the cards: the cards are loaded again.
-    /// </summary>
-    private void OnModalPopped(object sender, ModalPoppedEventArgs e)
-    {
-        if (e.Modal is IRequirePaymentCardRefresh || (e.Modal as NavigationPage)?.CurrentPage is IRequirePaymentCardRefresh)
+        // A closed modal that held a page marked IRequirePaymentCardRefresh has the cards loaded again.
+        ModalPopped += (_, e) =>
         {
-            _ = Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().RetrievePaymentCardsAsync();
-        }
+            var pages = e.Modal is NavigationPage navigationPage ? navigationPage.Navigation.NavigationStack : [e.Modal];
+            if (pages.Any(page => page is IRequirePaymentCardRefresh))
+            {
+                _ = Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().RetrievePaymentCardsAsync();
+            }
+        };
     }
 
     protected override Window CreateWindow(IActivationState activationState)
