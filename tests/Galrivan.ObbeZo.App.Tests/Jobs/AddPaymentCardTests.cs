@@ -18,10 +18,7 @@ public class AddPaymentCardTests
     private static PhoneSession OnCardsOverview()
     {
         var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true));
-        phone.Tap("Log in");
-        phone.Do("alert rider@example.com");
-        phone.Tap("OK");
-        phone.Tap("Got it");
+        phone.SignIn();
         phone.Do("tab My cards");
         phone.Tap("Add card");
         return phone;

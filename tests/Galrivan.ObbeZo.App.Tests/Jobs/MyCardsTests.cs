@@ -19,8 +19,9 @@ public class MyCardsTests
     {
         var phone = PhoneSession.Start();
         _ = phone.Screen;
-        foreach (var command in new[] { "tap 1", "tap 2", "alert Allow", "tap 3", "alert rider@example.com", "tap 2", "tap 2", "tap 1", "tab My cards" })
+        foreach (var command in new[] { "tap 1", "tap 2", "alert Allow" })
             phone.Do(command);
+        phone.SignIn().Do("tab My cards");
         return phone;
     }
 
@@ -84,7 +85,7 @@ public class MyCardsTests
         var phone = OnMyCards();
         phone.Tap("[Change order]");
 
-        phone.Do("move 2 up");
+        phone.Do("move 3 up");
         var screen = phone.Do("back");
 
         Assert.True(screen.IndexOf("Mijn OV-pas", StringComparison.Ordinal) < screen.IndexOf("Bankpas", StringComparison.Ordinal));

@@ -65,11 +65,31 @@ public sealed class PhoneSession
         return answer + "\n" + Screen;
     }
 
-    /// <summary>Taps the first numbered element whose printed line holds the text.</summary>
+    /// <summary>Taps the first numbered element whose printed line, or a line printed inside it, holds the text.</summary>
     public string Tap(string text)
     {
-        var line = Screen.Split('\n').First(l => l.Contains(text, StringComparison.Ordinal) && l.TrimStart().StartsWith('['));
-        return Do("tap " + line.TrimStart()[1..line.TrimStart().IndexOf(']')]);
+        string numbered = null;
+        foreach (var line in Screen.Split('\n'))
+        {
+            var trimmed = line.TrimStart();
+            if (trimmed.StartsWith('['))
+                numbered = trimmed;
+            else if (!line.StartsWith(' '))
+                numbered = null;
+            if (numbered != null && line.Contains(text, StringComparison.Ordinal))
+                return Do("tap " + numbered[1..numbered.IndexOf(']')]);
+        }
+        throw new InvalidOperationException($"nothing to tap with \"{text}\" on\n{Screen}");
+    }
+
+    /// <summary>Signs in from the identity page, then closes what the app shows first (changed terms, what's new) by their last button.</summary>
+    public PhoneSession SignIn(string email = "rider@example.com")
+    {
+        Tap("Log in");
+        Do("alert " + email);
+        for (var i = 0; i < 5 && Window.Navigation.ModalStack.Count > 0; i++)
+            Do($"tap {Screen.Split('\n').Count(line => line.TrimStart().StartsWith('['))}");
+        return this;
     }
 
     public void WaitUntilIdle(double seconds = 30)
