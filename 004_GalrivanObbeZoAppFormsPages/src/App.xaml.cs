@@ -1,6 +1,7 @@
 using System.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Forms.Pages;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
 using Galrivan.ObbeZo.App.Implementation.Model;
@@ -30,6 +31,7 @@ public partial class App : Application
     {
         Startup.ServiceProvider.GetRequiredService<IPaymentRedirectService>().Redirect += OnRedirect;
         Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>().Redirect += OnRedirect;
+        ModalPopped += OnModalPopped;
         return new Window(new NavigationPage(new SplashScreen()));
     }
 
@@ -54,6 +56,23 @@ public partial class App : Application
         var navigation = Windows[0].Page.Navigation;
         await (navigation.ModalStack.LastOrDefault()?.Navigation ?? navigation).PushAndClearNavigationStackAsync(page);
     });
+
+    /// <summary>
+    /// When a trip-correction wizard closes, the trip details it was opened from load again (and report the corrected trip).
+    /// </summary>
+    private void OnModalPopped(object sender, ModalPoppedEventArgs e)
+    {
+        Page page = Windows[0].Page;
+        while (page is IPageContainer<Page> container)
+        {
+            page = container.CurrentPage;
+        }
+
+        if ((e.Modal as NavigationPage)?.CurrentPage is IRequireRefreshAfterTripCorrection && page is TripDetailsPage tripDetailsPage)
+        {
+            tripDetailsPage.RefreshDetails();
+        }
+    }
 
     /// <summary>
     /// Starts again from the splash screen, so every page is created anew (e.g. in a new language).

@@ -131,7 +131,7 @@ public class BackOffice
 
     public DateTimeOffset CorrectionWindowStart(TripRecord trip) => trip.CheckInTimestamp.AddHours(Rules.LateTapHours);
 
-    /// <summary>Fills the missing stop, reprices the trip and keeps the old one as CorrectedFrom; every attempt counts.</summary>
+    /// <summary>Fills the missing stop, reprices the trip and keeps the old one as CorrectedFrom; every attempt on the card counts.</summary>
     public (int Remaining, TripRecord Trip) CorrectTrip(Token token, long tripId, string stopPrivateCode)
     {
         var trip = token.Trips.FirstOrDefault(t => t.Id == tripId) ?? throw new Refusal(404, null);
@@ -157,9 +157,9 @@ public class BackOffice
             throw Bad("TripCorrectionTermExpired");
         }
 
-        if (trip.Attempts >= Rules.MaxCorrectionAttempts)
+        if (token.Trips.Sum(t => t.Attempts) >= Rules.MaxCorrectionAttempts)
         {
-            throw Bad("TripCorrectionLimitExceeded", new() { ["TimeOfNextAllowedAttempt"] = trip.LastAttempt.Value.AddDays(1).ToString("O") });
+            throw Bad("TripCorrectionLimitExceeded", new() { ["TimeOfNextAllowedAttempt"] = (token.Trips.Max(t => t.LastAttempt) ?? Now).AddDays(1).ToString("O") });
         }
 
         trip.Attempts++;
@@ -189,7 +189,7 @@ public class BackOffice
         trip.Fare = FareOf(trip);
         trip.Status = "CORRECTED";
         trip.CorrectedFrom = original;
-        return (Rules.MaxCorrectionAttempts - trip.Attempts, trip);
+        return (Rules.MaxCorrectionAttempts - token.Trips.Sum(t => t.Attempts), trip);
     }
 
     /// <summary>The account's trips in [from, to], minus excluded cards, transport types and (if asked) zero fares, newest first.</summary>

@@ -52,7 +52,7 @@ public static class TripRoutes
         api.MapPut("tokens/{xbot:guid}/trips/{tripId:long}/correction", (HttpContext context, Guid xbot, long tripId, string stopPrivateCode) =>
         {
             var (remaining, _) = office.CorrectTrip(office.TokenByXbot(context.Account(), xbot), tripId, stopPrivateCode);
-            return new { NumberOfRemainingAttempts = remaining };
+            return new { NumberOfRemainingAttempts = remaining, TimeOfNextAllowedAttempt = remaining == 0 ? office.Now.AddDays(1) : (DateTimeOffset?)null };
         });
 
         api.MapPost("trip-export", (HttpContext context, ExportRequest request) =>

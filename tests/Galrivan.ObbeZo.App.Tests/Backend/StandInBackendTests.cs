@@ -80,7 +80,7 @@ public class StandInBackendTests
 
         var result = await new TripCorrectionClient(configuration, new HttpClient()).PutTripCorrectionAsync(BankXbot, 1001, "RET-04");
 
-        Assert.Equal(2, result.NumberOfRemainingAttempts);
+        Assert.Equal(1, result.NumberOfRemainingAttempts);
         var trip = await new TripsClient(configuration, new HttpClient()).GetTripDetailsAsync(BankXbot, "1001");
         Assert.Equal("Zuidplein", trip.Trip.CheckOutLocation);
         Assert.Equal(108 + 19 * 7, trip.Trip.Fare);
@@ -98,7 +98,7 @@ public class StandInBackendTests
             details.Add(refusal.Result.Detail);
         }
 
-        Assert.Equal(["InCorrectStopPrivateCode", "InCorrectStopPrivateCode", "InCorrectStopPrivateCode", "TripCorrectionLimitExceeded"], details);
+        Assert.Equal(["InCorrectStopPrivateCode", "InCorrectStopPrivateCode", "TripCorrectionLimitExceeded", "TripCorrectionLimitExceeded"], details);
     }
 
     [Fact]

@@ -50,7 +50,13 @@ public class TripsTests
         phone.Tap("Search for a stop");
         phone.Tap("] item");
         phone.Tap("Continue with this stop");
-        phone.Tap("Confirm correction");
+        Assert.Contains("You can correct a trip 1 more time for now.", phone.Tap("Confirm correction"));
         Assert.IsType<TripCorrectionCompletedPage>(phone.Page);
+
+        // Closing the wizard loads the trip again, and the Trips tab shows it corrected.
+        Assert.Contains("This trip has already been corrected.", phone.Tap("Close"));
+        var corrected = phone.Do("back").Split("] item")[1];
+        Assert.DoesNotContain("Check-out missing", corrected);
+        Assert.Contains("Beurs", corrected);
     }
 }
