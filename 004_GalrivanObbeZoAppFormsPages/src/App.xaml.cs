@@ -1,6 +1,7 @@
 using System.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Forms.Pages;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
@@ -37,11 +38,29 @@ public partial class App : Application
                 _ = Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().RetrievePaymentCardsAsync();
             }
         };
+        ModalPopped += OnModalPopped;
     }
 
     protected override Window CreateWindow(IActivationState activationState)
     {
         return new Window(new NavigationPage(new SplashScreen()));
+    }
+
+    /// <summary>
+    /// When a trip-correction wizard closes, the trip details it was opened from load again (and report the corrected trip).
+    /// </summary>
+    private void OnModalPopped(object sender, ModalPoppedEventArgs e)
+    {
+        Page page = Windows[0].Page;
+        while (page is IPageContainer<Page> container)
+        {
+            page = container.CurrentPage;
+        }
+
+        if ((e.Modal as NavigationPage)?.CurrentPage is IRequireRefreshAfterTripCorrection && page is TripDetailsPage tripDetailsPage)
+        {
+            tripDetailsPage.RefreshDetails();
+        }
     }
 
     /// <summary>
