@@ -299,7 +299,7 @@ public class BackOffice
 
     public void CheckRoomForCard(Account account)
     {
-        if (account.Tokens.Count(t => t.Status != "Retired") >= Seed.AppSettings.MaxLinkedCardsCount)
+        if (account.Tokens.Count(t => t.Status is not ("Retired" or "Inactive")) >= Seed.AppSettings.MaxLinkedCardsCount)
         {
             throw new Refusal(400, "MaxLinkedCardCountReached");
         }

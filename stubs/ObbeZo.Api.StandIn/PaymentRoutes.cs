@@ -53,10 +53,11 @@ public static class PaymentRoutes
             office.CheckRoomForCard(http.HttpContext.Account());
             var settings = office.Seed.AppSettings;
             var price = request.BuyOvPasType == "Physical" ? settings.PhysicalOvPasPriceInCents : settings.DigitalOvPasPriceInCents;
+            // The app sends the amount it charges (the OV-pas's price and its initial balance) as InitialOvPasBalance.
             return Results.Json(office.StartTransaction(http, new TransactionRecord
             {
-                Reason = "BuyOvPas", Amount = price + request.InitialOvPasBalance, PaymentMethod = request.PaymentMethod,
-                BuyOvPasType = request.BuyOvPasType, InitialOvPasBalance = request.InitialOvPasBalance
+                Reason = "BuyOvPas", Amount = request.InitialOvPasBalance, PaymentMethod = request.PaymentMethod,
+                BuyOvPasType = request.BuyOvPasType, InitialOvPasBalance = request.InitialOvPasBalance - price
             }));
         });
 

@@ -70,6 +70,32 @@ public class OvPasTests
     }
 
     [Fact]
+    public void OrderAPhysicalOvPasWithItsAddress()
+    {
+        var phone = AddCard();
+        phone.Do("tap 5");
+        phone.Do("tap 5");
+        phone.Tap("Next");
+        Assert.Contains("Not all fields have been filled in correctly.", phone.Tap("Next"));
+        phone.Do("type 3 J.P.");
+        phone.Do("type 5 Jansen");
+        phone.Do("type 7 12");
+        Assert.Contains("Coolsingel", phone.Do("type 6 3011AD"));
+        phone.Tap("Next");
+        phone.Do("type 3 Jan");
+        phone.Tap("Continue");
+        phone.Do("type 6 10");
+        phone.Tap("Add €10 balance");
+        Assert.Contains("Coolsingel 12, 3011AD, Rotterdam", phone.Screen);
+        phone.Tap("Pay €17,50");
+        phone.Do("tap 3");
+        Assert.Contains("€17,50", phone.Do("browser complete"));
+        phone.Tap("Done");
+
+        Assert.IsType<BuyPhysicalOvPasCompletedPage>(phone.Page);
+    }
+
+    [Fact]
     public void WithoutPhysicalOrdersOrInitialBalanceTheOrderStartsAtTheDigitalOverview()
     {
         var phone = AddCard();

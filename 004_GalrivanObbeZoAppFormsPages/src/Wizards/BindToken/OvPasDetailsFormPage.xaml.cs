@@ -13,9 +13,16 @@ public partial class OvPasDetailsFormPage : BaseModalPage, IRequirePaymentCardRe
         InitializeComponent();
         var viewModel = Startup.ServiceProvider.GetService<OvPasDetailsFormPageViewModel>();
         viewModel.OvPasDetailsFormViewModel.Initialize(ovPasDetails);
-        viewModel.NextPageCommand = new Command(async () => await Navigation.PushAsync(isEditing
-            ? new OvPasOverviewPage(viewModel.OvPasDetailsFormViewModel.OvPasDetails, balanceRechargeAmount)
-            : new AddPhysicalOvPasCardNamePage(viewModel.OvPasDetailsFormViewModel.OvPasDetails, false)));
+        viewModel.NextPageCommand = new Command(async () =>
+        {
+            InvalidInputLabel.IsVisible = !viewModel.OvPasDetailsFormViewModel.IsValid;
+            if (!InvalidInputLabel.IsVisible)
+            {
+                await Navigation.PushAsync(isEditing
+                    ? new OvPasOverviewPage(viewModel.OvPasDetailsFormViewModel.OvPasDetails, balanceRechargeAmount)
+                    : new AddPhysicalOvPasCardNamePage(viewModel.OvPasDetailsFormViewModel.OvPasDetails, false));
+            }
+        });
         BindingContext = viewModel;
     }
 }

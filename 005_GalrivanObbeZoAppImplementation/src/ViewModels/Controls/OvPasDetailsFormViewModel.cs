@@ -25,6 +25,12 @@ public class OvPasDetailsFormViewModel : BaseViewModel
     }
 
     /// <summary>
+    /// The name, postal code and house number are filled in and the address was found.
+    /// </summary>
+    public bool IsValid => !string.IsNullOrWhiteSpace(OvPasDetails.Initials) && !string.IsNullOrWhiteSpace(OvPasDetails.LastName)
+        && OvPasDetails.HouseNumber > 0 && !string.IsNullOrWhiteSpace(OvPasDetails.Street) && !string.IsNullOrWhiteSpace(OvPasDetails.City);
+
+    /// <summary>
     /// Starts from the given details (editing) or from an empty form.
     /// </summary>
     public void Initialize(OvPasDetails? ovPasDetails = null)
@@ -34,6 +40,8 @@ public class OvPasDetailsFormViewModel : BaseViewModel
 
     public async Task LookupAddress()
     {
+        OvPasDetails.Street = OvPasDetails.City = null;
+        OnPropertyChanged(nameof(OvPasDetails));
         try
         {
             var address = await _lookupAddress.LookupAddressAsync(OvPasDetails.HouseNumber, OvPasDetails.PostalCode!);
