@@ -18,7 +18,7 @@ public static class AccountRoutes
     public record PhotoRequest(string Token, Guid UserId);
     public record Installation(string InstallationId, string PushChannel);
     public record PreferenceItem(string NotificationType, bool Enabled, List<XbotItem> Tokens);
-    public record XbotItem(Guid Xbot);
+    public record XbotItem(Guid Xbot, bool Enabled);
     public record PreferencesRequest(List<PreferenceItem> Preferences);
 
     public static object TokenSummary(Token token) => new { token.Xbot, token.MediumType, token.Status, token.Personalization };
@@ -254,7 +254,7 @@ public static class AccountRoutes
             account.Preferences = request.Preferences.Select(p => new NotificationPreference
             {
                 NotificationType = p.NotificationType, Enabled = p.Enabled,
-                Xbots = (p.Tokens ?? []).Select(t => t.Xbot).Where(x => account.Tokens.Any(t => t.Xbot == x)).ToList()
+                Xbots = (p.Tokens ?? []).Where(t => t.Enabled).Select(t => t.Xbot).Where(x => account.Tokens.Any(t => t.Xbot == x)).ToList()
             }).ToList();
             return Preferences(account);
         });
@@ -265,7 +265,7 @@ public static class AccountRoutes
             office.TokenByXbot(account, xbot);
             foreach (var item in request.Preferences)
             {
-                var preference = account.Preferences.FirstOrDefault(p => p.NotificationType == item.NotificationType);
+                var preference = account.Preferences.FirstOrDefault(p => string.Equals(p.NotificationType, item.NotificationType, StringComparison.OrdinalIgnoreCase));
                 if (preference == null)
                 {
                     account.Preferences.Add(preference = new NotificationPreference { NotificationType = item.NotificationType, Enabled = true });
@@ -323,7 +323,7 @@ public static class AccountRoutes
 
     private static object Preferences(Account account) => new
     {
-        Preferences = account.Preferences.Select(p => new { p.NotificationType, p.Enabled, Tokens = p.Xbots.Select(x => new { Xbot = x }) }),
+        Preferences = account.Preferences.Select(p => new { p.NotificationType, p.Enabled, Tokens = account.Tokens.Select(t => new { t.Xbot, Enabled = p.Xbots.Contains(t.Xbot) }) }),
         TokenDetails = account.Tokens.Select(TokenSummary)
     };
 }

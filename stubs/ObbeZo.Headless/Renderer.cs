@@ -112,6 +112,9 @@ public sealed class Renderer
             case CheckBox check:
                 Number(check, "checkbox " + (check.IsChecked ? "[x]" : "[ ]") + Disabled(check));
                 return;
+            case InputKit.Shared.Controls.CheckBox box:
+                Number(box, "checkbox " + (box.IsChecked ? "[x]" : "[ ]") + (box.IsDisabled ? " (disabled)" : ""));
+                return;
             case RadioButton radio:
                 Number(radio, (radio.IsChecked ? "(•) " : "( ) ") + (radio.Content as string ?? radio.Value?.ToString()));
                 return;

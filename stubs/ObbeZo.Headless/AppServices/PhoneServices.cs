@@ -60,7 +60,8 @@ public static class PhoneServices
     {
         var notification = services.GetRequiredService<NotificationViewModel>();
         notification.HandleNotification(action, json);
-        Essentials.Show($"notification \"{notification.NotificationTitle}\": {notification.NotificationBody}");
+        if (notification.NotificationTitle != null)
+            Essentials.Show($"notification \"{notification.NotificationTitle}\": {notification.NotificationBody}");
         var applicationEvent = Enum.TryParse<NotificationType>(action, out var type) ? type switch
         {
             NotificationType.CheckIn or NotificationType.CheckOut =>
