@@ -87,7 +87,7 @@ public class AccessTests
     {
         var phone = PhoneSession.Start(Onboarded);
         phone.Tap("Create account");
-        var boxes = Regex.Matches(phone.Screen, @"\[(\d+)\] tap:").Select(m => m.Groups[1].Value).ToList();
+        var boxes = Regex.Matches(phone.Screen, @"\[(\d+)\] checkbox").Select(m => m.Groups[1].Value).ToList();
         phone.Do("tap " + boxes[0]);
         Assert.DoesNotContain("prompt", phone.Tap("[Create account]"));
 

@@ -23,9 +23,9 @@ public class NotificationTests
     {
         var phone = PhoneSession.Start();
         _ = phone.Screen;
-        foreach (var command in new[] { "tap 1", "tap 2", "alert " + permission, "tap 2", "alert rider@example.com", "tap 2", "tap 1" })
+        foreach (var command in new[] { "tap 1", "tap 2", "alert " + permission })
             phone.Do(command);
-        return phone;
+        return phone.SignIn();
     }
 
     /// <summary>The number of the check box printed for the card under the notification type's title.</summary>
