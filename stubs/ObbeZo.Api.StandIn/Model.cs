@@ -176,4 +176,5 @@ public class TransactionRecord
     public int InitialOvPasBalance { get; set; }
     public string Iban { get; set; }
     public DateTimeOffset TransactionDate { get; set; }
+    public int ConfirmAfterReads { get; set; }
 }

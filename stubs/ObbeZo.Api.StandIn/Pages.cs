@@ -27,10 +27,18 @@ public static class Pages
         });
         app.MapGet("provider/{orderId:guid}/{action}", (Guid orderId, string action) =>
             action is "pay" or "cancel" ? Pay(office, orderId, action == "pay") : throw new Refusal(404, null));
-        // The page's form as the phone's browser submits it: action=complete (pay) or cancel.
+        // The page's form as the phone's browser submits it: action=complete (pay) or cancel; confirm=later leaves it pending.
         app.MapPost("provider/{orderId:guid}", async (Guid orderId, HttpRequest request) =>
         {
-            var action = (await request.ReadFormAsync())["action"].ToString();
+            var form = await request.ReadFormAsync();
+            var action = form["action"].ToString();
+            if (action == "complete" && form["confirm"] == "later")
+            {
+                // The bank confirms later: the link back finds the payment pending, the status request after it paid.
+                Transaction(office, orderId).ConfirmAfterReads = 2;
+                return Results.Redirect($"{StandInBackend.AppLink}payment?orderId={orderId}&reason={Transaction(office, orderId).Reason}&status=Pending");
+            }
+
             return action is "complete" or "cancel" ? Pay(office, orderId, action == "complete") : throw new Refusal(400, "UnknownAction");
         });
 

@@ -91,6 +91,11 @@ public static class PaymentRoutes
                 throw new Refusal(404, null);
             }
 
+            if (transaction.ConfirmAfterReads > 0 && --transaction.ConfirmAfterReads == 0)
+            {
+                office.FinishTransaction(transaction, true);
+            }
+
             return new
             {
                 transaction.Status, transaction.Reason, OrderId = transaction.OrderId.ToString(), transaction.Amount, transaction.TransactionDate,

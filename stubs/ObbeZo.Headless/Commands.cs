@@ -59,6 +59,8 @@ public sealed class Commands(Window window, Renderer renderer)
                 break;
             case RadioButton radio:
                 radio.IsChecked = true;
+                foreach (var tap in radio.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                    SendTapped.Invoke(tap, [radio, null]);
                 break;
             case Switch toggle:
                 toggle.IsToggled = !toggle.IsToggled;

@@ -164,7 +164,7 @@ public class PaymentCompletedPageViewModel : BasePageViewModel
                 return;
             }
 
-            NavigateToShowNewBalancePageCommand.Execute(newBalance);
+            NavigateToShowNewBalancePageCommand.Execute((decimal)newBalance.AmountInCents);
         }
         catch (Exception)
         {
