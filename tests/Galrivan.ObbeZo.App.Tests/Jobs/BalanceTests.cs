@@ -1,0 +1,95 @@
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.RechargeBalance;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.WithdrawBalance;
+using Galrivan.ObbeZo.App.Implementation.Model.Currency;
+using Galrivan.ObbeZo.App.Implementation.ViewModels.Patterns;
+using Galrivan.ObbeZo.App.Tests.Phone;
+using Xunit;
+
+namespace Galrivan.ObbeZo.App.Tests.Jobs;
+
+/// <summary>Jobs 17 and 18: top up and withdraw the balance of the seed account's OV-pas (€12,50).</summary>
+[Collection(PhoneCollection.Name)]
+public class BalanceTests
+{
+    private static PhoneSession OnTheOvPas()
+    {
+        var phone = PhoneSession.Start();
+        _ = phone.Screen;
+        foreach (var command in new[] { "tap 1", "tap 2", "alert Allow", "tap 2", "alert rider@example.com", "tap 2", "tap 1", "tab My cards", "tap 2" })
+            phone.Do(command);
+        return phone;
+    }
+
+    [Fact]
+    public void TopUp_AFixedAmountPaidShowsTheNewBalance()
+    {
+        var phone = OnTheOvPas();
+        phone.Tap("[Recharge balance]");
+        Assert.Contains("[Pay €20]", phone.Do("tap 4"));
+        phone.Tap("[Pay €20]");
+        phone.Do("tap 3");
+        phone.Do("browser complete");
+
+        Assert.IsType<PaymentCompletedPage>(phone.Page);
+        Assert.Contains("Your new balance is €32,50", phone.Tap("[Done]"));
+        Assert.IsType<ShowRechargedBalancePage>(phone.Page);
+    }
+
+    [Fact]
+    public void TopUp_CancelledOffersTryAgain()
+    {
+        var phone = OnTheOvPas();
+        phone.Tap("[Recharge balance]");
+        phone.Do("type 6 25");
+        phone.Tap("[Pay €25]");
+        phone.Do("tap 5");
+
+        Assert.Contains("[Try again]", phone.Do("browser cancel"));
+        Assert.IsType<PaymentNotSuccessfulPage>(phone.Page);
+    }
+
+    [Fact]
+    public void TopUp_APendingPaymentIsCheckedAgain()
+    {
+        var phone = OnTheOvPas();
+        phone.Tap("[Recharge balance]");
+        phone.Do("type 6 25");
+        phone.Tap("[Pay €25]");
+        phone.Do("tap 3");
+        phone.Do("browser fill confirm=later");
+        phone.Do("browser complete");
+        Assert.IsType<PaymentNotYetCompletedPage>(phone.Page);
+
+        phone.Tap("[Check payment]");
+        Assert.IsType<PaymentCompletedPage>(phone.Page);
+    }
+
+    [Fact]
+    public void Withdraw_AnAmountLeadsToTheBankDetails()
+    {
+        var phone = OnTheOvPas();
+        phone.Tap("[Withdraw balance]");
+        phone.Do("type 5 5");
+        phone.Tap("[Next]");
+
+        Assert.IsType<WithdrawBalanceEnterDetailsPage>(phone.Page);
+        Assert.Contains("Amount to withdraw €5", phone.Screen);
+    }
+
+    [Fact]
+    public void AmountLimits_RechargeStaysWithinTheMaximumBalanceAndADebtRaisesTheMinimum()
+    {
+        var recharge = new ChangeBalanceViewModel(Money.FromCents(500), Money.FromCents(15000), Money.FromCents(15000), Money.FromCents(12500), ChangeBalanceMode.Recharge)
+            { AmountChangedCommand = new Command(() => { }) };
+        recharge.RadioInputValue = "40";
+        recharge.CurrencyEntryViewModel.OnValidate(recharge.SelectedAmount, Galrivan.ObbeZo.App.Implementation.ViewModels.Controls.ValidationMoments.FocusLost);
+        Assert.True(recharge.IsInvalid);
+        Assert.Equal(new[] { "10", "20" }, recharge.RadioButtonAmountObjects.Select(r => r.Value));
+
+        var debt = new ChangeBalanceViewModel(Money.FromCents(500), Money.FromCents(15000), Money.FromCents(15000), Money.FromCents(-1500), ChangeBalanceMode.Recharge)
+            { AmountChangedCommand = new Command(() => { }) };
+        Assert.Equal(15m, debt.CurrencyEntryViewModel.MinValue);
+        Assert.Equal(new[] { "20", "50" }, debt.RadioButtonAmountObjects.Select(r => r.Value));
+    }
+}
