@@ -35,9 +35,18 @@ public static class Pages
 
         app.MapGet("provider/{orderId:guid}/{action}", Finish);
 
-        // The phone's browser posts a page's form with action=complete|cancel.
-        app.MapPost("provider/{orderId:guid}", (Guid orderId, [FromForm] string action) =>
-            Finish(orderId, action == "complete" ? "pay" : "cancel")).DisableAntiforgery();
+        // The phone's browser posts a page's form with action=complete|cancel; confirm=later leaves it pending.
+        app.MapPost("provider/{orderId:guid}", (Guid orderId, [FromForm] string action, [FromForm] string confirm) =>
+        {
+            if (action == "complete" && confirm == "later")
+            {
+                // The bank confirms later: the link back finds the payment pending, the status request after it paid.
+                Transaction(office, orderId).ConfirmAfterReads = 2;
+                return Results.Redirect($"{StandInBackend.AppLink}payment?orderId={orderId}&reason={Transaction(office, orderId).Reason}&status=Pending");
+            }
+
+            return Finish(orderId, action == "complete" ? "pay" : "cancel");
+        }).DisableAntiforgery();
 
         // Security gateway: the rider types the card number; a known card yields an eToken for PAN binding.
         app.MapGet("gateway/{session}", (string session, string cardNumber) =>
