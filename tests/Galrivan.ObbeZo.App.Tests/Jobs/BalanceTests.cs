@@ -16,8 +16,10 @@ public class BalanceTests
     {
         var phone = PhoneSession.Start();
         _ = phone.Screen;
-        foreach (var command in new[] { "tap 1", "tap 2", "alert Allow", "tap 2", "alert rider@example.com", "tap 2", "tap 1", "tab My cards", "tap 2" })
+        foreach (var command in new[] { "tap 1", "tap 2", "alert Allow" })
             phone.Do(command);
+        phone.SignIn().Do("tab My cards");
+        phone.Tap("Mijn OV-pas");
         return phone;
     }
 
