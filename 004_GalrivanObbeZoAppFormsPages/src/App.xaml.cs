@@ -30,6 +30,8 @@ public partial class App : Application
     {
         Startup.ServiceProvider.GetRequiredService<IPaymentRedirectService>().Redirect += OnRedirect;
         Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>().Redirect += OnRedirect;
+        Startup.ServiceProvider.GetRequiredService<ITheme>().InitializeTheme();
+        Startup.ServiceProvider.GetRequiredService<ILanguageInfo>().InitializeLocalization();
         return new Window(new NavigationPage(new SplashScreen()));
     }
 
@@ -56,10 +58,11 @@ public partial class App : Application
     });
 
     /// <summary>
-    /// Starts again from the splash screen, so every page is created anew (e.g. in a new language).
+    /// Starts again from the splash screen in the stored language, so every page is created anew with its texts.
     /// </summary>
     public void StartOrRestartApp()
     {
+        Startup.ServiceProvider.GetRequiredService<ILanguageInfo>().InitializeLocalization();
         Windows[0].Page = new NavigationPage(new SplashScreen());
     }
 

@@ -177,7 +177,8 @@ public sealed class DeviceInfoService : IDeviceInfoService
             if (AppLanguage.Equals(value))
                 return;
             Preferences.Set("AppLanguage", value.IsSystemLanguage ? "" : value.CultureInfo.TwoLetterISOLanguageName, "phone");
-            Galrivan.ObbeZo.App.Forms.App.CurrentObbeZoApp.StartOrRestartApp();
+            // Android recreates the activity after the locale list changed: a fresh piece of work on the main thread.
+            Application.Current.Dispatcher.Dispatch(Galrivan.ObbeZo.App.Forms.App.CurrentObbeZoApp.StartOrRestartApp);
         }
     }
 
