@@ -84,7 +84,7 @@ public sealed class Commands(Window window, Renderer renderer)
                 foreach (var tap in span.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
                     SendTapped.Invoke(tap, [(span.Parent as FormattedString)?.Parent as View, null]);
                 break;
-            case InputView or Picker or DatePicker:
+            case InputView or Picker or DatePicker or Slider:
                 return "use type N TEXT or pick N VALUE";
             default:
                 return "that cannot be tapped";
@@ -116,6 +116,9 @@ public sealed class Commands(Window window, Renderer renderer)
                 return null;
             case DatePicker date when DateTime.TryParse(value, out var day):
                 date.Date = day;
+                return null;
+            case Slider slider when double.TryParse(value, System.Globalization.CultureInfo.InvariantCulture, out var number):
+                slider.Value = number;
                 return null;
             default:
                 return "that is not a picker";

@@ -122,6 +122,9 @@ public sealed class Renderer
             case DatePicker date:
                 Number(date, $"date {date.Date:yyyy-MM-dd}");
                 return;
+            case Slider slider:
+                Number(slider, $"slider {slider.Value} ({slider.Minimum}…{slider.Maximum})");
+                return;
             case Image image:
                 var name = Name(image);
                 if (tapped)
