@@ -1,8 +1,11 @@
 using System.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Galrivan.ObbeZo.App.Forms.Pages;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
+using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Shared.Extensions;
@@ -24,38 +27,43 @@ public partial class App : Application
     {
         InitializeComponent();
         CurrentObbeZoApp = this;
+        Startup.ServiceProvider.GetRequiredService<IPaymentRedirectService>().Redirect += OnRedirect;
+        Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>().Redirect += OnRedirect;
+        // A closed modal that held a page marked IRequirePaymentCardRefresh has the cards loaded again.
+        ModalPopped += (_, e) =>
+        {
+            var pages = e.Modal is NavigationPage navigationPage ? navigationPage.Navigation.NavigationStack : [e.Modal];
+            if (pages.Any(page => page is IRequirePaymentCardRefresh))
+            {
+                _ = Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().RetrievePaymentCardsAsync();
+            }
+        };
+        ModalPopped += OnModalPopped;
     }
 
     protected override Window CreateWindow(IActivationState activationState)
     {
-        Startup.ServiceProvider.GetRequiredService<IPaymentRedirectService>().Redirect += OnRedirect;
-        Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>().Redirect += OnRedirect;
         Startup.ServiceProvider.GetRequiredService<ITheme>().InitializeTheme();
         Startup.ServiceProvider.GetRequiredService<ILanguageInfo>().InitializeLocalization();
         return new Window(new NavigationPage(new SplashScreen()));
     }
 
     /// <summary>
-    /// Shows the page a link back leads to in the wizard that opened the browser (the top modal).
+    /// When a trip-correction wizard closes, the trip details it was opened from load again (and report the corrected trip).
     /// </summary>
-    private void OnRedirect(object sender, RedirectEventArgs e) => MainThread.BeginInvokeOnMainThread(async () =>
+    private void OnModalPopped(object sender, ModalPoppedEventArgs e)
     {
-        Page page = e.Page switch
+        Page page = Windows[0].Page;
+        while (page is IPageContainer<Page> container)
         {
-            RedirectPage.PaymentCompleted => new PaymentCompletedPage(e.Transaction),
-            RedirectPage.PaymentNotSuccessful => new PaymentNotSuccessfulPage(e.Transaction),
-            RedirectPage.PaymentNotYetCompleted => new PaymentNotYetCompletedPage(e.TransactionId, e.TransactionReason),
-            RedirectPage.PaymentRetrieveFailed => new PaymentRetrieveFailed(e.TransactionId, e.TransactionReason),
-            RedirectPage.IbanBindingCompleted => new IbanBindingCompletedPage(e.Transaction),
-            RedirectPage.IbanBindingFailed => new IbanBindingFailedPage(),
-            RedirectPage.PanBindingCompleted => new PanBindingCompletedPage(e.PassengerAccount),
-            RedirectPage.PanBindingFailed => new PanBindingFailedPage(),
-            RedirectPage.PanBindingFailedTryAnotherMethod => new PanBindingFailedTryAnotherMethodPage(),
-            _ => new CardAlreadyAddedPage()
-        };
-        var navigation = Windows[0].Page.Navigation;
-        await (navigation.ModalStack.LastOrDefault()?.Navigation ?? navigation).PushAndClearNavigationStackAsync(page);
-    });
+            page = container.CurrentPage;
+        }
+
+        if ((e.Modal as NavigationPage)?.CurrentPage is IRequireRefreshAfterTripCorrection && page is TripDetailsPage tripDetailsPage)
+        {
+            tripDetailsPage.RefreshDetails();
+        }
+    }
 
     /// <summary>
     /// Starts again from the splash screen in the stored language, so every page is created anew with its texts.
@@ -90,5 +98,30 @@ public partial class App : Application
             await Startup.ServiceProvider.GetRequiredService<ISecurityGatewayRedirectService>()
                 .HandlePanBindingAsync(query["eToken"], query["error"]).ConfigureAwait(false);
         }
+    }
+
+    /// <summary>
+    /// Shows the page a link back leads to, on top of the wizard that opened the browser.
+    /// </summary>
+    private void OnRedirect(object sender, RedirectEventArgs e)
+    {
+        MainThread.BeginInvokeOnMainThread(async () =>
+        {
+            Page page = e.Page switch
+            {
+                RedirectPage.PaymentCompleted => new PaymentCompletedPage(e.Transaction),
+                RedirectPage.PaymentNotSuccessful => new PaymentNotSuccessfulPage(e.Transaction),
+                RedirectPage.PaymentNotYetCompleted => new PaymentNotYetCompletedPage(e.TransactionId, e.TransactionReason),
+                RedirectPage.PaymentRetrieveFailed => new PaymentRetrieveFailed(e.TransactionId, e.TransactionReason),
+                RedirectPage.IbanBindingCompleted => new IbanBindingCompletedPage(e.Transaction),
+                RedirectPage.IbanBindingFailed => new IbanBindingFailedPage(),
+                RedirectPage.PanBindingCompleted => new PanBindingCompletedPage(e.PassengerAccount),
+                RedirectPage.PanBindingFailed => new PanBindingFailedPage(),
+                RedirectPage.PanBindingFailedTryAnotherMethod => new PanBindingFailedTryAnotherMethodPage(),
+                _ => new CardAlreadyAddedPage()
+            };
+            var navigation = Windows[0].Page.Navigation;
+            await (navigation.ModalStack.LastOrDefault()?.Navigation ?? navigation).PushAsync(page);
+        });
     }
 }

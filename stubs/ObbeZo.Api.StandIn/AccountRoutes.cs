@@ -1,6 +1,7 @@
 // Stands in for the transit back office: the passenger account and its cards (transit accounts, tokens, binding,
 // OV-pas orders), personal account data, app config and notification preferences.
 using System.Globalization;
+using System.Security.Cryptography;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Mvc;
 
@@ -18,7 +19,7 @@ public static class AccountRoutes
     public record PhotoRequest(string Token, Guid UserId);
     public record Installation(string InstallationId, string PushChannel);
     public record PreferenceItem(string NotificationType, bool Enabled, List<XbotItem> Tokens);
-    public record XbotItem(Guid Xbot);
+    public record XbotItem(Guid Xbot, bool Enabled);
     public record PreferencesRequest(List<PreferenceItem> Preferences);
 
     public static object TokenSummary(Token token) => new { token.Xbot, token.MediumType, token.Status, token.Personalization };
@@ -37,7 +38,6 @@ public static class AccountRoutes
 
     public static void Map(RouteGroupBuilder api, BackOffice office)
     {
-        Dictionary<string, Guid> photoTokens = [];
 
         api.MapGet("transit-accounts", (HttpContext context) =>
             context.Account().Tokens.OrderBy(t => t.Personalization?.Order ?? int.MaxValue).Select(Summary));
@@ -115,7 +115,7 @@ public static class AccountRoutes
         {
             var token = office.TokenByXtat(context.Account(), request.Xtat);
             CheckNoOpenTrips(token);
-            token.Status = "Retired";
+            token.Status = "Inactive";
             return Results.Ok();
         });
 
@@ -219,12 +219,16 @@ public static class AccountRoutes
         api.MapGet("personal-account-data/photo-token", (Guid userId) =>
         {
             var token = Convert.ToHexString(Guid.NewGuid().ToByteArray());
-            photoTokens[token] = userId;
+            office.FaceCaptures[token] = (userId, null);
             return new { Token = token };
         });
 
+        // The photo the face capture took under the token, once, for the user id the token was given for.
         api.MapPost("personal-account-data/photo", (PhotoRequest request) =>
-            photoTokens.GetValueOrDefault(request.Token ?? string.Empty) == request.UserId && photoTokens.Remove(request.Token) ? Results.Json(new { }) : Results.NotFound());
+            office.FaceCaptures.GetValueOrDefault(request.Token ?? string.Empty) is { Frame: not null } capture && capture.UserId == request.UserId
+                && office.FaceCaptures.Remove(request.Token)
+                ? Results.Json(new { Photo = Convert.ToBase64String(capture.Frame), Hash = Convert.ToHexString(SHA256.HashData(capture.Frame)) })
+                : Results.NotFound());
 
         // App config: settings, flags, and the documents and what's-new items this account has not seen.
         api.MapGet("app-config", (HttpContext context) => new
@@ -254,7 +258,7 @@ public static class AccountRoutes
             account.Preferences = request.Preferences.Select(p => new NotificationPreference
             {
                 NotificationType = p.NotificationType, Enabled = p.Enabled,
-                Xbots = (p.Tokens ?? []).Select(t => t.Xbot).Where(x => account.Tokens.Any(t => t.Xbot == x)).ToList()
+                Xbots = (p.Tokens ?? []).Where(t => t.Enabled).Select(t => t.Xbot).Where(x => account.Tokens.Any(t => t.Xbot == x)).ToList()
             }).ToList();
             return Preferences(account);
         });
@@ -265,7 +269,7 @@ public static class AccountRoutes
             office.TokenByXbot(account, xbot);
             foreach (var item in request.Preferences)
             {
-                var preference = account.Preferences.FirstOrDefault(p => p.NotificationType == item.NotificationType);
+                var preference = account.Preferences.FirstOrDefault(p => string.Equals(p.NotificationType, item.NotificationType, StringComparison.OrdinalIgnoreCase));
                 if (preference == null)
                 {
                     account.Preferences.Add(preference = new NotificationPreference { NotificationType = item.NotificationType, Enabled = true });
@@ -323,7 +327,7 @@ public static class AccountRoutes
 
     private static object Preferences(Account account) => new
     {
-        Preferences = account.Preferences.Select(p => new { p.NotificationType, p.Enabled, Tokens = p.Xbots.Select(x => new { Xbot = x }) }),
+        Preferences = account.Preferences.Select(p => new { p.NotificationType, p.Enabled, Tokens = account.Tokens.Select(t => new { t.Xbot, Enabled = p.Xbots.Contains(t.Xbot) }) }),
         TokenDetails = account.Tokens.Select(TokenSummary)
     };
 }

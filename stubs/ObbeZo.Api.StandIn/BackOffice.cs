@@ -38,11 +38,15 @@ public class BackOffice
     /// <summary>Security-gateway sessions (id → account) and the eTokens they gave out (eToken → PAN).</summary>
     public Dictionary<string, Account> GatewaySessions { get; } = [];
     public Dictionary<string, string> ETokens { get; } = [];
+    /// <summary>Face-capture sessions: token → the user id it was given for, and the frame the phone captured under it.</summary>
+    public Dictionary<string, (Guid UserId, byte[] Frame)> FaceCaptures { get; } = [];
     private long _nextTripId;
 
     public BackOffice()
     {
-        using var stream = typeof(BackOffice).Assembly.GetManifestResourceStream("seed.json");
+        // OBBEZO_SEED names another seed file (e.g. a copy of seed.json with other settings); without it the built-in seed.
+        var seedFile = Environment.GetEnvironmentVariable("OBBEZO_SEED");
+        using var stream = seedFile != null ? File.OpenRead(seedFile) : typeof(BackOffice).Assembly.GetManifestResourceStream("seed.json");
         Seed = JsonSerializer.Deserialize<Seed>(stream, Json);
         var today = new DateTimeOffset(DateTime.Today);
         foreach (var token in Seed.Accounts.SelectMany(a => a.Tokens).Concat(Seed.Cards))
@@ -72,7 +76,8 @@ public class BackOffice
         var account = FindAccount(email);
         if (account == null && signUp && email?.Contains('@') == true)
         {
-            account = new Account { Email = email };
+            // The new account has just accepted the current documents; nothing has changed for it yet.
+            account = new Account { Email = email, SeenKeys = [.. Seed.DocumentUpdates.Concat(Seed.WhatIsNew).Select(i => i.Key)] };
             Seed.Accounts.Add(account);
         }
 
@@ -131,7 +136,7 @@ public class BackOffice
 
     public DateTimeOffset CorrectionWindowStart(TripRecord trip) => trip.CheckInTimestamp.AddHours(Rules.LateTapHours);
 
-    /// <summary>Fills the missing stop, reprices the trip and keeps the old one as CorrectedFrom; every attempt counts.</summary>
+    /// <summary>Fills the missing stop, reprices the trip and keeps the old one as CorrectedFrom; every attempt on the card counts.</summary>
     public (int Remaining, TripRecord Trip) CorrectTrip(Token token, long tripId, string stopPrivateCode)
     {
         var trip = token.Trips.FirstOrDefault(t => t.Id == tripId) ?? throw new Refusal(404, null);
@@ -157,9 +162,9 @@ public class BackOffice
             throw Bad("TripCorrectionTermExpired");
         }
 
-        if (trip.Attempts >= Rules.MaxCorrectionAttempts)
+        if (token.Trips.Sum(t => t.Attempts) >= Rules.MaxCorrectionAttempts)
         {
-            throw Bad("TripCorrectionLimitExceeded", new() { ["TimeOfNextAllowedAttempt"] = trip.LastAttempt.Value.AddDays(1).ToString("O") });
+            throw Bad("TripCorrectionLimitExceeded", new() { ["TimeOfNextAllowedAttempt"] = (token.Trips.Max(t => t.LastAttempt) ?? Now).AddDays(1).ToString("O") });
         }
 
         trip.Attempts++;
@@ -189,7 +194,7 @@ public class BackOffice
         trip.Fare = FareOf(trip);
         trip.Status = "CORRECTED";
         trip.CorrectedFrom = original;
-        return (Rules.MaxCorrectionAttempts - trip.Attempts, trip);
+        return (Rules.MaxCorrectionAttempts - token.Trips.Sum(t => t.Attempts), trip);
     }
 
     /// <summary>The account's trips in [from, to], minus excluded cards, transport types and (if asked) zero fares, newest first.</summary>
@@ -299,7 +304,7 @@ public class BackOffice
 
     public void CheckRoomForCard(Account account)
     {
-        if (account.Tokens.Count(t => t.Status != "Retired") >= Seed.AppSettings.MaxLinkedCardsCount)
+        if (account.Tokens.Count(t => t.Status is not ("Retired" or "Inactive")) >= Seed.AppSettings.MaxLinkedCardsCount)
         {
             throw new Refusal(400, "MaxLinkedCardCountReached");
         }

@@ -27,8 +27,12 @@ public class AccountTests
         var phone = PhoneSession.Start(() => { Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true); prepare?.Invoke(); });
         beforeSignIn?.Invoke(Startup.ServiceProvider);
         _ = phone.Screen;
-        foreach (var command in new[] { "tap 2", "alert rider@example.com", "tap 2", "tap 1", "tab Account" })
-            phone.Do(command);
+        phone.Tap(AppResources.IdentityPage_SignInAction);
+        phone.Do("alert rider@example.com");
+        phone.Tap(AppResources.Ok);
+        phone.Tap(AppResources.Ok);
+        phone.Tap(AppResources.WhatsNewPage_DefaultActionButtonText);
+        phone.Do("tab Account");
         return phone;
     }
 

@@ -38,11 +38,14 @@ public sealed class PhoneSession
     }
 
     /// <param name="prepare">runs on the phone before the app is built (e.g. to set preferences)</param>
+    /// <param name="settings">the phone's settings (NAME=value, as PhoneSettings reads them)</param>
     public static PhoneSession Start(Action prepare = null, params string[] settings)
     {
-        var loop = global::ObbeZo.Headless.Phone.Install(new PhoneSettings([$"OBBEZO_DATA={Directory.CreateTempSubdirectory().FullName}", .. settings]));
+        var phone = new PhoneSettings([$"OBBEZO_DATA={Directory.CreateTempSubdirectory().FullName}", .. settings]);
+        var loop = global::ObbeZo.Headless.Phone.Install(phone);
         prepare?.Invoke();
-        var backend = new Uri(Task.Run(() => StandInBackend.StartAsync()).GetAwaiter().GetResult());
+        // OBBEZO_BACKEND: the next start of the app against the back office an earlier session started.
+        var backend = new Uri(phone.Backend ?? Task.Run(() => StandInBackend.StartAsync()).GetAwaiter().GetResult());
         var app = MauiProgram.CreateMauiApp(builder => PhoneServices.Register(builder, backend));
         var window = global::ObbeZo.Headless.Phone.Open(app, loop);
         return new PhoneSession(loop, backend, window, PhoneServices.Connect, app);
@@ -62,11 +65,31 @@ public sealed class PhoneSession
         return answer + "\n" + Screen;
     }
 
-    /// <summary>Taps the first numbered element whose printed line holds the text.</summary>
+    /// <summary>Taps the first numbered element whose printed line, or a line printed inside it, holds the text.</summary>
     public string Tap(string text)
     {
-        var line = Screen.Split('\n').First(l => l.Contains(text, StringComparison.Ordinal) && l.TrimStart().StartsWith('['));
-        return Do("tap " + line.TrimStart()[1..line.TrimStart().IndexOf(']')]);
+        string numbered = null;
+        foreach (var line in Screen.Split('\n'))
+        {
+            var trimmed = line.TrimStart();
+            if (trimmed.StartsWith('['))
+                numbered = trimmed;
+            else if (!line.StartsWith(' '))
+                numbered = null;
+            if (numbered != null && line.Contains(text, StringComparison.Ordinal))
+                return Do("tap " + numbered[1..numbered.IndexOf(']')]);
+        }
+        throw new InvalidOperationException($"nothing to tap with \"{text}\" on\n{Screen}");
+    }
+
+    /// <summary>Signs in from the identity page, then closes what the app shows first (changed terms, what's new) by their last button.</summary>
+    public PhoneSession SignIn(string email = "rider@example.com")
+    {
+        Tap("Log in");
+        Do("alert " + email);
+        for (var i = 0; i < 5 && Window.Navigation.ModalStack.Count > 0; i++)
+            Do($"tap {Screen.Split('\n').Count(line => line.TrimStart().StartsWith('['))}");
+        return this;
     }
 
     public void WaitUntilIdle(double seconds = 30)
