@@ -221,8 +221,6 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         OvChipkaart = 5,
         [System.Runtime.Serialization.EnumMember(Value = "ClosedLoopToken")]
         ClosedLoopToken = 6,
-        [System.Runtime.Serialization.EnumMember(Value = "OVPAS")]
-        OVPAS = 7,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]
