@@ -4,7 +4,8 @@ using Galrivan.ObbeZo.App.Implementation.Model.Currency;
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Converters;
 
 /// <summary>
-/// Shows an amount, Money or euros as a decimal, as euro text; the parameter picks the cent format.
+/// Shows an amount, Money or euros as a decimal, as euro text; the parameter picks the cent format
+/// (WithAbsolutValue: euros without their sign, with cents).
 /// </summary>
 public class MoneyFormatConverter : IValueConverter
 {
@@ -14,6 +15,7 @@ public class MoneyFormatConverter : IValueConverter
         return value switch
         {
             Money money => money.Format(centFormat).ToString(),
+            decimal euros when centFormat == CentFormat.WithAbsolutValue => Money.FromEuro(Math.Abs(euros)).Format(CentFormat.IncludeCents).ToString(),
             decimal euros => Money.FromEuro(euros).Format(centFormat).ToString(),
             _ => null
         };

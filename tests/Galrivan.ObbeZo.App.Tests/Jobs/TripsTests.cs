@@ -36,6 +36,23 @@ public class TripsTests
 
         // The second chip is the seed account's OV-pas, with three trips.
         Assert.Equal(3, Trips(phone.Do("tap 2")));
+
+        // A linked OV-pas whose only trip is still in progress has no trips to list: the empty state.
+        phone.Do("tab My cards");
+        phone.Tap("Add card");
+        phone.Do("tap 4");
+        phone.Do("type 3 XE5N2PC");
+        phone.Do("type 4 K7M3");
+        phone.Tap("Add OV-pas");
+        while (!phone.Screen.Contains("[Go to the app]"))
+        {
+            phone.Tap("Skip");
+        }
+
+        phone.Tap("Go to the app");
+        var empty = phone.Do("tab Travel");
+        Assert.Contains("travels_empty_state", empty);
+        Assert.Equal(0, Trips(empty));
     }
 
     [Fact]

@@ -9,5 +9,6 @@ public enum CentFormat
     /// <summary>
     /// Cents appear only when not zero, so 5.00 shows as 5 and 5.50 keeps its cents.
     /// </summary>
-    IncludeCentsOnNonZeroFractional = 2
+    IncludeCentsOnNonZeroFractional = 2,
+    WithAbsolutValue = 3
 }
