@@ -34,6 +34,11 @@ public readonly record struct Money
 
     public FormattedMoney Format(MoneyFormatOptions options) => MoneyFormatter.Format(AmountInEuros, options);
 
+    /// <summary>
+    /// The euro text, as a binding's string format shows the amount.
+    /// </summary>
+    public override string ToString() => Format();
+
     public static Money operator +(Money left, Money right) => new(left.AmountInCents + right.AmountInCents);
 
     public static Money operator -(Money left, Money right) => new(left.AmountInCents - right.AmountInCents);

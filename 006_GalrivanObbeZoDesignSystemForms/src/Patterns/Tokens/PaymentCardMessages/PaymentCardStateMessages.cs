@@ -1,17 +1,20 @@
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.PaymentCardOverlays;
 
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Tokens.PaymentCardMessages;
 
 /// <summary>
-/// A payment-card state message: an overlay with the state's icon; tapping it runs the message
-/// view model's command for that state.
+/// A payment-card state message: an overlay with the state's icon and texts; tapping it runs the
+/// message view model's command for that state.
 /// </summary>
 public abstract class PaymentCardStateMessage : ContentView
 {
-    protected PaymentCardStateMessage(string icon, string commandPath, OverlayBase overlay = null)
+    protected PaymentCardStateMessage(string icon, string commandPath, OverlayBase overlay = null, string title = null, FormattedString body = null)
     {
         overlay ??= new MessageOverlay();
         overlay.Icon = icon;
+        overlay.Title = title;
+        overlay.Body = body;
         var tap = new TapGestureRecognizer();
         if (commandPath != null)
         {
@@ -25,22 +28,26 @@ public abstract class PaymentCardStateMessage : ContentView
 
 public class PaymentCardBlockedStateMessage : PaymentCardStateMessage
 {
-    public PaymentCardBlockedStateMessage() : base("alert_fill.png", "BlockedInfoCommand") { }
+    public PaymentCardBlockedStateMessage() : base("alert_fill.png", "BlockedInfoCommand", null,
+        AppResources.Notifications_TokenOnDenyListForBadDebtTitleWithoutCardName, AppResources.DebtCausePage_PayButtonSubtitle) { }
 }
 
 public class PaymentCardBlockedTermExpiredStateMessage : PaymentCardStateMessage
 {
-    public PaymentCardBlockedTermExpiredStateMessage() : base("alert_fill.png", "BlockedActionCommand") { }
+    public PaymentCardBlockedTermExpiredStateMessage() : base("alert_fill.png", "BlockedActionCommand", null,
+        AppResources.Notifications_TokenOnDenyListForBadDebtTitleWithoutCardName, string.Format(AppResources.PaymentTermExpired, string.Empty)) { }
 }
 
 public class PaymentCardBalanceTooLowStateMessage : PaymentCardStateMessage
 {
-    public PaymentCardBalanceTooLowStateMessage() : base("alert_fill.png", "InternalBalanceToLowCommand") { }
+    public PaymentCardBalanceTooLowStateMessage() : base("alert_fill.png", "InternalBalanceToLowCommand", null,
+        AppResources.RechargeBalancePage_BalanceZeroOrLess) { }
 }
 
 public class PaymentCardDebtSettledRecentlyMessage : PaymentCardStateMessage
 {
-    public PaymentCardDebtSettledRecentlyMessage() : base("checkmark_outline_bold.png", null) { }
+    public PaymentCardDebtSettledRecentlyMessage() : base("checkmark_outline_bold.png", null, null,
+        AppResources.SettleDebtCompletedExtraInformationPage_ContentTitle, AppResources.SettleDebtCompletedExtraInformationPage_Description) { }
 }
 
 /// <summary>

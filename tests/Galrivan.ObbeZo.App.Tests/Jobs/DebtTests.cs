@@ -1,0 +1,33 @@
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt;
+using Galrivan.ObbeZo.App.Tests.Phone;
+using Xunit;
+
+namespace Galrivan.ObbeZo.App.Tests.Jobs;
+
+/// <summary>Job 19: settle the debt of the seed account's Bankpas (€4, one trip without a check-out).</summary>
+[Collection(PhoneCollection.Name)]
+public class DebtTests
+{
+    [Fact]
+    public void SettleDebt_PaidUnblocksTheCardAndLeavesNoDebt()
+    {
+        var phone = PhoneSession.Start();
+        _ = phone.Screen;
+        foreach (var command in new[] { "tap 1", "tap 2", "alert Allow" })
+            phone.Do(command);
+        phone.SignIn().Do("tab My cards");
+
+        var cause = phone.Tap("Your card has been blocked");
+        Assert.IsType<BlockedPaymentCardDebtCausePage>(phone.Page);
+        Assert.Contains("€4 still to pay", cause);
+        phone.Tap("[Pay now]");
+        phone.Tap("iDEAL");
+        phone.Do("browser complete");
+        phone.Tap("[Done]");
+        Assert.IsType<SettleDebtCompletedExtraInformationPage>(phone.Page);
+        Assert.DoesNotContain("Your card has been blocked", phone.Tap("[Back to the app]"));
+
+        phone.Do("push BadDebtBlocked {\"Xbot\":\"b0000000-0000-0000-0000-000000000001\",\"TokenName\":\"Bankpas\"}");
+        Assert.IsType<NoDebtPage>(phone.Page);
+    }
+}
