@@ -234,6 +234,7 @@ public class BackOffice
         }
 
         var token = transaction.Token;
+        var paidTrips = token?.Trips.Where(t => t.Unpaid).Select(t => t.Id).ToList();
         switch (transaction.Reason)
         {
             case "TopUp":
@@ -267,7 +268,8 @@ public class BackOffice
         token.Payments.Add(new PaymentRecord
         {
             Id = transaction.OrderId.ToString(), Type = transaction.Reason == "SettleOpenDebt" ? "Debtrecovery" : "TopUp",
-            Amount = transaction.Amount, PaymentMethod = transaction.PaymentMethod, TransactionTimestamp = Now
+            Amount = transaction.Amount, PaymentMethod = transaction.PaymentMethod, TransactionTimestamp = Now,
+            TripIds = transaction.Reason == "SettleOpenDebt" ? paidTrips : []
         });
     }
 

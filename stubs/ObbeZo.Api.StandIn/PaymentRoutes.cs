@@ -108,20 +108,32 @@ public static class PaymentRoutes
         });
 
         api.MapGet("tokens/{xtat:guid}/payments", (HttpContext context, Guid xtat, string offset) =>
-            office.Page(office.TokenByXtat(context.Account(), xtat).Payments.OrderByDescending(p => p.TransactionTimestamp)
-                .Select(p => new { p.Id, p.Type, p.Amount, p.PaymentMethod, p.TransactionTimestamp }), offset));
+        {
+            var token = office.TokenByXtat(context.Account(), xtat);
+            return office.Page(token.Payments.OrderByDescending(p => p.TransactionTimestamp).Select(p => Summary(token, p)), offset);
+        });
 
         api.MapGet("tokens/{xbot:guid}/payments/{paymentId}/receipt", (HttpContext context, Guid xbot, string paymentId) =>
         {
             var token = office.TokenByXbot(context.Account(), xbot);
             var payment = token.Payments.FirstOrDefault(p => p.Id == paymentId) ?? throw new Refusal(404, null);
+            var trips = token.Trips.Where(t => payment.TripIds.Contains(t.Id)).ToList();
             return new
             {
-                payment.Id, payment.Type, payment.Amount, payment.PaymentMethod, payment.TransactionTimestamp, Token = AccountRoutes.TokenSummary(token),
-                Trips = token.Trips.Where(t => payment.TripIds.Contains(t.Id)).Select(t => TripRoutes.CroTrip(office, token, t))
+                Token = AccountRoutes.TokenSummary(token), Payments = new[] { Summary(token, payment) },
+                Trips = trips.Select(t => TripRoutes.CroTripDetails(office, token, t)),
+                TotalPaid = payment.Amount, TotalTravelCosts = trips.Sum(t => t.Fare ?? 0), GrandTotal = payment.Amount
             };
         });
     }
+
+    /// <summary>A payment as the payments list and a receipt show it; trip payments carry the card's service reference id.</summary>
+    private static object Summary(Token token, PaymentRecord payment) => new
+    {
+        payment.Id, token.Xbot, PaymentType = payment.Type, payment.Amount, payment.TransactionTimestamp,
+        Description = payment.Type switch { "Trip" => $"Trips ({payment.TripIds.Count})", "TopUp" => "Top-up", "Debtrecovery" => "Open amount", _ => payment.Type },
+        ServiceReferenceId = payment.Type == "Trip" ? token.Srfid : null
+    };
 
     private static void CheckDebtSettleable(BackOffice office, Token token)
     {

@@ -19,6 +19,27 @@ public static class TripRoutes
         CorrectedFromType = trip.CorrectedFrom == null ? null : "AlreadyCorrected", IcDirectSupplement = false
     };
 
+    /// <summary>A trip as its details and a receipt show it: with the options to correct it.</summary>
+    public static object CroTripDetails(BackOffice office, Token token, TripRecord trip) => new
+    {
+        Trip = Trip(office, token, trip), CorrectedFrom = Trip(office, token, trip.CorrectedFrom),
+        CorrectedFromType = trip.CorrectedFrom == null ? null : "AlreadyCorrected", IcDirectSupplement = false,
+        CorrectionOptions = CorrectionOptions(office, trip)
+    };
+
+    private static object CorrectionOptions(BackOffice office, TripRecord trip)
+    {
+        var status = office.CorrectableStatus(trip);
+        return new
+        {
+            CorrectableStatus = status, OnboardValidation = trip.Transport != "RAIL",
+            CorrectionWindowStart = office.CorrectionWindowStart(trip),
+            Stops = status == "Correctable"
+                ? office.CorrectionStops(trip).Select(s => new { s.PrivateCode, LocalizedNames = new[] { new { Language = "nl-NL", Text = s.Name } } })
+                : null
+        };
+    }
+
     public static void Map(RouteGroupBuilder api, BackOffice office)
     {
         api.MapGet("tokens/{xtat:guid}/trips", (HttpContext context, Guid xtat, string offset) =>
@@ -31,19 +52,11 @@ public static class TripRoutes
         {
             var token = office.TokenByXbot(context.Account(), xbot);
             var trip = token.Trips.FirstOrDefault(t => t.Id == tripId) ?? throw new Refusal(404, null);
-            var status = office.CorrectableStatus(trip);
             return new
             {
                 Trip = Trip(office, token, trip), CorrectedFrom = Trip(office, token, trip.CorrectedFrom),
                 CorrectedFromType = trip.CorrectedFrom == null ? null : "AlreadyCorrected", IcDirectSupplement = false,
-                CorrectionOptions = new
-                {
-                    CorrectableStatus = status, OnboardValidation = trip.Transport != "RAIL",
-                    CorrectionWindowStart = office.CorrectionWindowStart(trip),
-                    Stops = status == "Correctable"
-                        ? office.CorrectionStops(trip).Select(s => new { s.PrivateCode, LocalizedNames = new[] { new { Language = "nl-NL", Text = s.Name } } })
-                        : null
-                },
+                CorrectionOptions = CorrectionOptions(office, trip),
                 Token = AccountRoutes.TokenSummary(token),
                 AgeDiscounts = token.Products.Where(p => p.StartsWith("AgeDiscount")).Select(p => new { Name = office.Seed.Products[p], ProfileId = p })
             };

@@ -51,10 +51,10 @@ public class LayoutStateToNotErroredConverter : LayoutStateToBoolConverter
 /// </summary>
 public class LayoutStateToListVisibilityConverter : LayoutStateToBoolConverter
 {
-    protected override bool IsTrueFor(LayoutState state) => state is LayoutState.Loading or LayoutState.Success;
+    protected override bool IsTrueFor(LayoutState state) => state is LayoutState.Loading or LayoutState.None;
 }
 
 public class LayoutStateToReadyConverter : LayoutStateToBoolConverter
 {
-    protected override bool IsTrueFor(LayoutState state) => state == LayoutState.Success;
+    protected override bool IsTrueFor(LayoutState state) => state == LayoutState.None;
 }

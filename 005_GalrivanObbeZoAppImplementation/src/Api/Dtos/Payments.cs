@@ -95,7 +95,7 @@ public class ReceiptPersonalized
 
     public ICollection<PaymentSummary> Payments { get; set; }
 
-    public ICollection<CroTrip> Trips { get; set; }
+    public ICollection<CroTripDetails> Trips { get; set; }
 
     public int TotalPaid { get; set; }
 

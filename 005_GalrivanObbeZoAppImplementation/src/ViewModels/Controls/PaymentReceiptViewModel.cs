@@ -41,7 +41,7 @@ public class PaymentReceiptViewModel : BaseViewModel
         Trips = (receipt.Trips ?? [])
             .OrderByDescending(trip => trip.Timestamp())
             .ToNamedGroupList(trip => DateLabel(trip.Timestamp()),
-                trip => new TripSummaryViewModel(timeService).InitializeForOverview(trip))
+                trip => new TripSummaryViewModel(timeService).InitializeForDetails(trip))
             .Select(TripSummaryViewGroup.Convert)
             .ToList();
         var totalPaid = Money.FromCents(receipt.TotalPaid).Format(CentFormat.IncludeCents);
