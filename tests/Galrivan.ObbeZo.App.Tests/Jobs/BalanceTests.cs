@@ -36,6 +36,7 @@ public class BalanceTests
         Assert.IsType<PaymentCompletedPage>(phone.Page);
         Assert.Contains("Your new balance is €32,50", phone.Tap("[Done]"));
         Assert.IsType<ShowRechargedBalancePage>(phone.Page);
+        Assert.Contains("Balance €32,50", phone.Tap("[Done]"));
     }
 
     [Fact]

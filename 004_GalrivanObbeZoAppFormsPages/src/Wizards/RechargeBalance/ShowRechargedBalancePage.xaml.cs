@@ -9,11 +9,12 @@ public partial class ShowRechargedBalancePage : BaseModalPageNoCancel, IRequireP
 {
     public ShowRechargedBalancePage(decimal balance)
     {
-        InitializeComponent();
         var viewModel = Startup.ServiceProvider.GetService<ShowRechargedBalancePageViewModel>();
         viewModel.Balance = balance;
         viewModel.ClearPaymentSession();
+        // Set before InitializeComponent: the footer's binding to it is read once, when the XAML loads.
         CloseCommand = new Command(async () => await Navigation.PopModalSafeAsync());
+        InitializeComponent();
         BindingContext = viewModel;
     }
 
