@@ -1,3 +1,4 @@
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt;
 using Galrivan.ObbeZo.App.Tests.Phone;
 using Xunit;
@@ -25,7 +26,9 @@ public class DebtTests
         phone.Do("browser complete");
         phone.Tap("[Done]");
         Assert.IsType<SettleDebtCompletedExtraInformationPage>(phone.Page);
-        Assert.DoesNotContain("Your card has been blocked", phone.Tap("[Back to the app]"));
+        var cards = phone.Tap("[Back to the app]");
+        Assert.DoesNotContain("Your card has been blocked", cards);
+        Assert.Contains(AppResources.SettleDebtCompletedExtraInformationPage_ContentTitle, cards);
 
         phone.Do("push BadDebtBlocked {\"Xbot\":\"b0000000-0000-0000-0000-000000000001\",\"TokenName\":\"Bankpas\"}");
         Assert.IsType<NoDebtPage>(phone.Page);

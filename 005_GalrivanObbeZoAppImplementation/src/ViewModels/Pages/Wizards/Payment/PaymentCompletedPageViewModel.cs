@@ -130,6 +130,7 @@ public class PaymentCompletedPageViewModel : BasePageViewModel
 
     private void ContinueSettleDebtFlow()
     {
+        _preferencesService.AddDebtSettlement(TransactionDetails.Token.Xbot, _timeService.Now);
         NavigateToSettleDebtCompletedExtraInformationCommand.Execute(null);
     }
 
