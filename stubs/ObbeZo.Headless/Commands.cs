@@ -8,7 +8,7 @@ namespace ObbeZo.Headless;
 public sealed class Commands(Window window, Renderer renderer)
 {
     public const string Help = "commands: tap N | type N TEXT | pick N VALUE | move N up|down | scroll N | back | refresh | tab NAME | alert BUTTON | "
-        + "browser [complete|cancel|fill NAME=VALUE…] | push TYPE [JSON] | offline | online | quit";
+        + "browser [complete|cancel|fill NAME=VALUE…] | push TYPE [JSON] | offline | online | wait SECONDS | quit";
 
     private static readonly MethodInfo SendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
     private readonly Dictionary<string, string> _browserFields = new();
@@ -16,6 +16,9 @@ public sealed class Commands(Window window, Renderer renderer)
     /// <summary>Wiring point for push notifications: (type, custom object JSON) handed to the app the way the
     /// Android MainActivity hands a tapped notification on. Set by Program once the app is wired in.</summary>
     public Action<string, string> Push { get; set; }
+
+    /// <summary>Set by `wait SECONDS`: the app runs on untouched and the next command waits until then.</summary>
+    public DateTime WaitUntil { get; private set; }
 
     /// <summary>Runs one command line; returns what to tell the user, or null.</summary>
     public string Execute(string line)
@@ -39,6 +42,7 @@ public sealed class Commands(Window window, Renderer renderer)
             "push" when words.Length >= 2 => Notify(words[1], words.Length == 3 ? words[2] : null),
             "offline" => Online(false),
             "online" => Online(true),
+            "wait" when words.Length == 2 && double.TryParse(words[1], System.Globalization.CultureInfo.InvariantCulture, out var seconds) => Wait(seconds),
             _ => Help,
         };
     }
@@ -261,6 +265,12 @@ public sealed class Commands(Window window, Renderer renderer)
     private static string Online(bool online)
     {
         Essentials.Connectivity.SetOnline(online);
+        return null;
+    }
+
+    private string Wait(double seconds)
+    {
+        WaitUntil = DateTime.UtcNow.AddSeconds(seconds);
         return null;
     }
 }

@@ -95,7 +95,7 @@ public static class Phone
                 dirty = force = false;
                 sincePrint.Restart();
             }
-            if (!input.IsCompleted)
+            if (!input.IsCompleted || DateTime.UtcNow < commands.WaitUntil)
                 continue;
             var line = input.Result;
             if (line == null || line.Trim() == "quit")

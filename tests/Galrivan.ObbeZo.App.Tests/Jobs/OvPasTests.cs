@@ -1,4 +1,6 @@
+using Galrivan.ObbeZo.App.Forms.Pages;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.CancelOvPas;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
 using Galrivan.ObbeZo.App.Implementation;
 using Galrivan.ObbeZo.App.Implementation.Api;
@@ -10,11 +12,18 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 15 and 16: link an OV-pas the back office knows, order a digital OV-pas into the wallet.</summary>
+/// <summary>Jobs 15, 16 and 25: link an OV-pas the back office knows, order a digital OV-pas into the wallet, cancel an OV-pas.</summary>
 [Collection(PhoneCollection.Name)]
 public class OvPasTests
 {
     private static PhoneSession AddCard()
+    {
+        var phone = MyCards();
+        phone.Tap("Add card");
+        return phone;
+    }
+
+    private static PhoneSession MyCards()
     {
         var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true));
         phone.Tap("Log in");
@@ -30,7 +39,6 @@ public class OvPasTests
 
         var cards = phone.Do("tab My cards");
         Assert.True(cards.Contains("[Add card]"), cards);
-        phone.Tap("Add card");
         return phone;
     }
 
@@ -67,6 +75,39 @@ public class OvPasTests
 
         Assert.Contains("Google Wallet: add the OV-pas (16 characters", phone.Screen);
         phone.Do("alert Add");
+        // The close button shows 5 seconds after the wallet was asked.
+        Assert.Contains("[Close]", phone.Do("wait 6"));
+        phone.Tap("Close");
+
+        Assert.IsType<MyCardsPage>(phone.Page);
+        Assert.Contains("  OV-pas\n  Digital OV-pas", phone.Screen);
+    }
+
+    [Fact]
+    public void CancelAnOvPasByItsBalance()
+    {
+        var phone = MyCards();
+        phone.Tap("Mijn OV-pas");
+        phone.Tap("Cancel your OV-pas?");
+        Assert.IsType<CancelOvPasPagePositiveBalance>(phone.Page);
+        Assert.Contains("Withdraw balance", phone.Tap("Next"));
+        phone.Tap("Cancel");
+
+        // The digital OV-pas is €15 short: topped up to €0, its open trip still stops the cancellation.
+        phone.Tap("Digitale OV-pas");
+        phone.Tap("Cancel your OV-pas?");
+        Assert.IsType<CancelOvPasPageNegativeBalance>(phone.Page);
+        phone.Tap("Next");
+        phone.Do("type 6 15");
+        phone.Tap("Pay €15");
+        phone.Do("tap 3");
+        phone.Do("browser complete");
+        phone.Tap("Done");
+        phone.Tap("Done");
+        phone.Tap("Cancel your OV-pas?");
+        phone.Tap("Cancel OV-pas");
+
+        Assert.Contains("You are still checked in with this OV-pas.", phone.Do("alert Cancel OV-pas"));
     }
 
     [Fact]

@@ -61,6 +61,8 @@ public sealed class PhoneSession
     public string Do(string command)
     {
         var answer = Commands.Execute(command);
+        while (DateTime.UtcNow < Commands.WaitUntil)
+            Loop.RunOne(20);
         WaitUntilIdle();
         return answer + "\n" + Screen;
     }

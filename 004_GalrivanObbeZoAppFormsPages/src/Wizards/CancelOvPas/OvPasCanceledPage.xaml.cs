@@ -27,10 +27,10 @@ public partial class OvPasCanceledPage : BaseModalPage,
         InitializeLottie = InitializeLottieAsync();
 
         _viewModel = Startup.ServiceProvider.GetService<OvPasCanceledPageViewModel>();
-        // Pops every page above the root, returning to the start screen.
+        // Closes the wizard, returning to the start screen (its stack holds only this page).
         _viewModel.NextPageCommand = new AsyncRelayCommand(async () =>
         {
-            await Navigation.PopToRootAsync();
+            await Navigation.PopModalAsync();
         });
 
         BindingContext = _viewModel;

@@ -9,11 +9,11 @@ public partial class ShowRechargedBalancePage : BaseModalPageNoCancel, IRequireP
 {
     public ShowRechargedBalancePage(decimal balance)
     {
+        CloseCommand = new Command(async () => await Navigation.PopModalSafeAsync());
         InitializeComponent();
         var viewModel = Startup.ServiceProvider.GetService<ShowRechargedBalancePageViewModel>();
         viewModel.Balance = balance;
         viewModel.ClearPaymentSession();
-        CloseCommand = new Command(async () => await Navigation.PopModalSafeAsync());
         BindingContext = viewModel;
     }
 
