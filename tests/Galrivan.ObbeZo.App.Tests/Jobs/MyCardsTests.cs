@@ -105,6 +105,8 @@ public class MyCardsTests
 
         phone.Tap("[Remove card]");
         phone.Do("alert Remove");
+        phone.Tap("[Remove card]");
+        phone.Do("alert Remove");
         screen = phone.Do("refresh");
         Assert.Empty(Get<ITransitAccounts>().PaymentCards);
         Assert.Contains("Add your bank card or OV-pas to see your trips, payments and balance here.", screen);

@@ -24,7 +24,7 @@ public class TripExportTests
         foreach (var (picker, date) in new[] { (2, day.AddDays(-12)), (3, day.AddDays(-4)) })
         {
             phone.Do($"tap {picker}");
-            phone.Do($"pick 21 {date:yyyy-MM-dd}");
+            phone.Do($"pick 23 {date:yyyy-MM-dd}");
         }
 
         var trips = phone.Tap("Show trips");
