@@ -9,8 +9,8 @@ public partial class ShowRechargedBalanceFailedPage : BaseModalPageNoCancel, IRe
 {
     public ShowRechargedBalanceFailedPage()
     {
-        InitializeComponent();
         CloseCommand = new Command(async () => await Navigation.PopModalSafeAsync());
+        InitializeComponent();
         BindingContext = Startup.ServiceProvider.GetService<ShowRechargedBalanceFailedPageViewModel>();
     }
 
