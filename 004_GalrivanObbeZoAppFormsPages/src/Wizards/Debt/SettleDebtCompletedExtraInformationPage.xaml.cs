@@ -28,6 +28,7 @@ public partial class SettleDebtCompletedExtraInformationPage : BaseModalPageNoCa
 
 		// Footer exists only after InitializeComponent, so its command is assigned here.
 		Footer.PrimaryButtonCommand = new AsyncRelayCommand(Done_Tapped);
+		DoneButton.Command = Footer.PrimaryButtonCommand;
 	}
 
 	private async Task Done_Tapped()
