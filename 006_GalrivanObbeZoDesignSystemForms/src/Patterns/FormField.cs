@@ -6,6 +6,7 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns;
 /// Form row: the label, the input given as InputContent, an optional character counter and the
 /// validation message below it.
 /// </summary>
+[ContentProperty(nameof(InputContent))]
 public class FormField : ContentView
 {
     public static readonly BindableProperty LabelProperty = BindableProperty.Create(nameof(Label), typeof(string), typeof(FormField));

@@ -68,6 +68,27 @@ public class AddPaymentCardTests
     }
 
     [Fact]
+    public void RegioBankAccountNumberShowsTheCardNumberRuleThenAddsTheCard()
+    {
+        var phone = OnCardsOverview();
+        phone.Do("tap 2"); // Debit card
+        phone.Tap("RegioBank");
+        phone.Do("tap 3"); // A physical bank card
+        phone.Do("tap 6"); // V PAY
+        phone.Tap("No, not yet");
+        phone.Tap("I have found it");
+        phone.Do("type 3 32RBRB0123456789");
+        phone.Do("type 4 0");
+        Assert.Contains("Enter a valid number of 1 to 4 digits", phone.Tap("Continue to payment"));
+
+        phone.Do("type 4 5");
+        phone.Tap("Continue to payment");
+        phone.Do("alert Continue to RegioBank");
+
+        Assert.Contains("IbanBindingCompletedPage", phone.Do("browser complete"));
+    }
+
+    [Fact]
     public void TripPaymentFindsTheCardAndAnUnknownOneNamesTheBackOfficesTerm()
     {
         var phone = OnCardsOverview();
