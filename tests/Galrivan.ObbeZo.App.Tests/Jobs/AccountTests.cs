@@ -26,13 +26,7 @@ public class AccountTests
     {
         var phone = PhoneSession.Start(() => { Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true); prepare?.Invoke(); });
         beforeSignIn?.Invoke(Startup.ServiceProvider);
-        _ = phone.Screen;
-        phone.Tap(AppResources.IdentityPage_SignInAction);
-        phone.Do("alert rider@example.com");
-        phone.Tap(AppResources.Ok);
-        phone.Tap(AppResources.Ok);
-        phone.Tap(AppResources.WhatsNewPage_DefaultActionButtonText);
-        phone.Do("tab Account");
+        phone.SignIn().Do("tab Account");
         return phone;
     }
 

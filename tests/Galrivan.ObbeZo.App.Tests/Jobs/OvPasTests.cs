@@ -25,18 +25,7 @@ public class OvPasTests
 
     private static PhoneSession MyCards()
     {
-        var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true));
-        phone.Tap("Log in");
-        phone.Do("alert rider@example.com");
-        // The changed terms and what's new come up one after the other once signed in.
-        for (var i = 0; i < 20 && !phone.Screen.Contains("==== TripsPage"); i++)
-        {
-            var notice = new[] { "[OK]", "[Got it]" }.FirstOrDefault(phone.Screen.Contains);
-            if (notice != null)
-                phone.Tap(notice);
-            phone.WaitUntilIdle();
-        }
-
+        var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true)).SignIn();
         var cards = phone.Do("tab My cards");
         Assert.True(cards.Contains("[Add card]"), cards);
         return phone;

@@ -11,18 +11,7 @@ namespace Galrivan.ObbeZo.App.Tests.Jobs;
 [Collection(PhoneCollection.Name)]
 public class TripsTests
 {
-    private static PhoneSession SignedIn()
-    {
-        var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true));
-        phone.Tap("Log in");
-        phone.Do("alert rider@example.com");
-        while (phone.Page is not TripsPage)
-        {
-            phone.Tap(phone.Screen.Contains("[OK]") ? "[OK]" : "[Next]");
-        }
-
-        return phone;
-    }
+    private static PhoneSession SignedIn() => PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true)).SignIn();
 
     private static int Trips(string screen) => screen.Split('\n').Count(l => l.EndsWith("] item"));
 

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms;
 using Microsoft.Maui.Controls;
 using ObbeZo.Api.StandIn;
@@ -87,7 +88,7 @@ public sealed class PhoneSession
     /// <summary>Signs in from the identity page, then closes what the app shows first (changed terms, what's new) by their last button.</summary>
     public PhoneSession SignIn(string email = "rider@example.com")
     {
-        Tap("Log in");
+        Tap(AppResources.IdentityPage_SignInAction);
         Do("alert " + email);
         for (var i = 0; i < 5 && Window.Navigation.ModalStack.Count > 0; i++)
             Do($"tap {Screen.Split('\n').Count(line => line.TrimStart().StartsWith('['))}");
