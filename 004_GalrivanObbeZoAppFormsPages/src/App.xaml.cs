@@ -66,11 +66,13 @@ public partial class App : Application
     }
 
     /// <summary>
-    /// Starts again from the splash screen in the stored language, so every page is created anew with its texts.
+    /// Starts again from the splash screen in the stored language, so every page is created anew with its texts;
+    /// a new scope gives the new pages new view models and services (e.g. links built in the new language).
     /// </summary>
     public void StartOrRestartApp()
     {
         Startup.ServiceProvider.GetRequiredService<ILanguageInfo>().InitializeLocalization();
+        Startup.ServiceProvider = Startup.ServiceProvider.CreateScope().ServiceProvider;
         Windows[0].Page = new NavigationPage(new SplashScreen());
     }
 

@@ -185,8 +185,8 @@ namespace Galrivan.ObbeZo.App.Implementation
         /// <summary>
         /// Builds a new HttpClient for every resolve, so each scoped API client and the singleton
         /// NoticesService own their own instance. The test-mode check runs at resolve time, so
-        /// changing TestModeEnabled only affects clients resolved afterwards; already created
-        /// clients keep the handler they were built with.
+        /// switching TestModeEnabled on only affects clients resolved afterwards; switching it off
+        /// takes effect at once, as the handler reads it on every call.
         /// </summary>
         private static HttpClient GetHttpClient(IServiceProvider serviceProvider)
         {

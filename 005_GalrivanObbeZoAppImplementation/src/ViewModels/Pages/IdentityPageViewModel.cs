@@ -80,8 +80,16 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
             // Hides the login view while the sign-in flow runs.
             BusyWithSignIn = true;
 
-            var result = await _authenticationService.SignInAsync().ConfigureAwait(false);
-            HandleResult(result, AuthenticationAction.SignIn);
+            SignInResult result = null;
+            try
+            {
+                result = await _authenticationService.SignInAsync().ConfigureAwait(false);
+            }
+            finally
+            {
+                // A sign-in that throws (e.g. no internet) shows the login view again.
+                HandleResult(result, AuthenticationAction.SignIn);
+            }
         }
 
         private void HandleResult(SignInResult signInResult, AuthenticationAction authenticationAction)
