@@ -73,13 +73,18 @@ public class AccessTests
     }
 
     [Fact]
-    public void SignInWithoutInternetShowsTheNoInternetAlert()
+    public void SignInWithoutInternetShowsTheNoInternetAlertAndLogInStaysForWhenItIsBack()
     {
         var phone = PhoneSession.Start(Onboarded);
         phone.Do("offline");
 
         Assert.Contains("No internet connection", phone.Tap("Log in"));
         Assert.IsType<IdentityPage>(phone.Page);
+        phone.Do("alert OK");
+        phone.Do("online");
+        phone.Tap("Log in");
+        phone.Do("alert rider@example.com");
+        Assert.IsType<MainPage>(Underneath(phone));
     }
 
     [Fact]
@@ -103,13 +108,18 @@ public class AccessTests
     }
 
     [Fact]
-    public void SignOutReturnsToTheIdentityPageAndRemovesTheDevice()
+    public void SignOutWithoutInternetShowsTheErrorThenReturnsToTheIdentityPageAndRemovesTheDevice()
     {
         var phone = SignedIn();
         phone.Tap("OK");
         phone.Tap("OK");
         phone.Tap("Next");
         phone.Do("tab Account");
+        phone.Do("offline");
+        phone.Tap("Log out");
+        Assert.Contains("Something went wrong. Please try again later.", phone.Do("alert Log out"));
+
+        phone.Do("online");
         phone.Tap("Log out");
         phone.Do("alert Log out");
 

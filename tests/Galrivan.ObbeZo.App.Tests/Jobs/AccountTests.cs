@@ -50,6 +50,11 @@ public class AccountTests
         phone.Do("alert OK");
         Assert.IsType<TripsPage>(phone.Page);
         Assert.Contains("[Instellingen]", phone.Do("tab Account"));
+        phone.Tap("Algemene voorwaarden");
+        Assert.EndsWith("/nl/algemene-voorwaarden.pdf", Essentials.Browser.Opened.AbsolutePath);
+        phone.Do("tab Service");
+        phone.Tap("Alle vragen");
+        Assert.EndsWith("/nl/veelgestelde-vragen", Essentials.Browser.Opened.AbsolutePath);
 
         phone = OnAccount(() => Preferences.Set("AppLanguage", "nl", "phone"));
         Assert.Contains("[Instellingen]", phone.Screen);
@@ -90,7 +95,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void TesterSettings_ApiFailureShowsTheFailedStateADelayDelaysAndOffRestores()
+    public void TesterSettings_ApiFailureShowsTheFailedStateTestModeOffLetsCallsThroughADelayDelaysAndOffRestores()
     {
         var phone = OnAccount();
         phone.Tap("Test settings");
@@ -101,6 +106,14 @@ public class AccountTests
 
         phone.Do("tab Account");
         phone.Tap("Test settings");
+        phone.Do("tap 3");
+        phone.Do("back");
+        phone.Do("tab My cards");
+        Assert.Contains("[View payments]", phone.Do("refresh"));
+
+        phone.Do("tab Account");
+        phone.Tap("Test settings");
+        phone.Do("tap 3");
         phone.Do("tap 4");
         phone.Do("pick 5 1");
         phone.Do("back");

@@ -77,14 +77,14 @@ public class OvPasTests
     {
         var phone = MyCards();
         phone.Tap("Mijn OV-pas");
-        phone.Tap("Cancel your OV-pas?");
+        Assert.Contains("Withdraw your balance first", phone.Tap("Cancel your OV-pas?"));
         Assert.IsType<CancelOvPasPagePositiveBalance>(phone.Page);
         Assert.Contains("Withdraw balance", phone.Tap("Next"));
         phone.Tap("Cancel");
 
         // The digital OV-pas is €15 short: topped up to €0, its open trip still stops the cancellation.
         phone.Tap("Digitale OV-pas");
-        phone.Tap("Cancel your OV-pas?");
+        Assert.Contains("Recharge your balance first", phone.Tap("Cancel your OV-pas?"));
         Assert.IsType<CancelOvPasPageNegativeBalance>(phone.Page);
         phone.Tap("Next");
         phone.Do("type 6 15");

@@ -14,6 +14,7 @@ using Galrivan.ObbeZo.App.Tests.Phone;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Storage;
 using ObbeZo.Api.StandIn;
+using ObbeZo.Headless;
 using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
@@ -59,6 +60,8 @@ public class PersonalCardDataTests
         Assert.Contains("Add personal details", phone.Tap("Close"));
 
         phone.Tap("Add personal details");
+        phone.Tap("More information");
+        Assert.EndsWith("/help/personal-card-details", Essentials.Browser.Opened.AbsolutePath);
         phone.Tap("Next");
         phone.Do("type 3 k");
         phone.Do("type 5 Jansen");
