@@ -12,6 +12,7 @@ public static class AccountRoutes
     public record EmailRequest(string Email);
     public record OrderRequest(Guid OrderId, bool IsTestToken);
     public record EndTokenRequest(Guid Xtat, string EndTokenReason);
+    public record WithdrawBalanceRequest(int Amount, string Iban, string Name);
     public record NameRecord(string Initials, string Prefix, string LastName);
     public record BirthdateRecord(DateTime Birthdate);
     public record PhotoRecord(string ImageAsBase64, string Hash);
@@ -98,6 +99,27 @@ public static class AccountRoutes
         api.MapGet("tokens/{xbot:guid}/open-trips-check", (HttpContext context, Guid xbot) =>
         {
             CheckNoOpenTrips(office.TokenByXbot(context.Account(), xbot));
+            return Results.Ok();
+        });
+
+        api.MapPost("tokens/{xbot:guid}/withdraw-balance", (HttpContext context, Guid xbot, WithdrawBalanceRequest request) =>
+        {
+            var token = office.TokenByXbot(context.Account(), xbot);
+            CheckNoOpenTrips(token);
+            var settings = office.Seed.AppSettings.Other;
+            if (request.Amount < settings["minimumBalanceWithdrawalAmountInCents"].GetInt32() || request.Amount > settings["maximumBalanceWithdrawalAmountInCents"].GetInt32())
+            {
+                throw new Refusal(400, "InvalidAmount");
+            }
+
+            if (request.Amount > (token.Balance ?? 0))
+            {
+                throw new Refusal(400, "InsufficientBalance");
+            }
+
+            // The balance goes to the bank account at once; the payments list shows it as a withdrawal.
+            token.Balance -= request.Amount;
+            token.Payments.Add(new PaymentRecord { Id = Guid.NewGuid().ToString(), Type = "Withdrawal", Amount = request.Amount, TransactionTimestamp = office.Now });
             return Results.Ok();
         });
 

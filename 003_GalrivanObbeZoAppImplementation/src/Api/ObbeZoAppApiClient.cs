@@ -79,6 +79,10 @@ namespace Galrivan.ObbeZo.App.Implementation.Api
         System.Threading.Tasks.Task CheckNoOpenTripsForXbotAsync(System.Guid xbot);
         
         System.Threading.Tasks.Task CheckNoOpenTripsForXbotAsync(System.Guid xbot, System.Threading.CancellationToken cancellationToken);
+
+        System.Threading.Tasks.Task WithdrawBalanceAsync(System.Guid xbot, WithdrawBalanceRequest request);
+
+        System.Threading.Tasks.Task WithdrawBalanceAsync(System.Guid xbot, WithdrawBalanceRequest request, System.Threading.CancellationToken cancellationToken);
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NSwag", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v12.0.0.0))")]

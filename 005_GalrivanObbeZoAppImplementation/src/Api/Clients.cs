@@ -145,6 +145,11 @@ public class TokensClient : ObbeZoApiAuthenticatedClientBase, ITokensClient
 
     public Task CheckNoOpenTripsForXbotAsync(Guid xbot, CancellationToken cancellationToken) =>
         SendAsync<object>(HttpMethod.Get, $"tokens/{xbot}/open-trips-check", null, cancellationToken);
+
+    public Task WithdrawBalanceAsync(Guid xbot, WithdrawBalanceRequest request) => WithdrawBalanceAsync(xbot, request, CancellationToken.None);
+
+    public Task WithdrawBalanceAsync(Guid xbot, WithdrawBalanceRequest request, CancellationToken cancellationToken) =>
+        SendAsync<object>(HttpMethod.Post, $"tokens/{xbot}/withdraw-balance", request, cancellationToken);
 }
 
 public class TransactionsClient : ObbeZoApiAuthenticatedClientBase, ITransactionsClient

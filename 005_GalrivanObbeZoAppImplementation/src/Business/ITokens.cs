@@ -11,4 +11,9 @@ public interface ITokens
     Task<TokenPersonalization> SavePersonalizationAsync(Guid xbot, TokenPersonalization personalization);
 
     Task<ICollection<TokenPersonalizationWithOrder>> SaveTokenOrderAsync(IList<Guid> xbots);
+
+    /// <summary>
+    /// Pays the amount (in cents) of the card's balance out to the IBAN in the account holder's name.
+    /// </summary>
+    Task WithdrawBalanceAsync(Guid xbot, int amount, string iban, string name);
 }

@@ -37,5 +37,10 @@ namespace Galrivan.ObbeZo.App.Implementation.Business
         {
             return _tokensClient.PutOrderAsync(xbots);
         }
+
+        public Task WithdrawBalanceAsync(Guid xbot, int amount, string iban, string name)
+        {
+            return _tokensClient.WithdrawBalanceAsync(xbot, new WithdrawBalanceRequest { Amount = amount, Iban = iban, Name = name });
+        }
     }
 }

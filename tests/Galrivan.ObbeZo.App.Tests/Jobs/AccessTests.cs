@@ -37,10 +37,10 @@ public class AccessTests
     /// A call to the back office as the given account, off the phone's main thread (whose loop runs only
     /// while a command runs).
     /// </summary>
-    private static HttpResponseMessage BackOffice(PhoneSession phone, string email, HttpMethod method, string path) => Task.Run(async () =>
+    internal static HttpResponseMessage BackOffice(PhoneSession phone, string email, HttpMethod method, string path, object body = null) => Task.Run(async () =>
     {
         var answer = await Http.PostAsJsonAsync(new Uri(phone.Backend, "signin"), new { Email = email });
-        var request = new HttpRequestMessage(method, new Uri(phone.Backend, path));
+        var request = new HttpRequestMessage(method, new Uri(phone.Backend, path)) { Content = body == null ? null : JsonContent.Create(body) };
         request.Headers.Authorization = new("Bearer", (await answer.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("accessToken").GetString());
         return await Http.SendAsync(request);
     }).GetAwaiter().GetResult();

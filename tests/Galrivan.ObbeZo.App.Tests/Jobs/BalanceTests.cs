@@ -68,16 +68,41 @@ public class BalanceTests
         Assert.IsType<PaymentCompletedPage>(phone.Page);
     }
 
-    [Fact]
-    public void Withdraw_AnAmountLeadsToTheBankDetails()
+    private static PhoneSession OnTheBankDetails(string amount)
     {
         var phone = OnTheOvPas();
         phone.Tap("[Withdraw balance]");
-        phone.Do("type 5 5");
+        phone.Do("type 5 " + amount);
         phone.Tap("[Next]");
+        phone.Do("type 3 P. de Boer");
+        return phone;
+    }
 
+    [Fact]
+    public void Withdraw_AnAmountIsPaidOutLoweringTheBalanceAndListedUnderPayments()
+    {
+        var phone = OnTheBankDetails("7.25");
+        phone.Do("type 4 91 ABNA 0417 1643 00");
+
+        Assert.Contains("We will transfer €7,25 to your bank account within 5 working days.", phone.Tap("[Withdraw balance]"));
+        Assert.IsType<WithdrawBalanceCompletedPage>(phone.Page);
+        Assert.Contains("Balance €5,25", phone.Tap("[Close]"));
+        Assert.Matches(@"Withdrawal\s+€7,25", phone.Tap("[View payments]"));
+    }
+
+    [Fact]
+    public void Withdraw_AnInvalidIbanAndTheBackOfficesRefusalKeepTheBankDetailsWithTheirTexts()
+    {
+        var phone = OnTheBankDetails("10");
+        phone.Do("type 4 91 ABNA 0417 1643 01");
+        Assert.Contains("This is not a valid IBAN. Check the account number.", phone.Tap("[Withdraw balance]"));
+
+        // Meanwhile €5 of the €12,50 is withdrawn on another phone of the account: €10 is more than the balance.
+        phone.Do("type 4 91 ABNA 0417 1643 00");
+        AccessTests.BackOffice(phone, "rider@example.com", HttpMethod.Post, "api/tokens/b0000000-0000-0000-0000-000000000002/withdraw-balance",
+            new { Amount = 500, Iban = "NL91ABNA0417164300", Name = "P. de Boer" }).EnsureSuccessStatusCode();
+        Assert.Contains("You can't withdraw more than your balance.", phone.Tap("[Withdraw balance]"));
         Assert.IsType<WithdrawBalanceEnterDetailsPage>(phone.Page);
-        Assert.Contains("Amount to withdraw €5", phone.Screen);
     }
 
     [Fact]

@@ -95,6 +95,18 @@ public class EndTokenRequest
     public EndTokenReason EndTokenReason { get; set; }
 }
 
+/// <summary>
+/// Amount in cents, paid out to the IBAN in the account holder's name.
+/// </summary>
+public class WithdrawBalanceRequest
+{
+    public int Amount { get; set; }
+
+    public string Iban { get; set; }
+
+    public string Name { get; set; }
+}
+
 public class LocalizedString
 {
     public string Language { get; set; }

@@ -42,6 +42,11 @@ public class IbanEntryViewModel : BaseViewModel
 
     public string AccountNumberText => CustomAccountNumberText ?? IbanAccountNumberText;
 
+    /// <summary>
+    /// Replaces the card-binding text an invalid IBAN shows, for a page that adds no card.
+    /// </summary>
+    public string CustomInvalidIbanText { get; set; }
+
     public string AccessibilityLabel => $"{AccountNumberText} {IbanWithPrefix}";
 
     /// <summary>
@@ -51,7 +56,7 @@ public class IbanEntryViewModel : BaseViewModel
     public bool Validate()
     {
         var valid = IsValidIban(IbanWithPrefix);
-        ErrorMessage = valid ? null : AppResources.Wizard_BindToken_BindTokenByIbanPage_UnsupportedIbanError;
+        ErrorMessage = valid ? null : CustomInvalidIbanText ?? AppResources.Wizard_BindToken_BindTokenByIbanPage_UnsupportedIbanError;
         return valid;
     }
 

@@ -1,7 +1,10 @@
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using Microsoft.AppCenter.Crashes;
 using Galrivan.ObbeZo.App.Content;
+using Galrivan.ObbeZo.App.Implementation.Api;
+using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Model.Currency;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 
@@ -9,10 +12,13 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.WithdrawBa
 
 /// <summary>
 /// Asks for the account holder's name and the IBAN the balance is paid out to; the page moves on
-/// through NextPageCommand once both are valid.
+/// through NextPageCommand once both are valid and the back office has accepted the withdrawal.
 /// </summary>
 public partial class WithdrawBalanceEnterDetailsPageViewModel : ObservableObject
 {
+    private readonly ITokens _tokens;
+    private readonly ITransitAccounts _transitAccounts;
+
     [ObservableProperty]
     [NotifyPropertyChangedFor(nameof(Title))]
     private Money _amount;
@@ -27,8 +33,10 @@ public partial class WithdrawBalanceEnterDetailsPageViewModel : ObservableObject
     [ObservableProperty]
     private string _errorMessage;
 
-    public WithdrawBalanceEnterDetailsPageViewModel()
+    public WithdrawBalanceEnterDetailsPageViewModel(ITokens tokens, ITransitAccounts transitAccounts)
     {
+        _tokens = tokens;
+        _transitAccounts = transitAccounts;
         TryWithdrawBalanceCommand = new AsyncRelayCommand(TryWithdrawBalanceAsync);
     }
 
@@ -36,7 +44,7 @@ public partial class WithdrawBalanceEnterDetailsPageViewModel : ObservableObject
 
     public string NameAccessibilityLabel => $"{AppResources.WithdrawBalancePage_Details_Name} {Name}";
 
-    public IbanEntryViewModel IbanEntryViewModel { get; } = new();
+    public IbanEntryViewModel IbanEntryViewModel { get; } = new() { CustomInvalidIbanText = AppResources.WithdrawBalancePage_Errors_InvalidIban };
 
     public IAsyncRelayCommand NextPageCommand { get; set; }
 
@@ -46,9 +54,31 @@ public partial class WithdrawBalanceEnterDetailsPageViewModel : ObservableObject
     {
         NameValidationMessage = string.IsNullOrWhiteSpace(Name) ? AppResources.WithdrawBalancePage_Details_NameExplainer : null;
         var ibanValid = IbanEntryViewModel.Validate();
-        if (NameValidationMessage is null && ibanValid && NextPageCommand is not null)
+        if (NameValidationMessage is not null || !ibanValid || NextPageCommand is null)
         {
-            await NextPageCommand.ExecuteAsync(null).ConfigureAwait(false);
+            return;
         }
+
+        ErrorMessage = null;
+        try
+        {
+            await _tokens.WithdrawBalanceAsync(_transitAccounts.SelectedPaymentCard.Xbot, (int)Amount.AmountInCents, IbanEntryViewModel.IbanWithPrefix, Name.Trim());
+        }
+        catch (ApiException<ValidationProblemDetails> ex) when (ex.StatusCode == 400)
+        {
+            // An open trip and a balance below the amount have their own texts; any other refusal is technical.
+            ErrorMessage = ex.Result.Title is "Trips with expected check-in" or "Trips with expected check-out" ? AppResources.WithdrawBalancePage_Errors_CkiCkoExpected
+                : ex.Result.Detail == "InsufficientBalance" ? AppResources.WithdrawBalancePage_Errors_MaxValue
+                : AppResources.TechnicalError;
+            return;
+        }
+        catch (Exception ex)
+        {
+            ErrorMessage = AppResources.TechnicalError;
+            Crashes.TrackError(ex);
+            return;
+        }
+
+        await NextPageCommand.ExecuteAsync(null).ConfigureAwait(false);
     }
 }
