@@ -10,8 +10,8 @@ public interface ITripExport
     Task<ICollection<CroTrip>> RetrieveTripsForExportAsync(Guid xtat, DateTime from, DateTime to, bool hasZeroAmountTripsExcluded);
 
     /// <summary>
-    /// The Generate methods take the trip ids the user unticked, so trips left out of the list
-    /// still go into the export.
+    /// The Generate methods take the trip ids the user unticked; the V2 ones also take the cards and
+    /// transport types the list left out, so the export holds the trips the list showed.
     /// </summary>
     Task GenerateTripExportPdfForTokenAsync(Guid xtat, DateTime from, DateTime to, IList<long> excludedTripIds, bool hasZeroAmountTripsExcluded, bool showCardDetailsOnTripExport);
 
@@ -22,7 +22,7 @@ public interface ITripExport
     /// <summary>
     /// V2 replaces the card-details switch with free-text notes.
     /// </summary>
-    Task GenerateTripExportPdfForTokenV2Async(DateTimeOffset from, DateTimeOffset to, bool hasZeroAmountTripsExcluded, IList<Guid> excludedXtats, IList<long> excludedTripIds, string notes);
+    Task GenerateTripExportPdfForTokenV2Async(DateTimeOffset from, DateTimeOffset to, bool hasZeroAmountTripsExcluded, IList<Guid> excludedXtats, IList<TransportTypeEnum> excludedTransportOptions, IList<long> excludedTripIds, string notes);
 
-    Task<FileResponse> GenerateAndDownloadTripExportPdfV2Async(DateTimeOffset from, DateTimeOffset to, bool hasZeroAmountTripsExcluded, IList<Guid> excludedXtats, IList<long> excludedTripIds, string notes);
+    Task<FileResponse> GenerateAndDownloadTripExportPdfV2Async(DateTimeOffset from, DateTimeOffset to, bool hasZeroAmountTripsExcluded, IList<Guid> excludedXtats, IList<TransportTypeEnum> excludedTransportOptions, IList<long> excludedTripIds, string notes);
 }

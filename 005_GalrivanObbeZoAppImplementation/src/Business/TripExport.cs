@@ -110,6 +110,7 @@ namespace Galrivan.ObbeZo.App.Implementation.Business
             DateTimeOffset to,
             bool hasZeroAmountTripsExcluded,
             IList<Guid> excludedXtats,
+            IList<TransportTypeEnum> excludedTransportOptions,
             IList<long> excludedTripIds,
             string notes)
         {
@@ -120,6 +121,7 @@ namespace Galrivan.ObbeZo.App.Implementation.Business
                 ExcludedXtats = excludedXtats,
                 HasZeroAmountTripsExcluded = hasZeroAmountTripsExcluded,
                 ExcludedTripIds = excludedTripIds,
+                ExcludedTransportOptions = excludedTransportOptions,
                 Notes = notes
             };
             return _tripExportClient.GenerateTripExportPdfAsync(request);
@@ -133,6 +135,7 @@ namespace Galrivan.ObbeZo.App.Implementation.Business
             DateTimeOffset to,
             bool hasZeroAmountTripsExcluded,
             IList<Guid> excludedXtats,
+            IList<TransportTypeEnum> excludedTransportOptions,
             IList<long> excludedTripIds,
             string notes)
         {
@@ -143,6 +146,7 @@ namespace Galrivan.ObbeZo.App.Implementation.Business
                 ExcludedXtats = excludedXtats,
                 HasZeroAmountTripsExcluded = hasZeroAmountTripsExcluded,
                 ExcludedTripIds = excludedTripIds,
+                ExcludedTransportOptions = excludedTransportOptions,
                 Notes = notes
             };
             return _tripExportClient.GenerateAndDownloadTripExportPdfAsync(request);

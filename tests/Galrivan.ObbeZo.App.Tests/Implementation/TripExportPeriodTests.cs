@@ -67,9 +67,12 @@ public class TripExportPeriodTests
         Assert.True(_export.Asked.ZeroExcluded);
         Assert.Equal(["no trips"], _shown);
 
+        // The "Include trips of € 0.00" row asks for them too.
+        _period.ToggleHasZeroAmountTripsExcludedCommand.Execute(null);
         _export.Found.Add(new CroTrip());
         await _period.LoadTripsForExportAsync();
         Assert.Equal(["no trips", "trips"], _shown);
+        Assert.False(_export.Asked.ZeroExcluded);
     }
 
     private sealed class FixedTime : TimeService
@@ -108,7 +111,7 @@ public class TripExportPeriodTests
         public Task<ICollection<CroTrip>> RetrieveTripsForExportAsync(Guid xtat, DateTime from, DateTime to, bool hasZeroAmountTripsExcluded) => throw new NotSupportedException();
         public Task GenerateTripExportPdfForTokenAsync(Guid xtat, DateTime from, DateTime to, IList<long> excludedTripIds, bool hasZeroAmountTripsExcluded, bool showCardDetailsOnTripExport) => throw new NotSupportedException();
         public Task<FileResponse> GenerateAndDownloadTripExportPdfAsync(Guid xtat, DateTime from, DateTime to, IList<long> excludedTripIds, bool hasZeroAmountTripsExcluded, bool showCardDetailsOnTripExport) => throw new NotSupportedException();
-        public Task GenerateTripExportPdfForTokenV2Async(DateTimeOffset from, DateTimeOffset to, bool hasZeroAmountTripsExcluded, IList<Guid> excludedXtats, IList<long> excludedTripIds, string notes) => throw new NotSupportedException();
-        public Task<FileResponse> GenerateAndDownloadTripExportPdfV2Async(DateTimeOffset from, DateTimeOffset to, bool hasZeroAmountTripsExcluded, IList<Guid> excludedXtats, IList<long> excludedTripIds, string notes) => throw new NotSupportedException();
+        public Task GenerateTripExportPdfForTokenV2Async(DateTimeOffset from, DateTimeOffset to, bool hasZeroAmountTripsExcluded, IList<Guid> excludedXtats, IList<TransportTypeEnum> excludedTransportOptions, IList<long> excludedTripIds, string notes) => throw new NotSupportedException();
+        public Task<FileResponse> GenerateAndDownloadTripExportPdfV2Async(DateTimeOffset from, DateTimeOffset to, bool hasZeroAmountTripsExcluded, IList<Guid> excludedXtats, IList<TransportTypeEnum> excludedTransportOptions, IList<long> excludedTripIds, string notes) => throw new NotSupportedException();
     }
 }

@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.RegularExpressions;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.WhatsNew;
 using Galrivan.ObbeZo.App.Implementation.Services;
@@ -88,10 +89,13 @@ public class AccessTests
         var phone = PhoneSession.Start(Onboarded);
         phone.Tap("Create account");
         var boxes = Regex.Matches(phone.Screen, @"\[(\d+)\] checkbox").Select(m => m.Groups[1].Value).ToList();
-        phone.Do("tap " + boxes[0]);
-        Assert.DoesNotContain("prompt", phone.Tap("[Create account]"));
+        // The footer's button shows only once both boxes are ticked; until then its hint does.
+        var oneTicked = phone.Do("tap " + boxes[0]);
+        Assert.DoesNotContain("[Create account]", oneTicked);
+        Assert.Contains(AppResources.TermsOfServicePage_Agree, oneTicked);
 
-        phone.Do("tap " + boxes[1]);
+        var bothTicked = phone.Do("tap " + boxes[1]);
+        Assert.DoesNotContain(AppResources.TermsOfServicePage_Agree, bothTicked);
         phone.Tap("[Create account]");
         phone.Do("alert new@example.com");
         Assert.IsType<AccountCreatedPage>(phone.Page);

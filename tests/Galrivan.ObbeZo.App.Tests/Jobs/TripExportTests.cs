@@ -19,21 +19,25 @@ public class TripExportTests
         phone.Tap("OK");
         phone.Tap("OK");
         phone.Tap("Got it");
-        phone.Tap("Expense claim");
+        // "Show trips" shows once a period is chosen.
+        var period = phone.Tap("Expense claim");
+        Assert.DoesNotContain("Show trips", period);
         var day = DateTime.Today;
         foreach (var (picker, date) in new[] { (2, day.AddDays(-12)), (3, day.AddDays(-4)) })
         {
             phone.Do($"tap {picker}");
-            phone.Do($"pick 23 {date:yyyy-MM-dd}");
+            phone.Do($"pick {Number(phone.Screen, "date dialog", 0)} {date:yyyy-MM-dd}");
         }
 
+        // The BUS check box unticked: its trip is left out of the list and of the PDF.
+        Assert.Contains("checkbox [ ]", Line(phone.Do("tap " + Number(phone.Screen, "(image File: bus)", -1)), "(image File: bus)", -1));
         var trips = phone.Tap("Show trips");
-        Assert.Contains("Continue with 8 trips", trips);
+        Assert.Contains("Continue with 7 trips", trips);
         Assert.DoesNotContain("€0,00", trips);
-        var lines = trips.Split('\n');
-        var untick = lines[Array.FindIndex(lines, l => l.Contains("Checked in at 18:02")) - 1];
-        phone.Do("tap " + untick.TrimStart()[1..untick.TrimStart().IndexOf(']')]);
-        phone.Tap("Continue with 7 trips");
+        Assert.DoesNotContain("BUS with", trips);
+        phone.Do("tap " + Number(trips, "Checked in at 18:02", -1));
+        var save = phone.Tap("Continue with 6 trips");
+        var total = Line(save, "Total amount", 1).Replace("€", "€ ").Replace(',', '.');
         phone.Do("type 2 Project X");
         var shown = new StringWriter();
         var console = Console.Out;
@@ -50,13 +54,28 @@ public class TripExportTests
         var file = shown.ToString().Split('\n').Single(l => l.StartsWith("» share file")).Split(": ", 2)[1].Trim();
         using var pdf = PdfDocument.Open(file);
         var text = string.Join("\n", pdf.GetPages().Select(p => string.Join(" ", p.GetWords().Select(w => w.Text))));
-        Assert.Contains("(7 trips)", text);
+        Assert.Contains($"Total: {total} (6 trips)", text);
         Assert.Contains("Project X", text);
         Assert.DoesNotContain("18:02", text);
+        Assert.DoesNotContain("BUS", text);
         Assert.Contains("09:10", text);
 
         // Sent by e-mail instead: the back office is asked and the last page names the account's address.
         Assert.Contains("Your trip overview is on its way\nrider@example.com", phone.Do("tap 3"));
         Assert.IsType<TripExportCompletePage>(phone.Page);
+    }
+
+    /// <summary>The line of the screen <paramref name="offset"/> lines from the first one holding the text.</summary>
+    private static string Line(string screen, string text, int offset)
+    {
+        var lines = screen.Split('\n');
+        return lines[Array.FindIndex(lines, l => l.Contains(text)) + offset];
+    }
+
+    /// <summary>The number printed on that line.</summary>
+    private static string Number(string screen, string text, int offset)
+    {
+        var line = Line(screen, text, offset).TrimStart();
+        return line[1..line.IndexOf(']')];
     }
 }

@@ -54,9 +54,9 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport {
                 forms_checkbox.SetBinding(ObbeZoCheckbox.CommandProperty,
                     new Binding("TransportCheckTappedCommand",
                         source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(TripExportSelectPeriodPageViewModel))));
-                // One-way only: the checked state follows IsSelected, and changing the selection
-                // is left to the commands.
-                forms_checkbox.SetBinding(ObbeZoCheckbox.IsCheckedProperty, new Binding("IsSelected", BindingMode.OneWay));
+                // Two-way: a tap on the box changes IsSelected as a tap on the row does, and the box
+                // shows the selection either way.
+                forms_checkbox.SetBinding(ObbeZoCheckbox.IsCheckedProperty, new Binding("IsSelected", BindingMode.TwoWay));
                 grid.Children.Add(forms_checkbox);
 
                 var controls_image = new ObbeZoImage();

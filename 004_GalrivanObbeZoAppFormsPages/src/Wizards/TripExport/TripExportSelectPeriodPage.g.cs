@@ -35,7 +35,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport {
                 checkbox.SetBinding(ObbeZoCheckbox.IsDisabledProperty, new Binding(nameof(TripExportSelectTokenViewModel.IsDisabled)));
                 AutomationProperties.SetExcludedWithChildren(checkbox, true);
                 checkbox.SetBinding(ObbeZoCheckbox.CommandProperty, new Binding("TokenCheckTappedCommand", source: FindPageViewModel()));
-                checkbox.SetBinding(ObbeZoCheckbox.IsCheckedProperty, new Binding(nameof(TripExportSelectTokenViewModel.IsSelected), BindingMode.OneWay));
+                checkbox.SetBinding(ObbeZoCheckbox.IsCheckedProperty, new Binding(nameof(TripExportSelectTokenViewModel.IsSelected), BindingMode.TwoWay));
                 grid.Children.Add(checkbox);
 
                 var image = new ObbeZoImage {

@@ -154,5 +154,7 @@ public class TripExportPdfRequest2
 
     public ICollection<long> ExcludedTripIds { get; set; }
 
+    public ICollection<TransportTypeEnum> ExcludedTransportOptions { get; set; }
+
     public string Notes { get; set; }
 }

@@ -4,7 +4,8 @@ using Galrivan.ObbeZo.DesignSystem.Forms.Components.Buttons.LoadingButton;
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers.ButtonsFooter;
 
 /// <summary>
-/// Footer with the primary button only. The layouts below add their secondary buttons above it.
+/// Footer with the primary button only, and the footer's label below it. The layouts below add
+/// their secondary buttons above it.
 /// </summary>
 public class DefaultLayout : ContentView
 {
@@ -13,12 +14,19 @@ public class DefaultLayout : ContentView
     public static readonly BindableProperty PrimaryButtonEnabledProperty = BindableProperty.Create(nameof(PrimaryButtonEnabled), typeof(bool), typeof(DefaultLayout), true);
     public static readonly BindableProperty PrimaryButtonIsLoadingProperty = BindableProperty.Create(nameof(PrimaryButtonIsLoading), typeof(bool), typeof(DefaultLayout));
     public static readonly BindableProperty PrimaryButtonStyleProperty = BindableProperty.Create(nameof(PrimaryButtonStyle), typeof(Style), typeof(DefaultLayout));
+    public static readonly BindableProperty PrimaryButtonIsVisibleProperty = BindableProperty.Create(nameof(PrimaryButtonIsVisible), typeof(bool), typeof(DefaultLayout), true);
+    public static readonly BindableProperty LabelTextProperty = BindableProperty.Create(nameof(LabelText), typeof(string), typeof(DefaultLayout));
+    public static readonly BindableProperty LabelIsVisibleProperty = BindableProperty.Create(nameof(LabelIsVisible), typeof(bool), typeof(DefaultLayout));
 
     protected readonly VerticalStackLayout Buttons = new() { Spacing = 12 };
 
     public DefaultLayout()
     {
         Buttons.Children.Add(CreateButton("Primary"));
+        var label = new Label { StyleClass = ["LabelMediumFontSize"], HorizontalOptions = LayoutOptions.Center };
+        label.SetBinding(Label.TextProperty, new Binding(nameof(LabelText), source: this));
+        label.SetBinding(IsVisibleProperty, new Binding(nameof(LabelIsVisible), source: this));
+        Buttons.Children.Add(label);
         Content = Buttons;
     }
 
@@ -27,10 +35,14 @@ public class DefaultLayout : ContentView
     public bool PrimaryButtonEnabled { get => (bool)GetValue(PrimaryButtonEnabledProperty); set => SetValue(PrimaryButtonEnabledProperty, value); }
     public bool PrimaryButtonIsLoading { get => (bool)GetValue(PrimaryButtonIsLoadingProperty); set => SetValue(PrimaryButtonIsLoadingProperty, value); }
     public Style PrimaryButtonStyle { get => (Style)GetValue(PrimaryButtonStyleProperty); set => SetValue(PrimaryButtonStyleProperty, value); }
+    public bool PrimaryButtonIsVisible { get => (bool)GetValue(PrimaryButtonIsVisibleProperty); set => SetValue(PrimaryButtonIsVisibleProperty, value); }
+    public string LabelText { get => (string)GetValue(LabelTextProperty); set => SetValue(LabelTextProperty, value); }
+    public bool LabelIsVisible { get => (bool)GetValue(LabelIsVisibleProperty); set => SetValue(LabelIsVisibleProperty, value); }
 
     /// <summary>
     /// A loading button bound to this layout's {prefix}ButtonText, Command, Enabled, IsLoading and
-    /// Style properties; an empty text hides the button.
+    /// Style properties; an empty text hides the button, and so does a false PrimaryButtonIsVisible
+    /// the primary one.
     /// </summary>
     protected ObbeZoLoadingButton CreateButton(string prefix)
     {
@@ -45,13 +57,22 @@ public class DefaultLayout : ContentView
         button.SetBinding(IsEnabledProperty, new Binding(prefix + "ButtonEnabled", source: this));
         button.SetBinding(ObbeZoLoadingButton.IsLoadingProperty, new Binding(prefix + "ButtonIsLoading", source: this));
         button.SetBinding(StyleProperty, new Binding(prefix + "ButtonStyle", source: this));
-        button.SetBinding(IsVisibleProperty, new Binding(prefix + "ButtonText", source: this, converter: new HasTextConverter()));
+        var isVisible = new MultiBinding { Converter = new HasTextConverter() };
+        isVisible.Bindings.Add(new Binding(prefix + "ButtonText", source: this));
+        if (prefix == "Primary")
+        {
+            isVisible.Bindings.Add(new Binding(nameof(PrimaryButtonIsVisible), source: this));
+        }
+        button.SetBinding(IsVisibleProperty, isVisible);
         return button;
     }
 
-    private sealed class HasTextConverter : IValueConverter
+    /// <summary>
+    /// Visible when the text is not empty and every visibility that follows it is true.
+    /// </summary>
+    private sealed class HasTextConverter : IMultiValueConverter
     {
-        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => !string.IsNullOrEmpty(value as string);
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => throw new NotSupportedException();
+        public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture) => !string.IsNullOrEmpty(values[0] as string) && values.Skip(1).All(v => v is true);
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture) => throw new NotSupportedException();
     }
 }

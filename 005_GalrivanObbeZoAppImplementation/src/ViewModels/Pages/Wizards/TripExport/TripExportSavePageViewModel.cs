@@ -259,8 +259,8 @@ public class TripExportSavePageViewModel : BasePageViewModel
             // Otherwise the existing file is shared again without a new request.
             if (!_isDownloaded || !File.Exists(file))
             {
-                // The API receives the excluded cards, not the selected ones, as the Xtat values
-                // of the unselected tokens.
+                // The API receives the excluded cards and transport types, not the selected ones,
+                // as the Xtat values of the unselected tokens and the unticked types.
                 var response = await _tripExport.GenerateAndDownloadTripExportPdfV2Async(
                     FilterFrom,
                     FilterTo,
@@ -270,6 +270,7 @@ public class TripExportSavePageViewModel : BasePageViewModel
                         .Where(t => !t.IsSelected)
                         .Select(t => t.Token.Xtat)
                         .ToList(),
+                    TripExportSelectModalityViewModel.Unselected(TripSelection.TransportOptions),
                     TripSelection.ExcludedTripIds,
                     UserNotes
                 );
@@ -318,6 +319,7 @@ public class TripExportSavePageViewModel : BasePageViewModel
                     .Where(t => !t.IsSelected)
                     .Select(t => t.Token.Xtat)
                     .ToList(),
+                TripExportSelectModalityViewModel.Unselected(TripSelection.TransportOptions),
                 TripSelection.ExcludedTripIds,
                 UserNotes
             );

@@ -65,6 +65,12 @@ public class TripExportSelectModalityViewModel : BaseViewModel
         IsSelected = true;
     }
 
+    /// <summary>
+    /// The transport types of the options left unticked, as the API names them.
+    /// </summary>
+    public static List<TransportTypeEnum> Unselected(IEnumerable<TripExportSelectModalityViewModel> options) =>
+        options.Where(t => !t.IsSelected).SelectMany(t => t.TransportTypes).Select(tt => (TransportTypeEnum)tt).ToList();
+
     private string CreateAccessibilityLabel()
     {
         var accessibilityTemplate = IsSelected

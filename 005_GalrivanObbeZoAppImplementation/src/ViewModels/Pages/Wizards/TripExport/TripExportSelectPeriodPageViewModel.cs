@@ -319,6 +319,7 @@ public class TripExportSelectPeriodPageViewModel : BasePageViewModel
         TransportCheckAreaTappedCommand = new Command<List<TransportType>>(TransportCheckAreaTapped);
         TransportCheckTappedCommand = new Command(UpdateOnlyOneTransportOptionSelected);
         ToggleExpandTravelPeriodCommand = new Command(() => TravelPeriodsExpanded = !TravelPeriodsExpanded);
+        ToggleHasZeroAmountTripsExcludedCommand = new Command(() => HasZeroAmountTripsExcluded = !HasZeroAmountTripsExcluded);
         // The raised notifications are what keep the last selected card or transport option from
         // being deselected.
         UpdateAccessibilityLabels();
@@ -429,8 +430,7 @@ public class TripExportSelectPeriodPageViewModel : BasePageViewModel
             // Selected items are shown as included, but the service is given the cards and
             // transport types that were left unselected, so these lists name what to leave out.
             var paymentCards = PaymentCards.Where(p => !p.IsSelected).Select(p => p.Token.Xtat).ToList();
-            var transportTypes = TransportOptions.Where(t => !t.IsSelected).SelectMany(t => t.TransportTypes)
-                .Select(tt => (TransportTypeEnum)tt).ToList();
+            var transportTypes = TripExportSelectModalityViewModel.Unselected(TransportOptions);
 
             // ConfigureAwait(false) means the lines after this, including navigation and property
             // changes, may run off the UI thread.
