@@ -1,5 +1,6 @@
 using Galrivan.ObbeZo.App.Forms.Pages;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Correction;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Tests.Phone;
 using Microsoft.Maui.Storage;
@@ -26,7 +27,7 @@ public class TripsTests
         // The second chip is the seed account's OV-pas, with three trips.
         Assert.Equal(3, Trips(phone.Do("tap 2")));
 
-        // A linked OV-pas whose only trip is still in progress has no trips to list: the empty state.
+        // A linked OV-pas whose only trip is still in progress lists no trips (the empty state) and shows that trip as its message.
         phone.Do("tab My cards");
         phone.Tap("Add card");
         phone.Do("tap 4");
@@ -42,6 +43,15 @@ public class TripsTests
         var empty = phone.Do("tab Travel");
         Assert.Contains("travels_empty_state", empty);
         Assert.Equal(0, Trips(empty));
+        Assert.Contains("Checked in", empty);
+    }
+
+    [Fact]
+    public void TheBlockedCardsMessageOnTheTravelTabOpensTheDebtPages()
+    {
+        var phone = SignedIn();
+        Assert.Contains("€4 still to pay", phone.Tap("Your card has been blocked"));
+        Assert.IsType<BlockedPaymentCardDebtCausePage>(phone.Page);
     }
 
     [Fact]
