@@ -1,3 +1,4 @@
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Correction;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt;
@@ -66,6 +67,12 @@ public class TripsTests
         phone.Tap("Search for a stop");
         phone.Tap("] item");
         phone.Tap("Continue with this stop");
+
+        // A correction that can't be sent shows its error on the page, which stays.
+        phone.Do("offline");
+        Assert.Contains(AppResources.Wizard_Correction_TripCorrectionConfirmationPage_Errors_TechnicalError, phone.Tap("Confirm correction"));
+        Assert.IsType<TripCorrectionConfirmationPage>(phone.Page);
+        phone.Do("online");
         Assert.Contains("You can correct a trip 1 more time for now.", phone.Tap("Confirm correction"));
         Assert.IsType<TripCorrectionCompletedPage>(phone.Page);
 
