@@ -49,7 +49,7 @@ public partial class App : Application
     }
 
     /// <summary>
-    /// When a trip-correction wizard closes, the trip details it was opened from load again (and report the corrected trip).
+    /// When a trip-correction wizard closes, the trip details or payment receipt it was opened from load again (and report the corrected trip).
     /// </summary>
     private void OnModalPopped(object sender, ModalPoppedEventArgs e)
     {
@@ -59,9 +59,10 @@ public partial class App : Application
             page = container.CurrentPage;
         }
 
-        if ((e.Modal as NavigationPage)?.CurrentPage is IRequireRefreshAfterTripCorrection && page is TripDetailsPage tripDetailsPage)
+        if ((e.Modal as NavigationPage)?.CurrentPage is IRequireRefreshAfterTripCorrection)
         {
-            tripDetailsPage.RefreshDetails();
+            (page as TripDetailsPage)?.RefreshDetails();
+            (page as PaymentReceiptPage)?.RefreshReceipt();
         }
     }
 

@@ -46,5 +46,8 @@ public class PaymentRulesTests
         Assert.True(viewModel.ShowOverview);
         Assert.Equal(new[] { "€5,70", "€7,05" }, new[] { viewModel.TotalPaidAmount, viewModel.TotalTravelCosts });
         Assert.True(viewModel.Payments[0][0].ShowServiceReferenceId);
+        // Only a reference that exists can be copied.
+        Assert.True(viewModel.Payments[0][0].CopyServiceReferenceIdCommand.CanExecute(viewModel.Payments[0][0].ServiceReferenceId));
+        Assert.False(viewModel.Payments[1][0].CopyServiceReferenceIdCommand.CanExecute(viewModel.Payments[1][0].ServiceReferenceId));
     }
 }

@@ -111,6 +111,9 @@ public class MyCardsTests
         Assert.Empty(Get<ITransitAccounts>().PaymentCards);
         Assert.Contains("Add your bank card or OV-pas to see your trips, payments and balance here.", screen);
         Assert.Contains("[Add card]", screen);
+        // Without a card there is nothing for the card's actions to act on.
+        Assert.DoesNotContain("[Edit card]", screen);
+        Assert.DoesNotContain("[View payments]", screen);
     }
 
     [Fact]
@@ -141,10 +144,11 @@ public class MyCardsTests
     {
         var card = new PaymentCardViewModel(null, null, null);
 
-        card.MapTokenSummaryWithXtat(new() { MediumType = MediumType.PhysicalEmvClt, Balance = 1250 });
+        card.MapTokenSummaryWithXtat(new() { MediumType = MediumType.PhysicalEmvClt, Balance = 1250, TraveledToday = 350 });
         Assert.True(card.ShowBalance);
         Assert.False(card.BalanceTooLow);
         Assert.Equal("Balance €12,50", card.BalanceLabel);
+        Assert.Equal("Travelled today €3,50", card.TraveledTodayLabel);
 
         card.MapTokenSummaryWithXtat(new() { MediumType = MediumType.PhysicalEmvClt, Balance = 500 });
         Assert.Equal("Balance €5", card.BalanceLabel);

@@ -117,7 +117,8 @@ public class OvPasTests
         phone.Do("type 6 10");
         phone.Tap("Add €10 balance");
         Assert.Contains("Coolsingel 12, 3011AD, Rotterdam", phone.Screen);
-        phone.Tap("Pay €17,50");
+        // The payment-method page shows what is charged: the OV-pas and its balance.
+        Assert.Contains("Amount to pay: €17,50", phone.Tap("Pay €17,50"));
         phone.Do("tap 3");
         Assert.Contains("€17,50", phone.Do("browser complete"));
         phone.Tap("Done");

@@ -52,5 +52,16 @@ public class PaymentsTests
         phone.Tap("Open amount");
         phone.Tap("[Correct trip]");
         Assert.IsType<TripCorrectionIntroPage>(phone.Page);
+
+        // Closing the correction wizard loads the receipt again, with the trip corrected.
+        phone.Tap("Start");
+        phone.Tap("Search for a stop");
+        phone.Tap("] item");
+        phone.Tap("Continue with this stop");
+        phone.Tap("Confirm correction");
+        var receipt = phone.Tap("Close");
+        Assert.IsType<PaymentReceiptPage>(phone.Page);
+        Assert.Contains("This trip has already been corrected.", receipt);
+        Assert.DoesNotContain("Check-out missing", receipt);
     }
 }

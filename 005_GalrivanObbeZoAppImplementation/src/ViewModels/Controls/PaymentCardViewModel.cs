@@ -271,6 +271,7 @@ public class PaymentCardViewModel : BaseViewModel
         MediumType = paymentCard.MediumType;
         PersonalizedMediumType = paymentCard.Personalization?.Medium ?? default;
         Balance = paymentCard.BalanceToPresentableCurrency(Galrivan.ObbeZo.App.Implementation.Model.Currency.CentFormat.IncludeCentsOnNonZeroFractional);
+        TraveledToday = paymentCard.TraveledTodayToPresentableCurrency(Galrivan.ObbeZo.App.Implementation.Model.Currency.CentFormat.IncludeCentsOnNonZeroFractional);
     }
     
     /// <summary>

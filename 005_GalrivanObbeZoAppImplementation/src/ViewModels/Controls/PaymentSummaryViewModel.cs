@@ -61,7 +61,8 @@ public class PaymentSummaryViewModel : BaseViewModel
         AccessibilityLabel = $"{Description} {amount.AccessibilityLabel}";
         ServiceReferenceId = paymentSummary.ServiceReferenceId;
         CopyServiceReferenceIdCommand = new Command<string>(id =>
-            copyToClipboard?.Invoke(this, new CopyServiceReferenceIdToClipboardEventArgs { ServiceReferenceId = id }));
+            copyToClipboard?.Invoke(this, new CopyServiceReferenceIdToClipboardEventArgs { ServiceReferenceId = id }),
+            id => !string.IsNullOrEmpty(id));
         return this;
     }
 }

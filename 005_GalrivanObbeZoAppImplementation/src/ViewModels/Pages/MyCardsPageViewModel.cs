@@ -266,7 +266,10 @@ public class MyCardsPageViewModel : BasePageWithNoticesViewModel
         }
     }
 
-    public bool ShowActionsPanel => CanShowDetailsAndActions;
+    /// <summary>
+    /// The actions are for the selected card, so an empty card view (no card) shows none of them.
+    /// </summary>
+    public bool ShowActionsPanel => CanShowDetailsAndActions && !CurrentPaymentCardStateIsEmpty;
     public bool ShowUnbindButton => CanShowDetailsAndActions;
     public bool ShowEditButton => CanShowDetailsAndActions;
 

@@ -65,8 +65,8 @@ public class SelectPaymentMethodPageViewModel : BasePageWithStartPaymentViewMode
 
     public void NavigatedToPage(Amount amountToPay, StartPaymentOptions startPaymentOptions)
     {
-        // Cents are shown only when the fraction is non-zero.
-        var formatted = amountToPay.DisplayAmount.Format(new MoneyFormatOptions(CentFormat.IncludeCentsOnNonZeroFractional));
+        // The page shows what is charged. Cents are shown only when the fraction is non-zero.
+        var formatted = amountToPay.AmountToPay.Format(new MoneyFormatOptions(CentFormat.IncludeCentsOnNonZeroFractional));
         AmountLabel = string.Format(System.Globalization.CultureInfo.CurrentUICulture, AppResources.AmountPay, formatted);
 
         // Resets error and loading state left from a previous visit to the page.
