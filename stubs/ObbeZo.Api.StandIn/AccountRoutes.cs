@@ -115,7 +115,7 @@ public static class AccountRoutes
         {
             var token = office.TokenByXtat(context.Account(), request.Xtat);
             CheckNoOpenTrips(token);
-            token.Status = "Inactive";
+            token.Status = "Retired";
             return Results.Ok();
         });
 

@@ -63,17 +63,22 @@ public class BackOffice
                 payment.TransactionTimestamp = today.AddDays(-payment.DaysAgo).AddHours(20);
             }
 
-            token.DebtPaymentTerm = token.Debt > 0 ? today.AddDays(14) : null;
+            token.DebtPaymentTerm ??= token.Debt > 0 ? today.AddDays(14) : null;
         }
     }
 
     public Account FindAccount(string email) =>
         Seed.Accounts.FirstOrDefault(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase));
 
-    /// <summary>Signs an account in (creating it on sign-up) and returns a bearer token naming it: an unsigned JWT.</summary>
+    /// <summary>Signs an account in (creating it on sign-up; an e-mail that has one is refused) and returns a bearer token naming it: an unsigned JWT.</summary>
     public string SignIn(string email, bool signUp)
     {
         var account = FindAccount(email);
+        if (account != null && signUp)
+        {
+            throw new Refusal(409, "AccountExists");
+        }
+
         if (account == null && signUp && email?.Contains('@') == true)
         {
             // The new account has just accepted the current documents; nothing has changed for it yet.
@@ -267,7 +272,7 @@ public class BackOffice
         transaction.Token = token;
         token.Payments.Add(new PaymentRecord
         {
-            Id = transaction.OrderId.ToString(), Type = transaction.Reason == "SettleOpenDebt" ? "Debtrecovery" : "TopUp",
+            Id = transaction.OrderId.ToString(), Type = transaction.Reason switch { "SettleOpenDebt" => "Debtrecovery", "BindTokenByIban" => "AccountVerification", _ => "TopUp" },
             Amount = transaction.Amount, PaymentMethod = transaction.PaymentMethod, TransactionTimestamp = Now,
             TripIds = transaction.Reason == "SettleOpenDebt" ? paidTrips : []
         });

@@ -83,7 +83,8 @@ public class Token
     public string Status { get; set; }
     public int? Balance { get; set; }
     public int Debt => Trips.Where(t => t.Unpaid).Sum(t => t.Fare ?? 0);
-    public int TraveledToday { get; set; }
+    /// <summary>The fares of the card's trips checked in today.</summary>
+    public int TraveledToday => Trips.Where(t => t.CheckInTimestamp.Date == DateTime.Today).Sum(t => t.Fare ?? 0);
     public string CardNumber { get; set; }
     public string CardSequenceNumber { get; set; }
     public DateTimeOffset? ExpirationDate { get; set; }
@@ -172,6 +173,8 @@ public class TransactionRecord
     public Token Token { get; set; }
     public int Amount { get; set; }
     public string PaymentMethod { get; set; }
+    /// <summary>The card number the rider entered on the provider page (a credit-card payment).</summary>
+    public string CardNumber { get; set; }
     public string BuyOvPasType { get; set; }
     public int InitialOvPasBalance { get; set; }
     public string Iban { get; set; }

@@ -24,6 +24,7 @@ public static class Pages
             var transaction = Transaction(office, orderId);
             return Html($"Payment {transaction.Reason}",
                 $"<p>Amount: &euro; {transaction.Amount / 100m:0.00} ({transaction.PaymentMethod})</p><p>Status: {transaction.Status}</p>" +
+                (transaction.PaymentMethod == "CreditCard" ? "<form method=\"post\"><input name=\"cardNumber\" inputmode=\"numeric\"/><button name=\"action\" value=\"complete\">pay</button></form>" : string.Empty) +
                 $"<p><a href=\"/provider/{orderId}/pay\">pay</a></p><p><a href=\"/provider/{orderId}/cancel\">cancel</a></p>");
         });
         IResult Finish(Guid orderId, string action)
@@ -35,9 +36,10 @@ public static class Pages
 
         app.MapGet("provider/{orderId:guid}/{action}", Finish);
 
-        // The phone's browser posts a page's form with action=complete|cancel; confirm=later leaves it pending.
-        app.MapPost("provider/{orderId:guid}", (Guid orderId, [FromForm] string action, [FromForm] string confirm) =>
+        // The phone's browser posts a page's form with action=complete|cancel (and a credit card's cardNumber); confirm=later leaves it pending.
+        app.MapPost("provider/{orderId:guid}", (Guid orderId, [FromForm] string action, [FromForm] string confirm, [FromForm] string cardNumber) =>
         {
+            Transaction(office, orderId).CardNumber = cardNumber;
             if (action == "complete" && confirm == "later")
             {
                 // The bank confirms later: the link back finds the payment pending, the status request after it paid.

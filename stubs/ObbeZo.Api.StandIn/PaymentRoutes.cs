@@ -72,9 +72,11 @@ public static class PaymentRoutes
                 throw new Refusal(400, "UnsupportedIban");
             }
 
-            if (account.Tokens.Any(t => t.Pan == iban))
+            // An account number already linked: to this account, or to another one.
+            var holder = office.Seed.Accounts.FirstOrDefault(a => a.Tokens.Any(t => t.Pan == iban));
+            if (holder != null)
             {
-                throw new Refusal(400, "CardAlreadyAdded");
+                throw new Refusal(400, holder == account ? "CardAlreadyAdded" : "CardAlreadyKnownInSystem");
             }
 
             office.CheckRoomForCard(account);
@@ -101,7 +103,7 @@ public static class PaymentRoutes
             {
                 transaction.Status, transaction.Reason, OrderId = transaction.OrderId.ToString(), transaction.Amount, transaction.TransactionDate,
                 InvoiceId = transaction.Status == "Success" ? $"INV-{transaction.OrderId.ToString()[..8].ToUpperInvariant()}" : null,
-                transaction.PaymentMethod, PaymentMethodBrand = transaction.PaymentMethod == "CreditCard" ? "Visa" : "iDEAL",
+                transaction.PaymentMethod, PaymentMethodBrand = transaction.PaymentMethod == "CreditCard" ? CardBrand(transaction.CardNumber) : "iDEAL",
                 Token = transaction.Token == null ? null : AccountRoutes.TokenSummary(transaction.Token),
                 InitialOvPasBalance = transaction.Reason == "BuyOvPas" ? transaction.InitialOvPasBalance : (int?)null, transaction.BuyOvPasType
             };
@@ -131,8 +133,17 @@ public static class PaymentRoutes
     private static object Summary(Token token, PaymentRecord payment) => new
     {
         payment.Id, token.Xbot, PaymentType = payment.Type, payment.Amount, payment.TransactionTimestamp,
-        Description = payment.Type switch { "Trip" => $"Trips ({payment.TripIds.Count})", "TopUp" => "Top-up", "Debtrecovery" => "Open amount", _ => payment.Type },
+        Description = payment.Type switch { "Trip" => $"Trips ({payment.TripIds.Count})", "TopUp" => "Top-up", "Debtrecovery" => "Open amount", "AccountVerification" => "Account verification", _ => payment.Type },
         ServiceReferenceId = payment.Type == "Trip" ? token.Srfid : null
+    };
+
+    /// <summary>The brand of the card number the rider entered on the provider page, by its first digits.</summary>
+    private static string CardBrand(string cardNumber) => new string((cardNumber ?? string.Empty).Where(char.IsDigit).ToArray()) switch
+    {
+        ['4', ..] => "Visa",
+        ['5', >= '1' and <= '5', ..] or ['2', >= '2' and <= '7', ..] => "Mastercard",
+        ['5' or '6', ..] => "Maestro",
+        _ => null
     };
 
     private static void CheckDebtSettleable(BackOffice office, Token token)

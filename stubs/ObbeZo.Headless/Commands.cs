@@ -207,8 +207,13 @@ public sealed class Commands(Window window, Renderer renderer)
         switch (words.FirstOrDefault()?.ToLowerInvariant())
         {
             case "fill":
-                foreach (var pair in words.Skip(1).Select(w => w.Split('=', 2)).Where(p => p.Length == 2))
-                    _browserFields[pair[0]] = pair[1];
+                // A word without '=' goes on with the value before it ("cardNumber=4111 1111 1111 1111").
+                string name = null;
+                foreach (var word in words.Skip(1))
+                    if (word.Split('=', 2) is [var key, var value])
+                        _browserFields[name = key] = value;
+                    else if (name != null)
+                        _browserFields[name] += " " + word;
                 return null;
             case "complete" or "cancel":
                 Submit(page, words[0].ToLowerInvariant());

@@ -1,6 +1,7 @@
 // Stand-in for the outside sign-in service (the identity provider that the app's AuthenticationService reaches
 // through MSAL and its sign-in page): signs an account in against the stand-in back office's sign-in
-// (POST {base}signin / {base}signup with {"Email": …} → {"accessToken", "email"}; 404 for an unknown e-mail).
+// (POST {base}signin / {base}signup with {"Email": …} → {"accessToken", "email"}; 404 for an unknown e-mail,
+// 409 on sign-up for an e-mail that has an account).
 // The sign-in page is a phone dialog asking for the e-mail, answered with `alert EMAIL` (or `alert Cancel`).
 // The signed-in account is kept in Preferences, as the identity library keeps its token cache on the phone; as
 // that library refreshes the access token silently, the first silent sign-in of a run fetches a fresh one.
@@ -79,6 +80,11 @@ public sealed class SignInService(Uri backend) : IAuthenticationService
             if (response.StatusCode == HttpStatusCode.NotFound)
             {
                 Essentials.Show($"the sign-in page: no account for {email}");
+                return null;
+            }
+            if (response.StatusCode == HttpStatusCode.Conflict)
+            {
+                Essentials.Show($"the sign-in page: an account for {email} exists already");
                 return null;
             }
             return (await response.EnsureSuccessStatusCode().Content.ReadFromJsonAsync<Answer>()).AccessToken;

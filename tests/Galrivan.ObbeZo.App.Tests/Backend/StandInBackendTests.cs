@@ -122,6 +122,20 @@ public class StandInBackendTests
         Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(bytes));
     }
 
+    [Fact]
+    public async Task TheIbanCheckIsStoredAsAnAccountVerification()
+    {
+        var configuration = await SignedInAsync();
+        var providerPage = await new TransactionsClient(configuration, new HttpClient())
+            .StartIbanValidationTransactionAsync(new ValidateIbanTransaction { Iban = "NL91ABNA0417164300", Csn = 123 });
+
+        await new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }).GetAsync($"{providerPage}/pay");
+
+        var card = (await new TransitAccountsClient(configuration, new HttpClient()).RetrieveTransitAccountsAsync()).Single(t => t.CardNumber == "IBAN 4300");
+        var payment = (await new PaymentsClient(configuration, new HttpClient()).GetPaymentsAsync(card.Xtat, null)).Items.Single();
+        Assert.Equal((PaymentType.AccountVerification, 1), (payment.PaymentType, payment.Amount));
+    }
+
     private sealed class SignedIn(string token) : IAuthenticationService
     {
         public event EventHandler UserSignedInInteractively { add { } remove { } }

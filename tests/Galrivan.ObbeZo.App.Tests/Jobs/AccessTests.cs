@@ -93,6 +93,9 @@ public class AccessTests
 
         phone.Do("tap " + boxes[1]);
         phone.Tap("[Create account]");
+        phone.Do("alert rider@example.com");
+        Assert.IsType<TermsOfServicePage>(phone.Page);
+        phone.Tap("[Create account]");
         phone.Do("alert new@example.com");
         Assert.IsType<AccountCreatedPage>(phone.Page);
         phone.Tap("Continue");

@@ -1,4 +1,5 @@
 using Galrivan.ObbeZo.App.Forms;
+using Galrivan.ObbeZo.App.Forms.Pages.Wizards.BindToken;
 using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Services;
@@ -24,6 +25,18 @@ public class AddPaymentCardTests
         return phone;
     }
 
+    /// <summary>On the page for an ABN AMRO card's account number.</summary>
+    private static PhoneSession OnAbnAmroAccountNumberPage()
+    {
+        var phone = OnCardsOverview();
+        phone.Do("tap 2"); // Debit card
+        phone.Tap("ABN AMRO");
+        phone.Do("tap 3"); // A physical bank card
+        phone.Tap("No, not yet");
+        phone.Tap("I have found it");
+        return phone;
+    }
+
     [Fact]
     public void CardNumberFromTheSecurityGatewayAddsTheCardAndMyCardsShowsIt()
     {
@@ -32,7 +45,7 @@ public class AddPaymentCardTests
         phone.Tap("bunq");
         phone.Do("tap 3"); // A physical bunq card
         phone.Tap("I have found it");
-        phone.Do("browser fill cardNumber=4111111111111111");
+        phone.Do("browser fill cardNumber=4111 1111 1111 1111");
         Assert.Contains("Your card has been added", phone.Do("browser complete"));
 
         phone.Tap("Next");
@@ -48,12 +61,7 @@ public class AddPaymentCardTests
     [Fact]
     public void AccountNumberIsCheckedOnThePageThenTheValidationPaymentAddsTheCardProvisionally()
     {
-        var phone = OnCardsOverview();
-        phone.Do("tap 2"); // Debit card
-        phone.Tap("ABN AMRO");
-        phone.Do("tap 3"); // A physical bank card
-        phone.Tap("No, not yet");
-        phone.Tap("I have found it");
+        var phone = OnAbnAmroAccountNumberPage();
         phone.Do("type 3 91ABNA0417164301");
         phone.Do("type 4 123");
         Assert.Contains("can't be added this way", phone.Tap("Continue to payment"));
@@ -65,6 +73,18 @@ public class AddPaymentCardTests
 
         Assert.Contains("IbanBindingCompletedPage", completed);
         Assert.Contains("provisionally for 14 days", completed);
+    }
+
+    [Fact]
+    public void AccountNumberOfAnotherAccountsCardLeadsToTheAlreadyKnownPage()
+    {
+        var phone = OnAbnAmroAccountNumberPage();
+        phone.Do("type 3 02ABNA0123456789");
+        phone.Do("type 4 123");
+        phone.Tap("Continue to payment");
+        phone.Do("alert Continue to payment");
+
+        Assert.IsType<IbanCsnAlreadyKnownPage>(phone.Page);
     }
 
     [Fact]

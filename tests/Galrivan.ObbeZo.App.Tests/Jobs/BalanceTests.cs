@@ -30,9 +30,10 @@ public class BalanceTests
         phone.Tap("[Recharge balance]");
         Assert.Contains("[Pay €20]", phone.Do("tap 4"));
         phone.Tap("[Pay €20]");
-        phone.Do("tap 3");
-        phone.Do("browser complete");
+        phone.Do("tap 5"); // Visa; the payment shows the brand of the card number entered on the provider's page
+        phone.Do("browser fill cardNumber=5555 5555 5555 4444");
 
+        Assert.Contains("Payment method\nMastercard", phone.Do("browser complete"));
         Assert.IsType<PaymentCompletedPage>(phone.Page);
         Assert.Contains("Your new balance is €32,50", phone.Tap("[Done]"));
         Assert.IsType<ShowRechargedBalancePage>(phone.Page);

@@ -1,6 +1,8 @@
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt;
+using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Tests.Phone;
+using Microsoft.Maui.Storage;
 using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
@@ -32,5 +34,15 @@ public class DebtTests
 
         phone.Do("push BadDebtBlocked {\"Xbot\":\"b0000000-0000-0000-0000-000000000001\",\"TokenName\":\"Bankpas\"}");
         Assert.IsType<NoDebtPage>(phone.Page);
+    }
+
+    [Fact]
+    public void AnExpiredPaymentTermLeadsToTheBlockedPaymentActionPage()
+    {
+        var phone = PhoneSession.Start(() => Preferences.Set(nameof(IPreferencesService.OnboardingCompleted), true)).SignIn("other@example.com");
+        Assert.Contains("The payment term has expired.", phone.Do("tab My cards"));
+
+        phone.Tap("Your card has been blocked");
+        Assert.IsType<BlockedPaymentActionPage>(phone.Page);
     }
 }

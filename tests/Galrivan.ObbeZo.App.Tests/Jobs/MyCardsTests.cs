@@ -37,6 +37,7 @@ public class MyCardsTests
         var screen = phone.Do("tap 2");
         Assert.Contains("Balance €12,50", screen);
         Assert.Contains("HT4K7WQ", screen);
+        Assert.Equal("€2,03", ((MyCardsPageViewModel)phone.Page.BindingContext).TraveledToday);
         Assert.Contains("[Recharge balance]", screen);
 
         screen = phone.Do("refresh");

@@ -4,6 +4,7 @@ using Galrivan.ObbeZo.App.Forms.Pages.Wizards.CancelOvPas;
 using Galrivan.ObbeZo.App.Forms.Pages.Wizards.Payment;
 using Galrivan.ObbeZo.App.Implementation;
 using Galrivan.ObbeZo.App.Implementation.Api;
+using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Tests.Phone;
 using Microsoft.Extensions.DependencyInjection;
@@ -97,6 +98,22 @@ public class OvPasTests
         phone.Tap("Cancel OV-pas");
 
         Assert.Contains("You are still checked in with this OV-pas.", phone.Do("alert Cancel OV-pas"));
+    }
+
+    [Fact]
+    public void ACancelledOvPasReadsAsEndedOnMyCards()
+    {
+        var phone = MyCards();
+        phone.Tap("Mijn OV-pas");
+        // Ended as the cancel wizard ends it (its balance would first be withdrawn).
+        var xtat = Forms.Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().SelectedPaymentCard.Xtat;
+        Task.Run(() => Forms.Startup.ServiceProvider.GetRequiredService<IOvPas>().EndTokenOrderAsync(new EndTokenRequest { Xtat = xtat, EndTokenReason = EndTokenReason.REQUESTED_BY_CARDHOLDER })).Wait();
+
+        var screen = phone.Do("refresh");
+        Assert.Contains("This OV-pas has been cancelled.", screen);
+        Assert.DoesNotContain("Your balance is too low", screen);
+        Assert.DoesNotContain("[Recharge balance]", screen);
+        Assert.DoesNotContain("[Cancel your OV-pas?]", screen);
     }
 
     [Fact]

@@ -244,13 +244,14 @@ public class MyCardsPageViewModel : BasePageWithNoticesViewModel
     }
 
     /// <summary>
-    /// Only an OV-pas (EMV-CLT) medium with Inactive status counts as retired. A null selection never does.
+    /// Only an OV-pas (EMV-CLT) medium with Inactive or Retired status (an ended one, as the card's message reads it)
+    /// counts as retired. A null selection never does.
     /// </summary>
     public bool CardIsRetired =>
         _transitAccounts.SelectedPaymentCard is
         {
             MediumType: MediumType.PhysicalEmvClt or MediumType.DigitalEmvClt,
-            Status: MediumStatus.Inactive
+            Status: MediumStatus.Inactive or MediumStatus.Retired
         };
 
     public Thickness QuickActionsMargin
