@@ -102,6 +102,9 @@ public class AccessTests
         var bothTicked = phone.Do("tap " + boxes[1]);
         Assert.DoesNotContain(AppResources.TermsOfServicePage_Agree, bothTicked);
         phone.Tap("[Create account]");
+        phone.Do("alert rider@example.com");
+        Assert.IsType<TermsOfServicePage>(phone.Page);
+        phone.Tap("[Create account]");
         phone.Do("alert new@example.com");
         Assert.IsType<AccountCreatedPage>(phone.Page);
         phone.Tap("Continue");
