@@ -1,3 +1,4 @@
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms;
 using Galrivan.ObbeZo.App.Forms.Pages;
 using Galrivan.ObbeZo.App.Forms.Pages.Settings;
@@ -73,6 +74,22 @@ public class NotificationTests
         Assert.IsType<NotificationSettingsPage>(phone.Page);
         Assert.EndsWith(" off", CheckBox(screen, "Checked out", "Bankpas"));
         Assert.EndsWith(" on", CheckBox(screen, "Checked out", "Mijn OV-pas"));
+        Assert.EndsWith(" on", CheckBox(screen, "Checked in", "Bankpas"));
+    }
+
+    [Fact]
+    public void NotificationSettings_ATickThatCantBeSavedComesBackAndThePageSettles()
+    {
+        var phone = SignedIn();
+        phone.Do("tab Account");
+        var box = CheckBox(phone.Tap("[Notifications]"), "Checked in", "Bankpas").Split(' ')[0];
+        phone.Do("offline");
+
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        var screen = phone.Do("tap " + box);
+
+        Assert.True(clock.Elapsed < TimeSpan.FromSeconds(20), "the phone did not settle");
+        Assert.Contains(AppResources.NotificationSettingsPage_UpdateNotificationPreferencesError, screen);
         Assert.EndsWith(" on", CheckBox(screen, "Checked in", "Bankpas"));
     }
 

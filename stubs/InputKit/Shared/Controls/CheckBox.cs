@@ -1,5 +1,6 @@
 // Stand-in for InputKit's CheckBox (not served here): a box that shows a check mark while IsChecked. A tap
-// toggles IsChecked unless IsDisabled; each change of IsChecked raises CheckChanged and runs CheckChangedCommand.
+// toggles IsChecked unless IsDisabled and then runs CheckChangedCommand; each change of IsChecked, also one that
+// arrives through a binding, raises CheckChanged, but only the user's tap runs the command.
 using System.Windows.Input;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
@@ -108,6 +109,10 @@ public class CheckBox : Grid
         if (!IsDisabled)
         {
             IsChecked = !IsChecked;
+            if (CheckChangedCommand?.CanExecute(CommandParameter) == true)
+            {
+                CheckChangedCommand.Execute(CommandParameter);
+            }
         }
     }
 
@@ -115,9 +120,5 @@ public class CheckBox : Grid
     {
         _checkMark.IsVisible = IsChecked;
         CheckChanged?.Invoke(this, EventArgs.Empty);
-        if (CheckChangedCommand?.CanExecute(CommandParameter) == true)
-        {
-            CheckChangedCommand.Execute(CommandParameter);
-        }
     }
 }
