@@ -80,6 +80,34 @@ public class PersonalCardDataTests
     }
 
     [Fact]
+    public void AFailedPhotoCaptureShowsTheFailedPageWhoseTryAgainCapturesAgain()
+    {
+        var phone = OnTheOvPas();
+        phone.Tap("View personal details");
+        phone.Tap("Change photo");
+        phone.Do("alert Allow");
+        phone.Do("alert Failure");
+        Assert.IsType<PhotoFailedPage>(phone.Page);
+
+        phone.Tap("Try again");
+        phone.Do("alert Success");
+        Assert.IsType<PhotoPreviewPage>(phone.Page);
+    }
+
+    [Fact]
+    public void OfflineTheDetailsPageShowsItsErrorAndTryAgainLoadsThemOnceOnline()
+    {
+        var phone = OnTheOvPas();
+        phone.Do("offline");
+        var screen = phone.Tap("View personal details");
+        Assert.Contains(AppResources.Wizard_CardDetails_ViewAccountDataPage_ErrorTitle, screen);
+        Assert.DoesNotContain("Change name", screen);
+
+        phone.Do("online");
+        Assert.Contains("J. de Vries", phone.Tap("Try again"));
+    }
+
+    [Fact]
     public async Task WhatTheBackOfficeEncryptsForTheAppsPublicKeyOnlyItsPrivateKeyDecrypts()
     {
         var office = new BackOffice();
