@@ -12,8 +12,8 @@ public class ObbeZoApiAuthenticatedClientBase : ObbeZoApiClientBase
     }
 
 	/// <summary>
-	/// Recurses until SignInAsync returns a non-empty token, with no retry limit, so a sign-in that
-	/// never yields one keeps looping.
+	/// Signs in, and if no token is returned clears the token and tries once more; throws if the
+	/// second attempt also yields no token.
 	/// </summary>
 	private async Task<string> GetAccessTokenAsync()
 	{
@@ -27,7 +27,14 @@ public class ObbeZoApiAuthenticatedClientBase : ObbeZoApiClientBase
         // Clear token, try refresh
 		await _authenticationService.SignOutAsync(false)
                                     .ConfigureAwait(false);
-		return await GetAccessTokenAsync().ConfigureAwait(false);
+		res = await _authenticationService.SignInAsync()
+                                          .ConfigureAwait(false);
+		if (!string.IsNullOrEmpty(res.AccessToken))
+		{
+			return res.AccessToken;
+		}
+
+		throw new InvalidOperationException("Sign-in did not return an access token.");
 	}
 
 	protected override async Task<HttpRequestMessage> CreateHttpRequestMessageAsync(CancellationToken cancellationToken)
