@@ -17,6 +17,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages
     {
         private readonly IUserAppConfigRetryService _userAppConfigRetryService;
         private readonly INotifications _notifications;
+        private bool _skipping;
 
         public AccountCreatedPage()
         {
@@ -36,6 +37,11 @@ namespace Galrivan.ObbeZo.App.Forms.Pages
         /// </summary>
         private async Task Skip()
         {
+            if (_skipping)
+            {
+                return;
+            }
+            _skipping = true;
             try
             {
                 await _userAppConfigRetryService.Initialize().ConfigureAwait(false);
