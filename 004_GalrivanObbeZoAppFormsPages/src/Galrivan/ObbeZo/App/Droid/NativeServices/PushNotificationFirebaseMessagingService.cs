@@ -105,7 +105,7 @@ public class PushNotificationFirebaseMessagingService : FirebaseMessagingService
         intent.PutExtra(NotificationCustomObjectIntentName, customObject);
 
         //Wrap intent into a feedbackPendingIntent to get execution permissions. The intent flag oneShot lets the intent be used only once
-        var feedbackPendingIntent = PendingIntent.GetActivity(Application.ApplicationContext, 0, intent,
+        var feedbackPendingIntent = PendingIntent.GetActivity(Application.ApplicationContext, Guid.NewGuid().GetHashCode(), intent,
             PendingIntentFlags.Immutable | PendingIntentFlags.OneShot);
 
         //Create notificationBuilder object
