@@ -76,13 +76,14 @@ public class GoogleTapAndPayService : IGoogleTapAndPayService
                 _addOpcToGooglePayTaskCompletionSource!.SetException(new Exception("Result code received from the Google Pay app is 15009. This means 'Calling package not verified'. The TapAndPay API cannot be called by the current application. If you get this error, make sure you are calling the API using a package name and fingerprint that we have added to the allowlist of the Google Pay app."));
                 break;
 
-            // Result.Ok is -1 and CommonStatusCodes.Success is 0; both mean the card was added.
+            // Result.Ok is -1 and means the card was added.
             case (int)Result.Ok:
-            case CommonStatusCodes.Success:
                 _addOpcToGooglePayTaskCompletionSource!.SetResult(true);
                 break;
 
             // Cancellation makes the awaiting call throw TaskCanceledException, not return false.
+            // Result.Canceled is 0, the same value as CommonStatusCodes.Success.
+            case (int)Result.Canceled:
             case CommonStatusCodes.Canceled:
                 _addOpcToGooglePayTaskCompletionSource!.SetCanceled();
                 break;
