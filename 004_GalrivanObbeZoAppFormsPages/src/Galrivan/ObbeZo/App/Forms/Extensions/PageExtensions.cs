@@ -74,7 +74,7 @@ public static class PageExtensions
             {
                 // Pushed without animation before the modal is shown, so the user never sees the
                 // placeholder.
-                await rootPage.Navigation.PushAsync(modalRoot, false).ConfigureAwait(continueOnCapturedContext: false);
+                await rootPage.Navigation.PushAsync(modalRoot, false).ConfigureAwait(continueOnCapturedContext: true);
             }
         }
 
