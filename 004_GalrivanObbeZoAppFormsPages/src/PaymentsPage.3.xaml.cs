@@ -38,9 +38,8 @@ public partial class PaymentsPage : BaseContentPage
             };
              
             
-            // ShowLoadingView, ShowFailedView and the footer's IsVisible read CurrentState once,
-            // unbound, so they change only when the binding context changes and the layout is
-            // rebuilt.
+            // ShowLoadingView, ShowFailedView and the footer's IsVisible read CurrentState when
+            // the layout is built and again whenever the view model reports a CurrentState change.
             PaymentsView paymentsView = new()
             {
                 GroupHeaderTemplate = Resources["GroupHeaderTemplateGrouped"] as DataTemplate,
@@ -94,6 +93,17 @@ public partial class PaymentsPage : BaseContentPage
             // apart from the list's state.
             loadNextBatchContainer.SetBinding(StateLayout.CurrentStateProperty, nameof(PaymentsPageViewModel.CurrentBatchState), BindingMode.TwoWay);
             loadNextBatchContainer.SetBinding(StateLayout.CurrentCustomStateKeyProperty, nameof(PaymentsPageViewModel.CurrentCustomBatchState), BindingMode.TwoWay);
+
+            bindingOwner.PropertyChanged += (_, e) =>
+            {
+                if (!string.IsNullOrEmpty(e.PropertyName) && e.PropertyName != nameof(PaymentsPageViewModel.CurrentState)) return;
+                Dispatcher.Dispatch(() =>
+                {
+                    paymentsView.ShowLoadingView = bindingOwner.CurrentState is LoadingState;
+                    paymentsView.ShowFailedView = bindingOwner.CurrentState is FailedLayoutState;
+                    loadNextBatchContainer.IsVisible = bindingOwner.CurrentState is LoadedLayoutState;
+                });
+            };
             
             grid.Add(loadNextBatchContainer, 0, 1);
             
