@@ -2,6 +2,7 @@ using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Xaml;
 using System.Diagnostics.CodeAnalysis;
+using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Forms.Services;
 using Galrivan.ObbeZo.App.Forms.Pages.BasePages;
 using Galrivan.ObbeZo.App.Implementation.Authentication;
@@ -32,9 +33,23 @@ namespace Galrivan.ObbeZo.App.Forms.Pages
             _appVersionCheckService = Startup.ServiceProvider.GetService<IAppVersionCheckService>();
 
             // The constructor returns before navigation runs, so startup work never blocks page
-            // creation; exceptions from this task are discarded, and only the config and
-            // notification step is caught.
-            _ = Task.Run(async () => await SetupNavigationAndDisplayCorrectStartPage());
+            // creation; a failure in this task is recorded and the user is asked to retry.
+            _ = Task.Run(async () =>
+            {
+                while (true)
+                {
+                    try
+                    {
+                        await SetupNavigationAndDisplayCorrectStartPage();
+                        return;
+                    }
+                    catch (Exception ex)
+                    {
+                        Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+                        await MainThread.InvokeOnMainThreadAsync(() => DisplayAlert(AppResources.InitializeUserAppConfigFailed_Title, AppResources.TechnicalError, AppResources.TryAgain));
+                    }
+                }
+            });
         }
 
         /// <summary>
