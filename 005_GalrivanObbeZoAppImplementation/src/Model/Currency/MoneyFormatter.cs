@@ -20,11 +20,10 @@ internal static class MoneyFormatter
             ? FormatWithCents(amountInEuro, options.Culture)
             : FormatWithoutCents(amountInEuro, options.Culture);
 
-        // Keeps only digits, commas and dots, which also drops any minus sign, so a negative
-        // amount loses its sign here.
+        // Keeps only digits, commas, dots and the minus sign, so a negative amount keeps its sign.
         if (!options.ShowEuroSign)
         {
-            formattedMoney = new string(formattedMoney.Where(c => char.IsDigit(c) || c == ',' || c == '.').ToArray());
+            formattedMoney = new string(formattedMoney.Where(c => char.IsDigit(c) || c == ',' || c == '.' || c == '-' || options.Culture.NumberFormat.NegativeSign.Contains(c)).ToArray());
         }
 
         // Plus is added after stripping the euro sign so that its position matches the stripped
