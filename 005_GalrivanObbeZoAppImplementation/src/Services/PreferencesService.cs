@@ -51,7 +51,7 @@ namespace Galrivan.ObbeZo.App.Implementation.Services
                 // Zero cents is the "missing" marker, so a stored balance of exactly 0 reads back
                 // as null.
                 int defaultValue = 0;
-                int valueInCents = InternalGet(nameof(PreviousBalance), defaultValue);
+                int valueInCents = Preferences.Get(nameof(PreviousBalance), defaultValue);
                 return valueInCents == defaultValue ? null : Money.FromCents(valueInCents);
             }
             set
