@@ -137,9 +137,9 @@ public class UserAppConfigService : IUserAppConfigService
                 Crashes.TrackError(ex);
             });
 
-        // lock on a SemaphoreSlim uses the object's monitor, not its count, so this does not wait
-        // for a running initialization.
-        lock (_syncLock)
+        // Waiting on the semaphore keeps this from running during an initialization.
+        _syncLock.Wait();
+        try
         {
             // remove because user allready seen it ....
             WhatsNewFeatureConfiguration? itemToRemove = WhatIsNewItems.FirstOrDefault(e => e.Key == key);
@@ -148,6 +148,10 @@ public class UserAppConfigService : IUserAppConfigService
                 WhatIsNewItems.Remove(itemToRemove);
 
             }
+        }
+        finally
+        {
+            _syncLock.Release();
         }
     }
 
