@@ -139,7 +139,7 @@ public class PaymentCardMessageViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// TripHighlightBody is not in the notifications raised when HighlightedTrip changes. The
+    /// TripHighlightBody is among the notifications raised when HighlightedTrip changes. The
     /// accessibility label still picks up the new body text, because it is recomputed when its own
     /// notification fires.
     /// </summary>
@@ -280,6 +280,7 @@ public class PaymentCardMessageViewModel : BaseViewModel
         {
             OnPropertyChanged("TripHighlightIcon");
             OnPropertyChanged("TripHighlightTitle");
+            OnPropertyChanged("TripHighlightBody");
             OnPropertyChanged("TripHighlightAccessibilityLabel");
         }
     }
