@@ -142,6 +142,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Controls
             // IC direct supplements never open details, whatever the caller passes.
             CanNavigateToDetails = canNavigateToDetails && !IsSupplement;
             InfoMessage = null;
+            IsWaitingForLateTaps = false;
             ErrorMessage = null;
             ShouldTruncateLocation = true;
             HasCorrectableStatus = false;
@@ -194,6 +195,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Controls
         {
             CanNavigateToDetails = false;
             InfoMessage = null;
+            IsWaitingForLateTaps = false;
             ErrorMessage = null;
             ShouldTruncateLocation = true;
             HasCorrectableStatus = false;
@@ -211,6 +213,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Controls
         {
             CanNavigateToDetails = false;
             InfoMessage = null;
+            IsWaitingForLateTaps = false;
             ErrorMessage = null;
             ShouldTruncateLocation = true;
             HasCorrectableStatus = false;
@@ -341,6 +344,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Controls
         {
             // Correction history takes precedence over correction options. A CorrectedFromType
             // without a matching case clears the message instead of falling back to the options.
+            IsWaitingForLateTaps = false;
             if (receiptTrip.CorrectedFromType != null)
             {
                 InfoMessage = receiptTrip.CorrectedFromType switch 
