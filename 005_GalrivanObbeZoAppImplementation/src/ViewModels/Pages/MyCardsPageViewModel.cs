@@ -551,6 +551,7 @@ public class MyCardsPageViewModel : BasePageWithNoticesViewModel
             Crashes.TrackError(e);
             // On failure the card view returns to its normal state and an inline error is shown.
             // The exception is reported, not rethrown, so callers never see it.
+            _busyWithUnbinding = false;
             PaymentCardWithMessageViewModel.SetState(LayoutState.None, PaymentCardCustomState.None);
             ShowTechnicalUnbindError = true;
         }
