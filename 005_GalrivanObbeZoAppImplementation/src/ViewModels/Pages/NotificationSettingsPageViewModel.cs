@@ -346,11 +346,17 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
             // permission prompt.
             NotificationEnabled = !NotificationEnabled;
 
-            // On iOS, a granted permission prompt ends the flow with no settings dialog. A failure
-            // or any other platform returns false and falls through to the dialog.
-            var permissionRequestAutomaticallyAllowed = await AskForNotificationPermissionsOnIos();
+            // When enabling on iOS, a granted permission prompt re-reads the state, registers the
+            // device and ends the flow with no settings dialog. A failure, a disable or any other
+            // platform falls through to the dialog.
+            var permissionRequestAutomaticallyAllowed = !NotificationEnabled && await AskForNotificationPermissionsOnIos();
             if (permissionRequestAutomaticallyAllowed)
+            {
+                await LoadNotificationStateAsync();
+                NotificationSettingsOpened = true;
+                await UpdateNotificationDeviceRegistration();
                 return;
+            }
 
             var navigateToSettings = await _dialogs.ShowDialogAsync(title, body, AppResources.Settings, AppResources.Cancel);
             if (navigateToSettings)
