@@ -35,6 +35,7 @@ public class PaymentsPageViewModel : BasePageViewModel
     private bool _paymentsRefreshing;
     private bool _noMorePaymentsAvailable;
     private int _currentOffset;
+    private int _paymentsVersion;
     private LayoutState _currentState;
     private LayoutState _currentBatchState;
     private string _currentCustomBatchState;
@@ -218,11 +219,16 @@ public class PaymentsPageViewModel : BasePageViewModel
     {
         try
         {
+            _paymentsVersion++;
             SetPaymentsLayoutState(LayoutState.Loading);
 
             // Offset 0 restarts paging; RetrievePaymentsAsync also resets CurrentOffset and
             // NoMorePaymentsAvailable from the response.
             var payments = await RetrievePaymentsAsync(offset: 0).ConfigureAwait(false);
+            if (payments == null)
+            {
+                return;
+            }
 
             _actualPayments = new List<PaymentSummaryViewGroup>();
 
@@ -273,6 +279,10 @@ public class PaymentsPageViewModel : BasePageViewModel
         try
         {
             var payments = await RetrievePaymentsAsync(CurrentOffset).ConfigureAwait(false);
+            if (payments == null)
+            {
+                return;
+            }
 
             // On iOS the batch is merged into a copy that then replaces the collection, instead of
             // mutating the bound groups in place.
@@ -317,6 +327,7 @@ public class PaymentsPageViewModel : BasePageViewModel
     {
         // Without a selected card a finished, empty page is made up locally, so callers treat it
         // like a normal last page.
+        var version = _paymentsVersion;
         var payments = _transitAccounts.SelectedPaymentCard != null
             ? await _payments.RetrievePaymentsAsync(_transitAccounts.SelectedPaymentCard.Xtat, offset).ConfigureAwait(false)
             : new GenericPaginatedListOfPaymentSummary()
@@ -325,6 +336,12 @@ public class PaymentsPageViewModel : BasePageViewModel
                 Offset = 0,
                 Items = new List<PaymentSummary>()
             };
+
+        // A response for a list that was since refreshed or cleared is dropped.
+        if (version != _paymentsVersion)
+        {
+            return null;
+        }
 
         // Paging position and end-of-list come from the response, not from the requested offset.
         CurrentOffset = payments.Offset;
@@ -378,6 +395,7 @@ public class PaymentsPageViewModel : BasePageViewModel
 
     private void ClearPayments()
     {
+        _paymentsVersion++;
         _actualPayments = new List<PaymentSummaryViewGroup>();
         Payments = new ObservableCollection<PaymentSummaryViewGroup>();
         OnPropertyChanged(nameof(Payments));
