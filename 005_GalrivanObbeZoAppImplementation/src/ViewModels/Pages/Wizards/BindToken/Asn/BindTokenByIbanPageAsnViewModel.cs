@@ -173,9 +173,9 @@ public class BindTokenByIbanPageAsnViewModel : AddCardBasePageViewModel
             // null-forgiving operator and int.Parse cannot fail on the checked value.
             var url = await _transactions.StartNewIbanValidationTransactionAsync(IbanEntryViewModel.IbanWithPrefix,
                     int.Parse(Csn!, CultureInfo.CurrentUICulture))
-                .ConfigureAwait(false);
+                .ConfigureAwait(true);
 
-            await _browserActionService.StartActionInBrowser(url).ConfigureAwait(false);
+            await _browserActionService.StartActionInBrowser(url).ConfigureAwait(true);
         }
         catch (Exception e)
         {
