@@ -272,7 +272,7 @@ public partial class PaymentCardBindByServiceReferenceIdPageViewModel : AddCardB
             {
                 PassengerAccountsResponseData addedTokenResponse = await _passengerAccounts
                     .BindEmvPaymentCardAsync(ServiceReferenceId!.ToUpperInvariant(), amountInCents)
-                    .ConfigureAwait(false);
+                    .ConfigureAwait(true);
                 AddedTokenResponse = addedTokenResponse;
                 BindingPaymentCardSuccessful = true;
             }
