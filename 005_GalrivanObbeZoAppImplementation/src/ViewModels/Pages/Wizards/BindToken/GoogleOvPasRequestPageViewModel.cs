@@ -75,9 +75,9 @@ public class GoogleOvPasRequestPageViewModel : AddCardBasePageViewModel
             // button needs it.
             Func<Task<GoogleOvPasResponse>> task = async () => await _transitAccounts.RequestGoogleOvPasAsync(request);
             Func<GoogleOvPasResponse, bool> predicate = (response) => !string.IsNullOrWhiteSpace(response.Opc);
-            // ConfigureAwait(false) means the code after it may run off the UI thread, including
+            // Awaiting on the captured context keeps the code after it on the UI thread, including
             // the property notifications and navigation.
-            var result = await ApiHelper.RetryApiCallAsync(task, predicate).ConfigureAwait(false);
+            var result = await ApiHelper.RetryApiCallAsync(task, predicate);
             _isFinished = true;
             _isLoading = false;
             OnPropertyChanged(nameof(IsLoading));
