@@ -81,7 +81,7 @@ public class OnboardingPageViewModel : BasePageViewModel
         SwitchingPosition = true;
         // The current step handles Next before moving on; on the last step this completes
         // onboarding instead.
-        await CurrentViewModel.HandleOnNextAsync().ConfigureAwait(false);
+        await CurrentViewModel.HandleOnNextAsync();
 
         if (LastPositionReached)
         {
