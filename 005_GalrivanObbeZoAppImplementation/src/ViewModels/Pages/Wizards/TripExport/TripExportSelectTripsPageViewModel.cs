@@ -250,6 +250,7 @@ public class TripExportSelectTripsPageViewModel : TripExportNoTripsPageViewModel
         // Keeps the select-all checkbox in step with manual picks: it is ticked only when every
         // trip is selected. With zero trips, 0 == 0 counts as all selected.
         SetProperty(ref _isAllSelected, SelectedTripsCount == TripsCount, null, nameof(IsAllSelected));
+        SelectAllCheckboxAccessibilityLabel = _isAllSelected ? AppResources.TripExportSelectTripsPage_SelectAllCheckboxChecked_AccessibilityLabel : AppResources.TripExportSelectTripsPage_SelectAllCheckboxUnchecked_AccessibilityLabel;
     }
 
     /// <summary>
