@@ -1,5 +1,6 @@
 using Maui.Skeleton;
 using Maui.Skeleton.Animations;
+using System.Windows.Input;
 
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Components.Buttons;
 
@@ -12,7 +13,7 @@ public partial class ObbeZoNavigationButton : Border
     /// <summary>
     /// Bound to the tap recognizer on the inner grid, so the whole padded card area triggers it.
     /// </summary>
-    public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(Command), typeof(ObbeZoNavigationButton), default(Command), BindingMode.TwoWay);
+    public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(ObbeZoNavigationButton), default(ICommand), BindingMode.TwoWay);
     public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(ObbeZoNavigationButton), default(object), BindingMode.TwoWay);
     public static readonly BindableProperty TitleTextProperty = BindableProperty.Create(nameof(TitleText), typeof(string), typeof(ObbeZoNavigationButton), default(string), BindingMode.TwoWay);
     public static readonly BindableProperty SubTitleTextProperty = BindableProperty.Create(nameof(SubTitleText), typeof(string), typeof(ObbeZoNavigationButton), default(string), BindingMode.TwoWay);
@@ -42,7 +43,7 @@ public partial class ObbeZoNavigationButton : Border
 
     readonly string _accessibilityTextSuffix;
 
-    public Command Command { get { return (Command)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
+    public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
 
     public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
 
