@@ -53,8 +53,8 @@ public partial class ColorPicker : ContentView
     }
 
     /// <summary>
-    /// The property is typed IList&lt;string&gt;, while the CLR accessor casts to
-    /// ObservableCollection&lt;string&gt;. Reading a plain list back through the accessor throws.
+    /// The property is typed IList&lt;string&gt;, while the CLR accessor returns
+    /// ObservableCollection&lt;string&gt;. A plain list is read back through the accessor as a copy.
     /// </summary>
     public static readonly BindableProperty CustomColorCodesListProperty =
         BindableProperty.Create(
@@ -68,7 +68,12 @@ public partial class ColorPicker : ContentView
 
     public ObservableCollection<string> CustomColorCodesList
     {
-        get => (ObservableCollection<string>)GetValue(CustomColorCodesListProperty);
+        get => GetValue(CustomColorCodesListProperty) switch
+        {
+            ObservableCollection<string> collection => collection,
+            IList<string> list => new ObservableCollection<string>(list),
+            _ => null
+        };
         set => SetValue(CustomColorCodesListProperty, value);
     }
 
@@ -126,6 +131,12 @@ public partial class ColorPicker : ContentView
     public ColorPicker()
     {
         InitializeComponent();
+        ApplyDataToControl(
+            ConvertToInternalListType(
+                (IList<string>)GetValue(CustomColorCodesListProperty) ?? GetDefaultColorCodes()
+            ),
+            this
+        );
     }
 
     private void OnColorTapped(object sender, EventArgs e)
