@@ -202,12 +202,13 @@ public class DecimalEntry : ObbeZoEntry
         {
             // More than 1 separator means one incorrect typed char somewhere in the middle
             // Get current cursor position, set the value to old typed value, and store the cursor position for assignment after next text change
-            cpyNewValue = oldValue;
+            cpyNewValue = oldValue ?? string.Empty;
             _lastKnownCursor = CursorPosition;
         }
 
         if (!TryParseNumber(cpyNewValue, out _newVal))
         {
+            _newVal = Value;
             _notANumber = true;
             ParsingFailed?.Invoke(this, EventArgs.Empty);
             _lastKnownCursor = CursorPosition + 1;
