@@ -23,9 +23,9 @@ public class ModalPageNoCancel : ModalPage
         await MainThread.InvokeOnMainThreadAsync(
             async () =>
             {
-                // Polls every 50 ms while the element still has a positive height, at most 20
+                // Polls every 50 ms while the element has no positive height yet, at most 20
                 // times (about one second); focus is set either way once the loop ends.
-                for (var currentDelay = 0; visualElement.Height > 0 && currentDelay < 1000; currentDelay += 50)
+                for (var currentDelay = 0; visualElement.Height <= 0 && currentDelay < 1000; currentDelay += 50)
                 {
                     await Task.Delay(50);
                 }
