@@ -56,12 +56,14 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Platforms.Android
                     // year. For example, week 1 of 2025 gives Monday 30 December 2024.
                     selectedDate = ISOWeek.ToDateTime(SecondPicker.Value, FirstPicker.Value, DayOfWeek.Monday);
                     OnDateTimeChangedEvent(dialog, selectedDate);
+                    OnDateTimeChanged?.Invoke(dialog, selectedDate);
                 })
                 .SetNegativeButton("Cancel", (sender, e) =>
                 {
                     Dialog.Cancel();
                     // Reports the date the dialog opened with.
                     OnClosedEvent(dialog, selectedDate);
+                    OnClosed?.Invoke(dialog, selectedDate);
                 });
             return builder.Create();
         }
@@ -110,6 +112,8 @@ namespace Galrivan.ObbeZo.DesignSystem.Forms.Platforms.Android
                 var minDateMonths = now.AddMonths(-MaxRetentionPeriodMonths);
                 var nowYear = now.Year;
                 var nowWeek = ISOWeek.GetWeekOfYear(now);
+                // Labels are cleared so the bounds can change freely; they are rebuilt below.
+                FirstPicker.SetDisplayedValues(null);
 
                 if (SecondPicker.Value == nowYear)
                 {
