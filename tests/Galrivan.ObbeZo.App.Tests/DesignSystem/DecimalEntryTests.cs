@@ -29,7 +29,7 @@ public class DecimalEntryTests
     [Fact]
     public void TextThatIsNoNumberFailsParsingAndRaisesNoLostFocusValidation()
     {
-        var entry = new DecimalEntry();
+        var entry = new DecimalEntry { Value = 12m };
         var failed = false;
         var checks = 0;
         entry.ParsingFailed += (_, _) => failed = true;
@@ -40,6 +40,11 @@ public class DecimalEntryTests
 
         Assert.True(failed);
         Assert.Equal(0, checks);
+        Assert.Equal(12m, entry.Value);
+
+        var pasted = new DecimalEntry();
+        pasted.Text = "1,2,3";
+        Assert.Equal(0m, pasted.Value);
     }
 
     [Fact]

@@ -38,6 +38,7 @@ public class MoneyTests
         Assert.Equal("€ 5", (string)Money.FromCents(500).Format(Options(CentFormat.IncludeCentsOnNonZeroFractional)));
         Assert.Equal("€ 5,25", (string)Money.FromCents(525).Format(Options(CentFormat.IncludeCentsOnNonZeroFractional)));
         Assert.Equal("5,00", (string)Money.FromCents(500).Format(Options(CentFormat.IncludeCents, showEuroSign: false)));
+        Assert.Equal("-5,00", (string)Money.FromCents(-500).Format(Options(CentFormat.IncludeCents, showEuroSign: false)));
     }
 
     [Fact]
