@@ -37,6 +37,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
         private bool _tripsRefreshing;
         private bool _noMoreTripsAvailable;
         private int _currentOffset;
+        private int _tripsVersion;
         private LayoutState _currentState;
         private LayoutState _currentBatchState;
         private string _currentCustomBatchState;
@@ -423,6 +424,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
         {
             try
             {
+                _tripsVersion++;
                 // While the payment card view is in error, the trip list is left untouched.
                 if (PaymentCardWithMessageViewModel.State == LayoutState.Error)
                 {
@@ -432,6 +434,10 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
                 SetTripsLayoutState(LayoutState.Loading);
 
                 var trips = await RetrieveTripsAsync(0).ConfigureAwait(false);
+                if (trips == null)
+                {
+                    return;
+                }
                 // The cache is replaced only after the fetch succeeds, so a failed refresh keeps
                 // the previous trips for the error state.
                 _actualTrips = [];
@@ -487,6 +493,10 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
             try
             {
                 var retrievedTripsBatch = await RetrieveTripsAsync(CurrentOffset).ConfigureAwait(false);
+                if (retrievedTripsBatch == null)
+                {
+                    return;
+                }
 
                 // On iOS the list is rebuilt and reassigned rather than mutated in place; on other
                 // platforms new groups and trips are added to the bound collection directly.
@@ -531,8 +541,15 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
         {
             // Without a selected card an empty, finished page is used, so paging stops and no
             // request is made.
+            var version = _tripsVersion;
             var models = PaymentCardWithMessageViewModel.SelectedPaymentCard != null ? await _trips.RetrieveTripHistoryAsync(PaymentCardWithMessageViewModel.SelectedPaymentCard.Xtat, offset).ConfigureAwait(false) :
                                                                                        new GenericPaginatedListOfCroTrip { EndOfListReached = true, Offset = 0, Items = [] };
+
+            // A response for a list that was since refreshed or cleared is dropped.
+            if (version != _tripsVersion)
+            {
+                return null;
+            }
 
             // The offset for the next batch comes from the response, not from counting items, so
             // the server decides where paging continues.
@@ -631,6 +648,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
 
         private void ClearTrips()
         {
+            _tripsVersion++;
             _highlightedTrip = null;
             // The highlighted-trip state is not pushed to the payment card view while that view is
             // in error.
