@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 1–8: first run, sign in, create account, sign out, delete account, app updates, changed documents, disruption notices.</summary>
+/// <summary>First run, sign in, create account, sign out, delete account, app updates, changed documents, disruption notices.</summary>
 [Collection(PhoneCollection.Name)]
 public class AccessTests
 {

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 30–34 on the Account tab: account info, language, theme, licences, tester settings.</summary>
+/// <summary>The Account tab: account info, language, theme, licences, tester settings.</summary>
 [Collection(PhoneCollection.Name)]
 public class AccountTests
 {

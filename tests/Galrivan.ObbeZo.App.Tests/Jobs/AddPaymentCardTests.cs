@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Job 14: add a payment card, from My cards through the bank's wizard to the card on My cards.</summary>
+/// <summary>Add a payment card, from My cards through the bank's wizard to the card on My cards.</summary>
 [Collection(PhoneCollection.Name)]
 public class AddPaymentCardTests
 {

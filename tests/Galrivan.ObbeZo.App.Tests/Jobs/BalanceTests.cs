@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 17 and 18: top up and withdraw the balance of the seed account's OV-pas (€12,50).</summary>
+/// <summary>Top up and withdraw the balance of the seed account's OV-pas (€12,50).</summary>
 [Collection(PhoneCollection.Name)]
 public class BalanceTests
 {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Job 19: settle the debt of the seed account's Bankpas (€4, one trip without a check-out).</summary>
+/// <summary>Settle the debt of the seed account's Bankpas (€4, one trip without a check-out).</summary>
 [Collection(PhoneCollection.Name)]
 public class DebtTests
 {

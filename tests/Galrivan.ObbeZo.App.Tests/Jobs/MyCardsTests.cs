@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 13 and 21–24: the My cards tab with the seed account (a bank card "Bankpas", an OV-pas "Mijn OV-pas").</summary>
+/// <summary>The My cards tab with the seed account (a bank card "Bankpas", an OV-pas "Mijn OV-pas").</summary>
 [Collection(PhoneCollection.Name)]
 public class MyCardsTests
 {

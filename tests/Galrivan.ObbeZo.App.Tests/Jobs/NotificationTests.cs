@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 27 and 28: notification settings (page and add-card wizard) and acting on a tapped push notification.</summary>
+/// <summary>Notification settings (page and add-card wizard) and acting on a tapped push notification.</summary>
 [Collection(PhoneCollection.Name)]
 public class NotificationTests
 {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 15, 16 and 25: link an OV-pas the back office knows, order a digital OV-pas into the wallet, cancel an OV-pas.</summary>
+/// <summary>Link an OV-pas the back office knows, order a digital OV-pas into the wallet, cancel an OV-pas.</summary>
 [Collection(PhoneCollection.Name)]
 public class OvPasTests
 {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Job 20: the seed Bankpas's payments (four trip payments, then the open amount it pays) and their receipts.</summary>
+/// <summary>The seed Bankpas's payments (four trip payments, then the open amount it pays) and their receipts.</summary>
 [Collection(PhoneCollection.Name)]
 public class PaymentsTests
 {

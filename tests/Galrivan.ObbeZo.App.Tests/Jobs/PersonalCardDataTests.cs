@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Job 26: personal card data on the seed OV-pas (name, birth date, photo): view, change, delete and add.</summary>
+/// <summary>Personal card data on the seed OV-pas (name, birth date, photo): view, change, delete and add.</summary>
 [Collection(PhoneCollection.Name)]
 public class PersonalCardDataTests
 {

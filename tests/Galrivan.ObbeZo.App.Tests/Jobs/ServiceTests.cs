@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Job 29: help and FAQ on the Service tab, signed in.</summary>
+/// <summary>Help and FAQ on the Service tab, signed in.</summary>
 [Collection(PhoneCollection.Name)]
 public class ServiceTests
 {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 9–11: see my trips, trip details, correct a trip; the seed account signed in on the Trips tab.</summary>
+/// <summary>See my trips, trip details, correct a trip; the seed account signed in on the Trips tab.</summary>
 [Collection(PhoneCollection.Name)]
 public class TripsTests
 {
