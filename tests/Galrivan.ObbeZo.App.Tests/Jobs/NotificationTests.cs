@@ -33,9 +33,9 @@ public class NotificationTests
     private static string CheckBox(string screen, string type, string card)
     {
         var lines = screen.Split('\n');
-        var from = Array.FindIndex(lines, l => l.Trim() == type);
-        var name = Array.FindIndex(lines, from, l => l.Trim() == card);
-        var box = lines[..name].Last(l => l.Contains("checkbox")).Trim();
+        var typeLine = Array.FindIndex(lines, l => l.Trim() == type);
+        var cardLine = Array.FindIndex(lines, typeLine, l => l.Trim() == card);
+        var box = lines[..cardLine].Last(l => l.Contains("checkbox")).Trim();
         return box[1..box.IndexOf(']')] + (box.Contains("[x]") ? " on" : " off");
     }
 
