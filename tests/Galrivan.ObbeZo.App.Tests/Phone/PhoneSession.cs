@@ -42,11 +42,11 @@ public sealed class PhoneSession
     /// <param name="settings">the phone's settings (NAME=value, as PhoneSettings reads them)</param>
     public static PhoneSession Start(Action prepare = null, params string[] settings)
     {
-        var phone = new PhoneSettings([$"OBBEZO_DATA={Directory.CreateTempSubdirectory().FullName}", .. settings]);
-        var loop = global::ObbeZo.Headless.Phone.Install(phone);
+        var phoneSettings = new PhoneSettings([$"OBBEZO_DATA={Directory.CreateTempSubdirectory().FullName}", .. settings]);
+        var loop = global::ObbeZo.Headless.Phone.Install(phoneSettings);
         prepare?.Invoke();
         // OBBEZO_BACKEND: the next start of the app against the back office an earlier session started.
-        var backend = new Uri(phone.Backend ?? Task.Run(() => StandInBackend.StartAsync()).GetAwaiter().GetResult());
+        var backend = new Uri(phoneSettings.Backend ?? Task.Run(() => StandInBackend.StartAsync()).GetAwaiter().GetResult());
         var app = MauiProgram.CreateMauiApp(builder => PhoneServices.Register(builder, backend));
         var window = global::ObbeZo.Headless.Phone.Open(app, loop);
         return new PhoneSession(loop, backend, window, PhoneServices.Connect, app);
