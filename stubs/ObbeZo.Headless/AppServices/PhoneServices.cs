@@ -152,8 +152,7 @@ public sealed class PushNotificationPermissionService(INotifications notificatio
     {
         if (DeviceInstallationService.NotificationsAllowed != null)
             return false;
-        var answer = Alerts.Ask("Allow ObbeZo to send you notifications?", "Allow", "Don't allow");
-        _ = answer.ContinueWith(async a =>
+        _ = Alerts.Ask("Allow ObbeZo to send you notifications?", "Allow", "Don't allow").ContinueWith(async a =>
         {
             DeviceInstallationService.NotificationsAllowed = a.Result == "Allow";
             await InitializeNotificationsAsync();
