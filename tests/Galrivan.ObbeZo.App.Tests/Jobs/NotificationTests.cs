@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Galrivan.ObbeZo.App.Tests.Jobs;
 
-/// <summary>Jobs 27 and 28: notification settings (page and add-card wizard) and acting on a tapped push notification.</summary>
+/// <summary>Notification settings (page and add-card wizard) and acting on a tapped push notification.</summary>
 [Collection(PhoneCollection.Name)]
 public class NotificationTests
 {
@@ -33,9 +33,9 @@ public class NotificationTests
     private static string CheckBox(string screen, string type, string card)
     {
         var lines = screen.Split('\n');
-        var from = Array.FindIndex(lines, l => l.Trim() == type);
-        var name = Array.FindIndex(lines, from, l => l.Trim() == card);
-        var box = lines[..name].Last(l => l.Contains("checkbox")).Trim();
+        var typeLine = Array.FindIndex(lines, l => l.Trim() == type);
+        var cardLine = Array.FindIndex(lines, typeLine, l => l.Trim() == card);
+        var box = lines[..cardLine].Last(l => l.Contains("checkbox")).Trim();
         return box[1..box.IndexOf(']')] + (box.Contains("[x]") ? " on" : " off");
     }
 
