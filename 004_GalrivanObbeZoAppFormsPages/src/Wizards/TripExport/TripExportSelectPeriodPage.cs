@@ -15,9 +15,9 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport {
             /// while both commands come from the enclosing page view model.
             /// </summary>
             internal object LoadDataTemplate() {
-                var cntView = new ContentView();
-                AutomationProperties.SetIsInAccessibleTree(cntView, true);
-                cntView.SetBinding(SemanticProperties.DescriptionProperty, "AccessibilityLabel");
+                var contentView = new ContentView();
+                AutomationProperties.SetIsInAccessibleTree(contentView, true);
+                contentView.SetBinding(SemanticProperties.DescriptionProperty, "AccessibilityLabel");
 
                 var grid = new Grid {
                     ColumnSpacing = 8d,
@@ -45,33 +45,33 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport {
                 grid.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Auto));
                 grid.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Star));
 
-                var forms_checkbox = new ObbeZoCheckbox();
-                Grid.SetColumn(forms_checkbox, 0);
-                forms_checkbox.SetBinding(ObbeZoCheckbox.IsDisabledProperty, "IsDisabled");
-                AutomationProperties.SetExcludedWithChildren(forms_checkbox, true);
+                var checkbox = new ObbeZoCheckbox();
+                Grid.SetColumn(checkbox, 0);
+                checkbox.SetBinding(ObbeZoCheckbox.IsDisabledProperty, "IsDisabled");
+                AutomationProperties.SetExcludedWithChildren(checkbox, true);
                 // The checkbox runs a different command from the row tap, so the view model can
                 // tell a checkbox tap from a row tap.
-                forms_checkbox.SetBinding(ObbeZoCheckbox.CommandProperty,
+                checkbox.SetBinding(ObbeZoCheckbox.CommandProperty,
                     new Binding("TransportCheckTappedCommand",
                         source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(TripExportSelectPeriodPageViewModel))));
                 // Two-way: a tap on the box changes IsSelected as a tap on the row does, and the box
                 // shows the selection either way.
-                forms_checkbox.SetBinding(ObbeZoCheckbox.IsCheckedProperty, new Binding("IsSelected", BindingMode.TwoWay));
-                grid.Children.Add(forms_checkbox);
+                checkbox.SetBinding(ObbeZoCheckbox.IsCheckedProperty, new Binding("IsSelected", BindingMode.TwoWay));
+                grid.Children.Add(checkbox);
 
-                var controls_image = new ObbeZoImage();
-                Grid.SetColumn(controls_image, 1);
-                controls_image.WidthRequest = 32d;
-                controls_image.HeightRequest = 32d;
+                var image = new ObbeZoImage();
+                Grid.SetColumn(image, 1);
+                image.WidthRequest = 32d;
+                image.HeightRequest = 32d;
                 var resources = Application.Current.Resources;
                 // The icon tint is ObbeZoBlue700 in the light theme and ObbeZoWhite in the dark
                 // theme.
-                controls_image.SetAppTheme<object>(ObbeZoImage.ColorProperty, resources["ObbeZoBlue700"], resources["ObbeZoWhite"]);
-                AutomationProperties.SetExcludedWithChildren(controls_image, true);
-                controls_image.HorizontalOptions = LayoutOptions.Center;
-                controls_image.VerticalOptions = LayoutOptions.Center;
-                controls_image.SetBinding(Image.SourceProperty, "TransportIcon");
-                grid.Children.Add(controls_image);
+                image.SetAppTheme<object>(ObbeZoImage.ColorProperty, resources["ObbeZoBlue700"], resources["ObbeZoWhite"]);
+                AutomationProperties.SetExcludedWithChildren(image, true);
+                image.HorizontalOptions = LayoutOptions.Center;
+                image.VerticalOptions = LayoutOptions.Center;
+                image.SetBinding(Image.SourceProperty, "TransportIcon");
+                grid.Children.Add(image);
 
                 var label = new Label();
                 Grid.SetColumn(label, 2);
@@ -83,8 +83,8 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.TripExport {
                 label.StyleClass = new List<string>(1) { "LabelMediumFontSize" };
                 grid.Children.Add(label);
 
-                cntView.Content = grid;
-                return cntView;
+                contentView.Content = grid;
+                return contentView;
             }
         }
     }
