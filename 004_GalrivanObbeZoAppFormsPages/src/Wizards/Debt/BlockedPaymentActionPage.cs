@@ -2,7 +2,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt
 {
 	public partial class BlockedPaymentActionPage : global::Galrivan.ObbeZo.App.Forms.Pages.BasePages.BaseModalPage
 	{
-		private sealed partial class ka
+		private sealed partial class DebtTripGroupTemplate
 		{
 			internal object LoadDataTemplate()
 			{

@@ -17,7 +17,7 @@ namespace Galrivan.ObbeZo.App.Forms.Pages.Wizards.Debt
 
             _viewModel = Startup.ServiceProvider.GetService<BlockedPaymentCardActionPageViewModel>();
             _viewModel.NoDebtCommand = BlockedPaymentCardDebtCausePage.CreateNoDebtCommand(Navigation);
-            BindableLayout.SetItemTemplate(DebtTripsLayout, new DataTemplate(new ka().LoadDataTemplate));
+            BindableLayout.SetItemTemplate(DebtTripsLayout, new DataTemplate(new DebtTripGroupTemplate().LoadDataTemplate));
             Footer.PrimaryButtonCommand = BlockedPaymentCardDebtCausePage.CreatePaymentCommand(Navigation, _viewModel);
             BindingContext = _viewModel;
         }
