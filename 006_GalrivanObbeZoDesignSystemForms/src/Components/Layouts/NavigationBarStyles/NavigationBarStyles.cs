@@ -125,9 +125,9 @@ public class SubPageNavigationBar : INavigationBarBehavior
 
         //Math the place on x axis the title should traverse
         var mainpageScreenCenter = _screenWidth / 2;
-        var midpointTitleLocation = GetScreenCoordinates(controls.TitleLabel);
+        var titleLocation = GetScreenCoordinates(controls.TitleLabel);
         var pointCenterHorizontally = controls.TitleLabel.Width / 2;
-        var pointCenterLabelPositionOnXaxis = midpointTitleLocation.X + pointCenterHorizontally;
+        var pointCenterLabelPositionOnXaxis = titleLocation.X + pointCenterHorizontally;
         var distanceOnXaxisToTraverse = mainpageScreenCenter - pointCenterLabelPositionOnXaxis;
 
         // Title shrinks to 70%, slides to the centre and the back button shrinks to 80%, all over
