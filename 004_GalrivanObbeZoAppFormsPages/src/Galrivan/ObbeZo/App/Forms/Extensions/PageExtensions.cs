@@ -17,7 +17,7 @@ public static class PageExtensions
     /// Defaults wrap the page in a navigation page and present it full screen on iOS.
     /// </summary>
     [System.Runtime.CompilerServices.OverloadResolutionPriority(1)]
-    public static Task PushModalAsync(this Page source, Page modalRoot, bool addNavigationPage = true, bool backButton = false, UIModalPresentationStyle uIModalPresentationStyle = UIModalPresentationStyle.FullScreen, Microsoft.Maui.Controls.Style navigationPageStyle = null)
+    public static Task PushModalAsync(this Page source, Page modalRoot, bool addNavigationPage = true, bool backButton = false, UIModalPresentationStyle presentationStyle = UIModalPresentationStyle.FullScreen, Microsoft.Maui.Controls.Style navigationPageStyle = null)
     {
         // Arguments are checked here, outside the async method, so a null throws at the call
         // rather than inside the returned task.
@@ -31,7 +31,7 @@ public static class PageExtensions
             throw new ArgumentNullException(nameof(modalRoot));
         }
 
-        return PushModalInternalAsync(source, modalRoot, addNavigationPage, backButton, uIModalPresentationStyle, navigationPageStyle);
+        return PushModalInternalAsync(source, modalRoot, addNavigationPage, backButton, presentationStyle, navigationPageStyle);
     }
 
     /// <summary>
@@ -48,7 +48,7 @@ public static class PageExtensions
         return PushModalInternalAsync(source, modalRoot, true, false, UIModalPresentationStyle.FullScreen, style ?? navStyle ?? modalNavigationPageStyle ?? modalPageStyle, !noAnimation);
     }
 
-    private static async Task PushModalInternalAsync(Page source, Page modalRoot, bool addNavigationPage, bool backButton, UIModalPresentationStyle uIModalPresentationStyle, Microsoft.Maui.Controls.Style navigationPageStyle, bool animated = true)
+    private static async Task PushModalInternalAsync(Page source, Page modalRoot, bool addNavigationPage, bool backButton, UIModalPresentationStyle presentationStyle, Microsoft.Maui.Controls.Style navigationPageStyle, bool animated = true)
     {
         Page rootPage = modalRoot;
 
@@ -82,7 +82,7 @@ public static class PageExtensions
         if (DeviceInfo.Platform == DevicePlatform.iOS)
         {
             rootPage.On<iOS>().SetUseSafeArea(true);
-            rootPage.On<iOS>().SetModalPresentationStyle(uIModalPresentationStyle);
+            rootPage.On<iOS>().SetModalPresentationStyle(presentationStyle);
         }
 
         await source.Navigation.PushModalAsync(rootPage, animated).ConfigureAwait(continueOnCapturedContext: false);
