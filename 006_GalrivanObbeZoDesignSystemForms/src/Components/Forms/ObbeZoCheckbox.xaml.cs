@@ -71,7 +71,7 @@ public partial class ObbeZoCheckbox : ContentView
     public bool HasValidationError
     {
         get => (bool)GetValue(HasValidationErrorProperty);
-        set => SetValue((BindableProperty)HasValidationErrorProperty, value);
+        set => SetValue(HasValidationErrorProperty, value);
     }
 
     public ICommand Command
