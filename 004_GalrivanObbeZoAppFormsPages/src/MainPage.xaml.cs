@@ -187,8 +187,7 @@ public partial class MainPage : BaseTabbedPage
         // tab. Any other payload is ignored.
         if (applicationEvent.CustomObject is NotificationTrip notificationTrip)
         {
-            ITransitAccounts transitAccounts = Startup.ServiceProvider.GetRequiredService<ITransitAccounts>();
-            transitAccounts.SelectPaymentCardByXbot(notificationTrip.Xbot);
+            Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().SelectPaymentCardByXbot(notificationTrip.Xbot);
 
             MainThread.BeginInvokeOnMainThread(async () =>
             {
@@ -202,8 +201,7 @@ public partial class MainPage : BaseTabbedPage
         }
         else if (applicationEvent.CustomObject is NotificationLowBalance lowBalance)
         {
-            ITransitAccounts transitAccounts = Startup.ServiceProvider.GetRequiredService<ITransitAccounts>();
-            transitAccounts.SelectPaymentCardByXbot(lowBalance.Xbot);
+            Startup.ServiceProvider.GetRequiredService<ITransitAccounts>().SelectPaymentCardByXbot(lowBalance.Xbot);
 
             MainThread.BeginInvokeOnMainThread(async () =>
             {

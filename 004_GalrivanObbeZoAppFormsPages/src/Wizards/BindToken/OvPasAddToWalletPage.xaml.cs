@@ -25,8 +25,7 @@ public partial class OvPasAddToWalletPage : BaseModalPageNoCancel, IRequirePayme
         
         // Runs after InitializeComponent, which creates GoogleWalletButton; its own view model
         // replaces the page's inherited binding context.
-        var googleWalletButtonViewModel = Startup.ServiceProvider.GetRequiredService<GoogleWalletButtonViewModel>();
-        GoogleWalletButton.BindingContext = googleWalletButtonViewModel;
+        GoogleWalletButton.BindingContext = Startup.ServiceProvider.GetRequiredService<GoogleWalletButtonViewModel>();
     }
 
     private Task ClosePageAsync() => Navigation.PopModalSafeAsync();

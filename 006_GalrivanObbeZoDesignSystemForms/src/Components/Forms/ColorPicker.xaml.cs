@@ -141,8 +141,7 @@ public partial class ColorPicker : ContentView
 
     private void OnColorTapped(object sender, EventArgs e)
     {
-        var args = e as TappedEventArgs;
-        var chosenColor = args?.Parameter?.ToString();
+        var chosenColor = (e as TappedEventArgs)?.Parameter?.ToString();
 
         // Allow to deselect an already selected color
         if (chosenColor == SelectedColorCode && IsDeselectEnabled)

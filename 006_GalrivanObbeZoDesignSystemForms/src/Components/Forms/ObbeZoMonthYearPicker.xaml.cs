@@ -32,8 +32,7 @@ public partial class ObbeZoMonthYearPicker : ObbeZoCustomDatePicker
     {
         if (Touched)
         {
-            var timeService = new TimeService();
-            var date = timeService.GetDateTimeLabel(Date, DateFormat);
+            var date = new TimeService().GetDateTimeLabel(Date, DateFormat);
             // Capitalises only the first character. An empty label would throw here, so the format
             // must always yield text.
             Text = $"{char.ToUpper(date.First(), System.Globalization.CultureInfo.CurrentUICulture)}{date[1..]}";

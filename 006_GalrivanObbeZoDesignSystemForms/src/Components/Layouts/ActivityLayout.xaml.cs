@@ -28,8 +28,7 @@ public partial class ActivityLayout : ContentView
     void UpdateOpacity()
     {
         // Busy dims the content to 40% opacity, and idle restores it to full.
-        var opacity = this.IsBusy ? 0.4 : 1.0;
-        this.Content.Opacity = opacity;
+        this.Content.Opacity = this.IsBusy ? 0.4 : 1.0;
     }
 
     private static void OnIsBusyChanged(BindableObject bindable, object oldValue, object newValue)

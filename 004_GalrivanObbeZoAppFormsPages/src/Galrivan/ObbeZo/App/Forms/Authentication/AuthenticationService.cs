@@ -66,9 +66,8 @@ namespace Galrivan.ObbeZo.App.Forms.Authentication
                         // including a missing e-mail claim, ends in an empty string.
                         var authResult = SignInAsync().ConfigureAwait(false).GetAwaiter().GetResult();
                         var accessToken = new JwtSecurityTokenHandler().ReadJwtToken(authResult.AccessToken);
-                        var email = accessToken.Claims
-                                               .First(claim => claim.Type == "signInNames.emailAddress").Value;
-                        return email;
+                        return accessToken.Claims
+                                          .First(claim => claim.Type == "signInNames.emailAddress").Value;
                     }
                 }
                 catch (Exception e)
@@ -403,13 +402,11 @@ namespace Galrivan.ObbeZo.App.Forms.Authentication
 
             // A new client is built on every call. Accounts persist between calls only through the
             // platform token cache, not through this instance.
-            var client = PublicClientApplicationBuilder.Create(_azureAdOptions.ClientId)
-                                                       .WithB2CAuthority(_azureAdOptions.AuthoritySignInSignUp)
-                                                       .WithIosKeychainSecurityGroup(keyChainGroup)
-                                                       .WithRedirectUri($"msal{_azureAdOptions.ClientId}://auth")
-                                                       .Build();
-
-            return client;
+            return PublicClientApplicationBuilder.Create(_azureAdOptions.ClientId)
+                                                 .WithB2CAuthority(_azureAdOptions.AuthoritySignInSignUp)
+                                                 .WithIosKeychainSecurityGroup(keyChainGroup)
+                                                 .WithRedirectUri($"msal{_azureAdOptions.ClientId}://auth")
+                                                 .Build();
         }
 
         private static bool IsRunningInAppCenterTestOnAppleDevice()
