@@ -28,12 +28,12 @@ public partial class ObbeZoTextNavigationButton : ContentView
         typeof(ObbeZoTextNavigationButton),
         propertyChanged: (control, oldValue, newValue) =>
         {
-            if (control is ObbeZoTextNavigationButton okButton)
+            if (control is ObbeZoTextNavigationButton button)
             {
                 // Text changes must raise both names, otherwise the screen reader keeps announcing
                 // the old label.
-                okButton.OnPropertyChanged(nameof(AccessibilityText));
-                okButton.OnPropertyChanged(nameof(AccessibilityHint));
+                button.OnPropertyChanged(nameof(AccessibilityText));
+                button.OnPropertyChanged(nameof(AccessibilityHint));
             }
         });
 
@@ -71,14 +71,14 @@ public partial class ObbeZoTextNavigationButton : ContentView
         AccessibilityType.Button,
         propertyChanged: (control, oldValue, newValue) =>
         {
-            if (control is ObbeZoTextNavigationButton okButton)
+            if (control is ObbeZoTextNavigationButton button)
             {
                 // Writing the property back from its own change callback sets the value it already
                 // holds, so SetValue raises no second change.
-                okButton.AccessibilityType = (AccessibilityType)newValue;
+                button.AccessibilityType = (AccessibilityType)newValue;
                 // The hint is derived from AccessibilityType, so it is raised here or it stays on
                 // the previous type's text.
-                okButton.OnPropertyChanged(nameof(AccessibilityHint));
+                button.OnPropertyChanged(nameof(AccessibilityHint));
             }
         });
 
