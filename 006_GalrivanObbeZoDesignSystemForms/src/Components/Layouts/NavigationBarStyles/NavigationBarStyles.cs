@@ -66,8 +66,8 @@ public class MainPageNavigationBar : INavigationBarBehavior
         // Leaving the top shows the separator so the bar stands apart from scrolled content.
         _navigationBarState?.MaybeHideSeparator(false);
 
-        const double smallHamburgerMenuScale = 0.5;
-        var resizeToSmallSizeAnimation = new Animation(v => controls.BackButton.ScaleTo(smallHamburgerMenuScale, 250, Easing.CubicInOut), 0, 1);
+        const double smallBackButtonScale = 0.5;
+        var resizeToSmallSizeAnimation = new Animation(v => controls.BackButton.ScaleTo(smallBackButtonScale, 250, Easing.CubicInOut), 0, 1);
         resizeToSmallSizeAnimation.Commit(
             owner: controls.BackButton,
             name: "resizeBackButtonToSmallSize");
