@@ -17,10 +17,10 @@ public class MessageSelector : IValueConverter
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        if (value is FooterMessage footerMessageTemplate)
+        if (value is FooterMessage footerMessage)
         {
             // None yields null so no message template is shown; unknown enum values still throw.
-            return footerMessageTemplate switch
+            return footerMessage switch
             {
                 FooterMessage.None => null,
                 FooterMessage.SafeDataProcessingMessage => SafeDataProcessingMessage,
