@@ -5,8 +5,8 @@ using Microsoft.Maui.Controls.Internals;
 namespace Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Footers;
 
 /// <summary>
-/// Property wrappers for the bindable properties of StickyButtonsFooter.2, the values the footer's
-/// XAML derives from them, and the builders the message layouts call.
+/// Property wrappers for the bindable properties of StickyButtonsFooter.BindableProperties.xaml.cs,
+/// the values the footer's XAML derives from them, and the builders the message layouts call.
 /// </summary>
 public partial class StickyButtonsFooter
 {
