@@ -7,8 +7,9 @@ using Galrivan.ObbeZo.DesignSystem.Forms.Patterns.Payments;
 namespace Galrivan.ObbeZo.App.Forms.Pages;
 
 /// <summary>
-/// The item templates that the page built in code (PaymentReceiptPage.2.xaml.cs) names: a payment
-/// group as PaymentReceiptPage.xaml and .5 lay it out, and the trip items with their correction command.
+/// The item templates that the page built in code (PaymentReceiptPage.CodeView.xaml.cs) names: a
+/// payment group as PaymentReceiptPage.xaml and PaymentReceiptPage.GeneratedPaymentGroupTemplate.xaml.cs
+/// lay it out, and the trip items with their correction command.
 /// </summary>
 public partial class PaymentReceiptPage : BaseContentPage
 {
