@@ -12,8 +12,8 @@ public class SignInResult
     /// The token may be null or empty; the authenticated client treats that as "no token" and signs
     /// out before retrying.
     /// </summary>
-    public SignInResult(string accesToken)
+    public SignInResult(string accessToken)
     {
-        AccessToken = accesToken;
+        AccessToken = accessToken;
     }
 }

@@ -30,7 +30,7 @@ public partial class CardNotificationPreferencesPage : BaseModalPageNoCancel, IR
             // ConfigureAwait(false) lets the rest run off the UI thread, so navigation below is
             // marshalled back to the main thread. Skip and Next both bind this command, so
             // skipping also saves.
-            await _viewModel.UpdateTokenNotificiationPreferencesAsync().ConfigureAwait(false);
+            await _viewModel.UpdateTokenNotificationPreferencesAsync().ConfigureAwait(false);
             if (_viewModel.UpdatingPreferencesSuccessful)
                 MainThread.BeginInvokeOnMainThread(async () =>
                     await Navigation.PushAndClearNavigationStackAsync(new CardAddedPage(paymentCard: _viewModel.PaymentCard)).ConfigureAwait(false));

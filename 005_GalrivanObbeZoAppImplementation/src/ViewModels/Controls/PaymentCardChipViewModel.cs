@@ -103,11 +103,11 @@ public class PaymentCardChipViewModel : BaseViewModel
             SetProperty(ref _height, value, null, "Height");
             // The command runs on every assignment, even when SetProperty found no change. A
             // handler that sets Height again would therefore run the command again.
-            HeightChangedCommmand?.Execute(null);
+            HeightChangedCommand?.Execute(null);
         }
     }
 
-    public ICommand? HeightChangedCommmand
+    public ICommand? HeightChangedCommand
     {
         get
         {
@@ -115,7 +115,7 @@ public class PaymentCardChipViewModel : BaseViewModel
         }
         set
         {
-            SetProperty(ref _heightChangedCommand, value, null, "HeightChangedCommmand");
+            SetProperty(ref _heightChangedCommand, value, null, "HeightChangedCommand");
         }
     }
 

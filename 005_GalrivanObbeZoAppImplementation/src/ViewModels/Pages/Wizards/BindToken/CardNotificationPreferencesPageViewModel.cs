@@ -157,7 +157,7 @@ public class CardNotificationPreferencesPageViewModel : BasePageViewModel
         });
     }
 
-    public async Task UpdateTokenNotificiationPreferencesAsync()
+    public async Task UpdateTokenNotificationPreferencesAsync()
     {
         // Skips a second save while one is running, so repeated taps do not send overlapping
         // requests.
