@@ -21,12 +21,11 @@ public static class SupportedLanguages
         var culture = defaultCulture ?? CultureInfo.InstalledUICulture;
         try
         {
-            var defaultCm = culture;
-            var isol = defaultCm.TwoLetterISOLanguageName;
+            var twoLetterIsoLanguageName = culture.TwoLetterISOLanguageName;
 
             // Only two-letter codes starting with nl map to Dutch. Every other culture, and a
             // CultureNotFoundException, gives English.
-            if (isol.StartsWith("nl", StringComparison.InvariantCultureIgnoreCase))
+            if (twoLetterIsoLanguageName.StartsWith("nl", StringComparison.InvariantCultureIgnoreCase))
             {
                 return CreateDutchLanguage(isSystemLanguage: true);
             }

@@ -85,10 +85,10 @@ public class UserAppConfigService : IUserAppConfigService
                 // Null responses produce an item with a null key rather than being dropped,
                 // because the construction never yields null.
                 userAppConfig.WhatIsNew
-                    .Select(wniresponse => new WhatsNewFeatureConfiguration(wniresponse?.Key))
-                    .Where(wni => wni != null)
+                    .Select(whatIsNewResponse => new WhatsNewFeatureConfiguration(whatIsNewResponse?.Key))
+                    .Where(feature => feature != null)
                     .ToList()
-                    .ForEach(wni => WhatIsNewItems.Add(wni!));
+                    .ForEach(feature => WhatIsNewItems.Add(feature!));
 
                 _isInitialized = true;
             }
