@@ -8,7 +8,6 @@ public static class ObbeZoSemanticScreenReader
 {
     private const int ScreenReaderDelay = 100;
 
-    //Based on: https://github.com/dotnet/maui/issues/26761
     public static void AnnounceWithDelay(string text)
     {
         // The short delay lets the screen settle before announcing; the task is not awaited, so

@@ -539,7 +539,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
             }
         }
 
-        //OVPTOMA-158: only show non retired cards in the app preferences page
+        // Only shows non-retired cards in the app preferences page.
         private static NotificationPreferencesWithTokenDetails FilterOnlyCardsNonRetired(NotificationPreferencesWithTokenDetails notificationPreferences)
         {
             // Only entries with status Retired are dropped. Null entries pass the filter.

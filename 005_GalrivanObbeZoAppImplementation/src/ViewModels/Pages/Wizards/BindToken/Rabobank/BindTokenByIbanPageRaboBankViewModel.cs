@@ -127,7 +127,7 @@ public class BindTokenByIbanPageRaboBankViewModel : AddCardBasePageViewModel
         catch (Exception exception)
         {
             Crashes.TrackError(exception);
-            // GT-791: Handle and show error.
+            // Handle and show error.
             SetErrorMessageAfterExceptionInRequest(exception);
         }
         finally

@@ -129,7 +129,7 @@ public class BindTokenByIbanPageRegioBankViewModel : AddCardBasePageViewModel
         catch (Exception exception)
         {
             Crashes.TrackError(exception);
-            // GT-791: Handle and show error.
+            // Handle and show error.
             SetErrorMessageAfterExceptionInRequest(exception);
         }
         finally
