@@ -11,11 +11,11 @@ public class FileShareService : IFileShareService {
     public async Task ShareFileAsync(string title, string filePath) {
         await MainThread.InvokeOnMainThreadAsync(async () => {
             IShare share = Microsoft.Maui.ApplicationModel.DataTransfer.Share.Default;
-            ShareFileRequest obj = new ShareFileRequest {
+            ShareFileRequest request = new ShareFileRequest {
                 Title = title,
                 File = new ShareFile(filePath)
             };
-            await share.RequestAsync(obj);
+            await share.RequestAsync(request);
         });
     }
 

@@ -21,7 +21,7 @@ public readonly record struct Money
     /// <summary>
     /// True when the amount is not a whole number of euros, e.g. 12.50.
     /// </summary>
-    public bool HasCents => AmountInCents % 100 != 0;
+    public bool HasCents => AmountInCents % CentsPerEuro != 0;
 
     public static Money FromCents(long amountInCents) => new(amountInCents);
 

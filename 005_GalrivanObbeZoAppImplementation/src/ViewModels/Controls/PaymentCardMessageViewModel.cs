@@ -103,9 +103,8 @@ public class PaymentCardMessageViewModel : BaseViewModel
             // or any other status falls through to the check-out icon. The title below follows the
             // same rule, so the icon and title always agree.
             TripStatus? tripStatus = HighlightedTrip?.Trip?.Status;
-            TripStatus tripStatus2 = TripStatus.CheckOut;
             string result;
-            if (!(tripStatus.GetValueOrDefault() == tripStatus2 && tripStatus.HasValue))
+            if (!(tripStatus.GetValueOrDefault() == TripStatus.CheckOut && tripStatus.HasValue))
             {
                 result = "check_out_outline_medium.png";
             }
@@ -123,9 +122,8 @@ public class PaymentCardMessageViewModel : BaseViewModel
         get
         {
             TripStatus? tripStatus = HighlightedTrip?.Trip?.Status;
-            TripStatus tripStatus2 = TripStatus.CheckOut;
             string result;
-            if (!(tripStatus.GetValueOrDefault() == tripStatus2 && tripStatus.HasValue))
+            if (!(tripStatus.GetValueOrDefault() == TripStatus.CheckOut && tripStatus.HasValue))
             {
                 result = AppResources.TripsPage_CheckedOut;
             }
@@ -268,10 +266,10 @@ public class PaymentCardMessageViewModel : BaseViewModel
         DateTimeOffset? dateTimeOffset = HighlightedTrip?.Timestamp();
         // Unlike the timestamp on the line above, this call has no null-conditional operator, so a
         // null HighlightedTrip reaches the Location extension method.
-        string text = HighlightedTrip.Location();
+        string location = HighlightedTrip.Location();
         // A null timestamp is passed as-is to IsToday and GetTimeLabel. Any timestamp that is not
         // today is labelled "yesterday".
-        return string.Format(CultureInfo.InvariantCulture, AppResources.TripsPage_HighlightedTripBody, _timeService.IsToday(dateTimeOffset) ? AppResources.Today : AppResources.Yesterday, _timeService.GetTimeLabel(dateTimeOffset), text);
+        return string.Format(CultureInfo.InvariantCulture, AppResources.TripsPage_HighlightedTripBody, _timeService.IsToday(dateTimeOffset) ? AppResources.Today : AppResources.Yesterday, _timeService.GetTimeLabel(dateTimeOffset), location);
     }
 
     private void OnPropertyChanged(object? sender, PropertyChangedEventArgs e)

@@ -118,16 +118,16 @@ public partial class ProductsPageViewModel : ObservableObject
         }
     }
 
-    private static ProductViewModel CreateProductViewModel(Api.Product s)
+    private static ProductViewModel CreateProductViewModel(Api.Product product)
     {
         // Matches the whole culture name, for example "nl-NL", not just the language. en-US is the
         // fallback; with neither, the name is null.
-        var productName = s.Name
+        var productName = product.Name
             .FirstOrDefault(a => a.Language == CultureInfo.CurrentUICulture.ToString())?
             .Text;
         if (string.IsNullOrWhiteSpace(productName))
         {
-            productName = s.Name
+            productName = product.Name
                 .FirstOrDefault(a => a.Language == "en-US")?
                 .Text;
         }
