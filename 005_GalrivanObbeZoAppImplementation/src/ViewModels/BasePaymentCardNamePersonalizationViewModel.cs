@@ -75,7 +75,7 @@ public abstract class BasePaymentCardNamePersonalizationViewModel : BasePageView
         // re-enter validation.
         Name = Name?.Trim();
         var nameIsValid = (Name?.Length > 0) && (Name.Length <= MaxNameLength);
-        var containsLessThanEightDigits = (Name?.Count(char.IsDigit) ?? 0) <= MaximumNumberOfDigits;
+        var hasAllowedNumberOfDigits = (Name?.Count(char.IsDigit) ?? 0) <= MaximumNumberOfDigits;
 
         // Length is checked before digits, so an empty or too long name shows the length error
         // only.
@@ -84,7 +84,7 @@ public abstract class BasePaymentCardNamePersonalizationViewModel : BasePageView
             InvalidNameErrorText = NameInvalid;
             InvalidName = true;
         }
-        else if (!containsLessThanEightDigits)
+        else if (!hasAllowedNumberOfDigits)
         {
             InvalidNameErrorText = NameContainsToManyDigits;
             InvalidName = true;

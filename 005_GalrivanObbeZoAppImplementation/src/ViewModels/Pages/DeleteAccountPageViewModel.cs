@@ -179,7 +179,7 @@ public class DeleteAccountPageViewModel : BasePageViewModel
         DeleteAccountSuccessful = false;
 
         // Validate email address. If invalid, return
-        if (!ValidateEmailAdress())
+        if (!ValidateEmailAddress())
         {
             return;
         }
@@ -229,11 +229,11 @@ public class DeleteAccountPageViewModel : BasePageViewModel
         if (EmailAddressInvalid &&
             e.PropertyName == nameof(EmailAddress))
         {
-            ValidateEmailAdress();
+            ValidateEmailAddress();
         }
     }
 
-    private bool ValidateEmailAdress()
+    private bool ValidateEmailAddress()
     {
         // A null address counts as invalid; an empty string is passed to the pattern.
         var valid = EmailAddress != null && EmailAddressValidationExpression.IsMatch(EmailAddress);

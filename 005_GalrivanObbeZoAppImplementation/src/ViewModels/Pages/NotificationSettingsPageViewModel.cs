@@ -638,7 +638,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
 
         private async Task UpdateSettingForTokenAsync(ISettingCheckboxViewModel tokenSetting)
         {
-            bool exceptionOccured = false;
+            bool exceptionOccurred = false;
             try
             {
                 await SaveNotificationPreferencesAsync().ConfigureAwait(false);
@@ -646,10 +646,10 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages
             catch (Exception e)
             {
                 Crashes.TrackError(e);
-                exceptionOccured = true;
+                exceptionOccurred = true;
             }
 
-            if (exceptionOccured)
+            if (exceptionOccurred)
             {
                 // On failure the checkbox is flipped back to its state before the tap, after 100
                 // ms.

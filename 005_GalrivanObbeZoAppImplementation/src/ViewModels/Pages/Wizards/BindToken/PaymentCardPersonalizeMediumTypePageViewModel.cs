@@ -84,18 +84,18 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken
             PersonalizePaymentCardMediumTypeSuccessful = false;
             try
             {
-                var paymenCard = PaymentCardViewModel.PaymentCard;
+                var paymentCard = PaymentCardViewModel.PaymentCard;
                 // The chosen medium is written to the local card as well, so the card model
                 // matches what is sent.
-                paymenCard.Personalization.Medium = PaymentCardViewModel.PersonalizedMediumType;
+                paymentCard.Personalization.Medium = PaymentCardViewModel.PersonalizedMediumType;
                 TokenPersonalization personalization = new TokenPersonalization()
                 {
                     Medium = PaymentCardViewModel.PersonalizedMediumType
                 };
 
                 // Name and colour that were never set take the bind context's defaults.
-                personalization.Name = paymenCard.Personalization.Name ?? _bindTokenContextService.DefaultPersonalization.Name;
-                personalization.Color = paymenCard.Personalization.Color ?? _bindTokenContextService.DefaultPersonalization.Color;
+                personalization.Name = paymentCard.Personalization.Name ?? _bindTokenContextService.DefaultPersonalization.Name;
+                personalization.Color = paymentCard.Personalization.Color ?? _bindTokenContextService.DefaultPersonalization.Color;
 
                 // Errors are reported to App Center and shown as a technical error; only success
                 // sets the flag that moves the wizard on.

@@ -248,13 +248,13 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Debt
         /// </summary>
         private string GetDateTimeLabel(Trip trip)
         {
-            var dataTimeLabel = _timeService.GetDateTimeLabel(trip.CheckInTimestamp, AppResources.DateFormat);
-            if (string.IsNullOrEmpty(dataTimeLabel))
+            var dateTimeLabel = _timeService.GetDateTimeLabel(trip.CheckInTimestamp, AppResources.DateFormat);
+            if (string.IsNullOrEmpty(dateTimeLabel))
             {
-                dataTimeLabel = _timeService.GetDateTimeLabel(trip.CheckOutTimestamp, AppResources.DateFormat);
+                dateTimeLabel = _timeService.GetDateTimeLabel(trip.CheckOutTimestamp, AppResources.DateFormat);
             }
 
-            return dataTimeLabel;
+            return dateTimeLabel;
         }
 
         private TripSummaryViewModel Map(Trip trip)

@@ -376,13 +376,13 @@ public class TripExportSelectPeriodPageViewModel : BasePageViewModel
 
     private void TokenCheckAreaTapped(TokenSummaryWithXtat token)
     {
-        var p = PaymentCards.FirstOrDefault(p => p.Token == token);
+        var paymentCard = PaymentCards.FirstOrDefault(p => p.Token == token);
         // The last remaining selected card can't be deselected, so at least one card always stays
         // in the export.
-        if (p == null || (OnlyOnePaymentCardSelected && p.IsSelected))
+        if (paymentCard == null || (OnlyOnePaymentCardSelected && paymentCard.IsSelected))
             return;
         
-        p.IsSelected = !p.IsSelected;
+        paymentCard.IsSelected = !paymentCard.IsSelected;
         UpdateOnlyOnePaymentCardSelected();
     }
 
@@ -390,12 +390,12 @@ public class TripExportSelectPeriodPageViewModel : BasePageViewModel
     {
         // Options are matched by their full ordered transport list, so a tap has to pass the same
         // group in the same order, for example Train followed by TrainFaresZoneCoupled.
-        var t = TransportOptions.FirstOrDefault(t => t.TransportTypes.SequenceEqual(transport));
+        var transportOption = TransportOptions.FirstOrDefault(t => t.TransportTypes.SequenceEqual(transport));
         // As with cards, the last selected transport option can't be cleared.
-        if (t == null || (OnlyOneTransportOptionSelected && t.IsSelected))
+        if (transportOption == null || (OnlyOneTransportOptionSelected && transportOption.IsSelected))
             return;
         
-        t.IsSelected = !t.IsSelected;
+        transportOption.IsSelected = !transportOption.IsSelected;
         UpdateOnlyOneTransportOptionSelected();
     }
 
