@@ -39,9 +39,9 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken
                 // Both validations run before the early return so each field gets its own invalid
                 // flag in one tap; the variables hold the negated result, so a true value means
                 // that field failed.
-                var isValidCardNumber = !ValidateCardNumber();
-                var isValidSequenceNumber = !ValidateSequenceNumber();
-                if (isValidCardNumber || isValidSequenceNumber)
+                var isInvalidCardNumber = !ValidateCardNumber();
+                var isInvalidSequenceNumber = !ValidateSequenceNumber();
+                if (isInvalidCardNumber || isInvalidSequenceNumber)
                     return;
 
                 // A null result means the bind failed and the error message was already set inside
