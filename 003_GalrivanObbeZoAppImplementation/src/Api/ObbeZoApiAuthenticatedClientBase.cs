@@ -17,21 +17,21 @@ public class ObbeZoApiAuthenticatedClientBase : ObbeZoApiClientBase
 	/// </summary>
 	private async Task<string> GetAccessTokenAsync()
 	{
-		var res = await _authenticationService.SignInAsync()
+		var signInResult = await _authenticationService.SignInAsync()
                                               .ConfigureAwait(false);
-		if (!string.IsNullOrEmpty(res.AccessToken))
+		if (!string.IsNullOrEmpty(signInResult.AccessToken))
 		{
-			return res.AccessToken;
+			return signInResult.AccessToken;
 		}
 
         // Clear token, try refresh
 		await _authenticationService.SignOutAsync(false)
                                     .ConfigureAwait(false);
-		res = await _authenticationService.SignInAsync()
+		signInResult = await _authenticationService.SignInAsync()
                                           .ConfigureAwait(false);
-		if (!string.IsNullOrEmpty(res.AccessToken))
+		if (!string.IsNullOrEmpty(signInResult.AccessToken))
 		{
-			return res.AccessToken;
+			return signInResult.AccessToken;
 		}
 
 		throw new InvalidOperationException("Sign-in did not return an access token.");
