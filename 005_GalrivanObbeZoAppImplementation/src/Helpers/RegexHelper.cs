@@ -13,10 +13,9 @@ namespace Galrivan.ObbeZo.App.Implementation.Helpers
 
         public static Match FindPhoneNumberInFormattedString(FormattedString formattedString)
         {
-            var content = formattedString.ToString();
             // Only the first match is returned; check Success, because text without a number gives
             // an unsuccessful Match rather than null.
-            return PhoneNumberRegex().Match(content);
+            return PhoneNumberRegex().Match(formattedString.ToString());
         }
     }
 }

@@ -30,10 +30,8 @@ public class DocumentUpdateService : IDocumentUpdateService {
         string key = documentUpdate.Key;
         string version = documentUpdate.Version;
         ICollection<HighlightResponseData> highlights = documentUpdate?.Highlights;
-        List<HighlightResponseData> localizedHighlights = highlights?.ToList();
-        IList<string> item = ToLocalizedHighlight(localizedHighlights, appLanguage);
-        DocumentUpdateType documentType = documentUpdate.DocumentType;
-        return new DocumentUpdate(key, version, item, documentType);
+        IList<string> localizedHighlights = ToLocalizedHighlight(highlights?.ToList(), appLanguage);
+        return new DocumentUpdate(key, version, localizedHighlights, documentUpdate.DocumentType);
     }
 
     /// <summary>
@@ -43,10 +41,10 @@ public class DocumentUpdateService : IDocumentUpdateService {
     private static IList<string> ToLocalizedHighlight(IList<HighlightResponseData> highLights, Language language) {
         string usedLanguageCode = language.TwoLetterIsoLanguage.ToLower(CultureInfo.InvariantCulture);
 
-        return (IList<string>)(highLights?.FirstOrDefault(delegate(HighlightResponseData highLights) {
+        return (IList<string>)(highLights?.FirstOrDefault(delegate(HighlightResponseData highlight) {
             // Only the two-letter code is compared. For example, "NL" matches a language whose
             // code is "nl".
-            return highLights.Lang.ToLower(CultureInfo.InvariantCulture).Equals(usedLanguageCode, System.StringComparison.CurrentCultureIgnoreCase);
+            return highlight.Lang.ToLower(CultureInfo.InvariantCulture).Equals(usedLanguageCode, System.StringComparison.CurrentCultureIgnoreCase);
         })?.Items?.ToList()) ?? new List<string>();
     }
 }

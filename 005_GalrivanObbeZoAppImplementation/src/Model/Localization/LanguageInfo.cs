@@ -19,8 +19,7 @@ public class LanguageInfo : ILanguageInfo
     [ExcludeFromCodeCoverage(Justification = "Language cannot be tested")]
     public void InitializeLocalization()
     {
-        Language appLanguage = this.CurrentLanguage();
-        InitLanguageAndLocalizeApp(appLanguage);
+        InitLanguageAndLocalizeApp(this.CurrentLanguage());
     }
 
     /// <summary>

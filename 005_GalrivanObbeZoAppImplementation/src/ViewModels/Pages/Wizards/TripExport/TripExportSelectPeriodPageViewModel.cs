@@ -134,8 +134,7 @@ public class TripExportSelectPeriodPageViewModel : BasePageViewModel
             // that is 29 February, because of the leap year. The From value keeps whatever day and
             // time were passed in.
             int daysInMonth = DateTime.DaysInMonth(value.Year, value.Month);
-            DateOnly dateOnly = new DateOnly(value.Year,value.Month, daysInMonth);
-            SelectedToDate = new DateTime(dateOnly, TimeOnly.MinValue);
+            SelectedToDate = new DateTime(new DateOnly(value.Year,value.Month, daysInMonth), TimeOnly.MinValue);
             SetProperty(ref _monthYearDate, value);
         }
     }
