@@ -28,6 +28,6 @@ public class BrowserCommand : ICommand
     public async void Execute(object parameter)
     {
         _analyticsService.LogLinkOpened(_label);
-        await _browserService.OpenInPreferedBrowserAsync(_url).ConfigureAwait(false);
+        await _browserService.OpenInPreferredBrowserAsync(_url).ConfigureAwait(false);
     }
 }

@@ -7,7 +7,7 @@ using Microsoft.Maui.Controls;
 namespace Galrivan.ObbeZo.App.Implementation.Services;
 
 public class BrowserService : IBrowserService {
-    public Task OpenInPreferedBrowserAsync(Uri url) {
+    public Task OpenInPreferredBrowserAsync(Uri url) {
         // Opening the browser runs on the main thread because platform UI calls need it.
         return MainThread.InvokeOnMainThreadAsync(async () => {
             // The browser control color contrasts with the app theme: white on dark, black

@@ -7,6 +7,6 @@ namespace Galrivan.ObbeZo.App.Implementation.Services;
 /// </summary>
 public interface IBrowserService
 {
-    Task OpenInPreferedBrowserAsync(Uri url);
+    Task OpenInPreferredBrowserAsync(Uri url);
     Task OpenInExternalBrowserAsync(Uri url);
 }

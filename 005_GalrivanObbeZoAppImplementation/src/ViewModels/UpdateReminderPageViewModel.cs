@@ -36,6 +36,6 @@ public class UpdateReminderPageViewModel
         // The store path is appended to the web base URL as plain text, so any separator between
         // them must come from the configured values.
         var uri = new Uri(_configuration.ApiOptions.WebBaseUrl.ToString() + AppResources.AppStoreUrl);
-        await _browserService.OpenInPreferedBrowserAsync(uri).ConfigureAwait(false);
+        await _browserService.OpenInPreferredBrowserAsync(uri).ConfigureAwait(false);
     }
 }

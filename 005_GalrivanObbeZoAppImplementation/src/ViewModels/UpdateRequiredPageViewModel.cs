@@ -62,12 +62,12 @@ public class UpdateRequiredPageViewModel
         catch (PlatformNotSupportedException)
         {
             var storeUrl = new Uri(_configuration.ApiOptions.WebBaseUrl.ToString() + AppResources.AppStoreUrl);
-            await _browserService.OpenInPreferedBrowserAsync(storeUrl).ConfigureAwait(false);
+            await _browserService.OpenInPreferredBrowserAsync(storeUrl).ConfigureAwait(false);
         }
         catch (Exception)
         {
             var storeUrl = new Uri(_configuration.ApiOptions.WebBaseUrl.ToString() + AppResources.PlayStoreUrl);
-            await _browserService.OpenInPreferedBrowserAsync(storeUrl).ConfigureAwait(false);
+            await _browserService.OpenInPreferredBrowserAsync(storeUrl).ConfigureAwait(false);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken
             {                
                 // Concatenation assumes the base URL and the resource path join correctly.
                 var uri = new System.Uri(baseUrl + AppResources.Wizard_BindToken_PanBindingFailedTryAnotherMethodPage_UrlMoreInfo);
-                await browserService.OpenInPreferedBrowserAsync(uri).ConfigureAwait(false);
+                await browserService.OpenInPreferredBrowserAsync(uri).ConfigureAwait(false);
             });
         }
     }

@@ -23,7 +23,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken
                 // Plain string concatenation, so the resource path must fit the base URL's
                 // trailing slash or the result is malformed.
                 var url = new Uri(baseurl + Content.AppResources.Wizard_BindToken_PaymentCardInstructionTapPage_UrlMoreInfo);
-                await browserService.OpenInPreferedBrowserAsync(url).ConfigureAwait(false);
+                await browserService.OpenInPreferredBrowserAsync(url).ConfigureAwait(false);
             });
         }
 

@@ -84,7 +84,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.Notices
                 // The read-more text is the analytics label, so two links with the same text
                 // cannot be told apart in the logs.
                 _analyticsService.LogLinkOpened(ReadText);
-                await _browserService.OpenInPreferedBrowserAsync(Url).ConfigureAwait(false);
+                await _browserService.OpenInPreferredBrowserAsync(Url).ConfigureAwait(false);
             }
         }
     }

@@ -25,7 +25,7 @@ public class TravelWithDigitalPaymentCardFirstPageViewModel : BasePageViewModel
             // The URL is joined by plain string concatenation, so any separator must come from the
             // base URL or the resource.
             var uri = new Uri(baseurl + AppResources.Wizard_BindToken_PaymentCardInstructionTapPage_UrlMoreInfo);
-            await browserService.OpenInPreferedBrowserAsync(uri).ConfigureAwait(false);
+            await browserService.OpenInPreferredBrowserAsync(uri).ConfigureAwait(false);
         });
     }
 }
