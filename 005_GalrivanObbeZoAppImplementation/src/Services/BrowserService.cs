@@ -12,11 +12,11 @@ public class BrowserService : IBrowserService {
         return MainThread.InvokeOnMainThreadAsync(async () => {
             // The browser control color contrasts with the app theme: white on dark, black
             // otherwise.
-            Microsoft.Maui.Graphics.Color preferedControlColor = ((Application.Current.RequestedTheme == AppTheme.Dark) ? Microsoft.Maui.Graphics.Colors.White : Microsoft.Maui.Graphics.Colors.Black);
+            Microsoft.Maui.Graphics.Color preferredControlColor = ((Application.Current.RequestedTheme == AppTheme.Dark) ? Microsoft.Maui.Graphics.Colors.White : Microsoft.Maui.Graphics.Colors.Black);
             BrowserLaunchOptions options = new BrowserLaunchOptions {
                 LaunchMode = BrowserLaunchMode.SystemPreferred,
                 TitleMode = BrowserTitleMode.Show,
-                PreferredControlColor = preferedControlColor
+                PreferredControlColor = preferredControlColor
             };
             await Browser.OpenAsync(url, options).ConfigureAwait(continueOnCapturedContext: false);
         });
