@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.Input;
 using Galrivan.ObbeZo.App.Content;
 using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Services;
-using AppTheme = Galrivan.ObbeZo.App.Implementation.Model.AppThemeOptions;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Settings
 {
@@ -14,7 +13,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Settings
         private readonly ITheme _theme;
         private readonly IDialog _dialogs;
 
-        private AppTheme _currentAppTheme;
+        private AppThemeOptions _currentAppTheme;
 
         public ThemeSettingsPageViewModel(
             IAnalyticsService analyticsService,
@@ -29,13 +28,13 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Settings
         /// <summary>
         /// A new command instance is created on every read.
         /// </summary>
-        public IAsyncRelayCommand<AppThemeOptions> OnAppThemeSelectedCommand => new AsyncRelayCommand<AppTheme>(OnAppThemeSelected);
+        public IAsyncRelayCommand<AppThemeOptions> OnAppThemeSelectedCommand => new AsyncRelayCommand<AppThemeOptions>(OnAppThemeSelected);
 
-        public AppThemeSetting DarkAppTheme => new(AppTheme.Dark, _currentAppTheme == AppTheme.Dark);
+        public AppThemeSetting DarkAppTheme => new(AppThemeOptions.Dark, _currentAppTheme == AppThemeOptions.Dark);
 
-        public AppThemeSetting LightAppTheme => new(AppTheme.Light, _currentAppTheme == AppTheme.Light);
+        public AppThemeSetting LightAppTheme => new(AppThemeOptions.Light, _currentAppTheme == AppThemeOptions.Light);
 
-        public AppThemeSetting AutomaticAppTheme => new(AppTheme.Default, _currentAppTheme == AppTheme.Default);
+        public AppThemeSetting AutomaticAppTheme => new(AppThemeOptions.Default, _currentAppTheme == AppThemeOptions.Default);
 
         public override Task InitializeAsync(CancellationToken token)
         {
@@ -44,7 +43,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Settings
             return Task.CompletedTask;
         }
 
-        private async Task OnAppThemeSelected(AppTheme newTheme)
+        private async Task OnAppThemeSelected(AppThemeOptions newTheme)
         {
             // The confirmation dialog is shown only when the stored preference actually changed;
             // the screen is refreshed in both cases.
@@ -63,7 +62,7 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Settings
 
         // This method is required becasue it ensures the UI 
         // functions correctly by reloading all the Cards.
-        public void RefreshScreen(AppTheme newTheme)
+        public void RefreshScreen(AppThemeOptions newTheme)
         {
             _currentAppTheme = newTheme;
             this.OnPropertyChanged(nameof(this.DarkAppTheme));
