@@ -17,7 +17,7 @@ using Galrivan.ObbeZo.App.Implementation.Model;
 using Galrivan.ObbeZo.App.Implementation.Services;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Controls;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Patterns;
-using LangExt = Galrivan.ObbeZo.App.Content.AppResources;
+using Galrivan.ObbeZo.App.Content;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 
@@ -409,7 +409,7 @@ public class PaymentsPageViewModel : BasePageViewModel
 
     private string GetDateTimeLabel(PaymentSummary paymentSummary)
     {
-        return _timeService.GetDateTimeLabel(paymentSummary.TransactionTimestamp, LangExt.DateFormat, true);
+        return _timeService.GetDateTimeLabel(paymentSummary.TransactionTimestamp, AppResources.DateFormat, true);
     }
 
     private static PaymentSummaryViewModel Map(PaymentSummary paymentSummary)

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Patterns;
-using LangExt = Galrivan.ObbeZo.App.Content.AppResources;
+using Galrivan.ObbeZo.App.Content;
 
 namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages;
 
@@ -71,7 +71,7 @@ public partial class ProductsPageViewModel : ObservableObject
             // caught and shown as a technical error.
             ListViewHeaderLabelText = string.Format(
                 provider: CultureInfo.InvariantCulture,
-                format: LangExt.ProductsPage_ListHeaderInfo,
+                format: AppResources.ProductsPage_ListHeaderInfo,
                 _transitAccounts.SelectedPaymentCard.Personalization.Name);
 
             var retrievedProducts = await _products.GetProductsAsync(_transitAccounts.SelectedPaymentCard.Xtat);
@@ -88,21 +88,21 @@ public partial class ProductsPageViewModel : ObservableObject
 
                 // The query is enumerated again here, so each product view model is created twice.
                 ListViewFooterLabelText = productsView.Any()
-                    ? LangExt.ProductsPage_Questions
-                    : LangExt.ProductsPage_AddProducts;
+                    ? AppResources.ProductsPage_Questions
+                    : AppResources.ProductsPage_AddProducts;
             }
             else
             {
                 var noProductsAvailableViewModel = new ProductViewModel()
                 {
-                    Name = LangExt.ProductsPage_NoProducts
+                    Name = AppResources.ProductsPage_NoProducts
                 };
 
                 // With no products, a single entry carrying the "no products" text is shown as the
                 // list row.
                 ProductsView = new List<ProductViewModel>(capacity: 1) { noProductsAvailableViewModel };
 
-                ListViewFooterLabelText = LangExt.ProductsPage_AddProducts;
+                ListViewFooterLabelText = AppResources.ProductsPage_AddProducts;
             }
         }
         catch (Exception ex)
