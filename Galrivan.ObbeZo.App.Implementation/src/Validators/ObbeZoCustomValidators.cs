@@ -10,8 +10,8 @@ public static partial class ObbeZoCustomValidators
     [GeneratedRegex(@"^[\x00-\x7F]*$")]
     private static partial Regex AsciiRegex();
 
-    // Basic phone number validation, allows for (+)nn extensions and (0)nn-nnn-nnnn formats
-    [GeneratedRegex(@"(?:(?:\+|0)\d{1,3} ?)?\d{3,4}-?\d{3,4}-?\d{0,2}")]
+    // Basic phone number validation of the whole text, allows for (+)nn extensions and (0)nn-nnn-nnnn formats
+    [GeneratedRegex(@"^(?:(?:\+|0)\d{1,3}[ -]?)?\d{3,4}-?\d{3,4}-?\d{0,2}$")]
     private static partial Regex PhoneRegex();
 
     // Dutch postal code validation (1234 AB)
@@ -29,10 +29,10 @@ public static partial class ObbeZoCustomValidators
     [GeneratedRegex("^[A-Za-z\\d]{14}$")]
     private static partial Regex Alphanumeric14Regex();
 
-    [GeneratedRegex(@"((?!^35)[A,C-H,J-N,P-Z,2-7,9]){7}$")]
+    [GeneratedRegex(@"^((?!^35)[AC-HJ-NP-Z2-79]){7}$")]
     private static partial Regex MinimalTagRegex();
 
-    [GeneratedRegex(@"[A,C-H,J-N,P-Z,2-7,9]{4}$")]
+    [GeneratedRegex(@"^[AC-HJ-NP-Z2-79]{4}$")]
     private static partial Regex CardTagRegex();
 
     public static EmailValidator CreateEmailValidator(string errorMessage = null)
@@ -73,7 +73,7 @@ public static partial class ObbeZoCustomValidators
         var validator = new DateValidator();
         if (string.IsNullOrEmpty(errorMessage))
         {
-            validator.MessageFormat = AppResources.IncorrectPhoneNumber;
+            validator.MessageFormat = AppResources.Wizard_CardDetails_AccountData_InvalidBirthDate;
         }
 
         return validator;

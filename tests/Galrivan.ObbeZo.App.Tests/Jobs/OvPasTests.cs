@@ -37,8 +37,11 @@ public class OvPasTests
     {
         var phone = AddCard();
         phone.Do("tap 4");
-        phone.Do("type 3 ZZZZZZZ");
+        phone.Do("type 3 ACDE,FG");
         phone.Do("type 4 K7M3");
+        Assert.Contains("Enter the 7 characters of the card number", phone.Tap("Add OV-pas"));
+
+        phone.Do("type 3 ZZZZZZZ");
         Assert.Contains("We can't find an OV-pas", phone.Tap("Add OV-pas"));
 
         phone.Do("type 3 xe5n2pc");

@@ -8,10 +8,13 @@ using Galrivan.ObbeZo.App.Implementation.Api;
 using Galrivan.ObbeZo.App.Implementation.Business;
 using Galrivan.ObbeZo.App.Implementation.Helpers;
 using Galrivan.ObbeZo.App.Implementation.Model;
+using Galrivan.ObbeZo.App.Implementation.Model.Options;
 using Galrivan.ObbeZo.App.Implementation.Services;
+using Galrivan.ObbeZo.App.Implementation.Services.DalvaNor;
 using Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.CardDetails;
 using Galrivan.ObbeZo.App.Tests.Phone;
 using Microsoft.Maui.Controls;
+using Microsoft.Extensions.Options;
 using Microsoft.Maui.Storage;
 using ObbeZo.Api.StandIn;
 using ObbeZo.Headless;
@@ -92,6 +95,22 @@ public class PersonalCardDataTests
         phone.Tap("Try again");
         phone.Do("alert Success");
         Assert.IsType<PhotoPreviewPage>(phone.Page);
+    }
+
+    [Fact]
+    public async Task ACaptureThatFailsAtLaunchStartsAgainWhenThePageInitializesAgain()
+    {
+        var failures = 0;
+        var capture = new ProcessingPhotoPageViewModel(new AnalyticsService(),
+            new DalvaNorService(new FailingData(new HttpRequestException()), null!, null!, Options.Create(new DalvaNorOptions())), new PersonalAccountDataUserInput())
+        {
+            ShowFailedPageCommand = new Command(() => failures++)
+        };
+
+        await capture.InitializeAsync(CancellationToken.None);
+        await capture.InitializeAsync(CancellationToken.None);
+
+        Assert.Equal(2, failures);
     }
 
     [Fact]

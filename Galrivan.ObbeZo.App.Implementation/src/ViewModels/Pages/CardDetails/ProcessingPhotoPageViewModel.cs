@@ -46,10 +46,9 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.CardDetails
             _dalvaNorService.OnResult += DalvanorService_OnResult;
             _dalvaNorService.OnError += DalvanorService_OnError;
             _dalvaNorService.OnCancel += DalvanorService_OnCancel;
-            await LaunchCapture();
-            // Set only after Launch returns; if a handler ran during launch, this sets the flag
-            // back to true.
+            // Set before launching, so a handler that runs during launch clears it again.
             HasLaunched = true;
+            await LaunchCapture();
         }
 
         private async Task LaunchCapture()

@@ -178,18 +178,17 @@ namespace Galrivan.ObbeZo.App.Implementation.ViewModels.Pages.Wizards.BindToken
         }
 
         /// <summary>
-        /// The pattern is anchored only at the end, and inside the brackets the commas are literal
-        /// characters, not separators. The lookahead rejects a match whose first character sits at
-        /// the string start followed by "35".
+        /// The pattern is anchored only at the end. The lookahead rejects a match whose first
+        /// character sits at the string start followed by "35".
         /// </summary>
-        [GeneratedRegex(@"((?!^35)[A,C-H,J-N,P-Z,2-7,9]){7}$")]
+        [GeneratedRegex(@"((?!^35)[AC-HJ-NP-Z2-79]){7}$")]
         private static partial Regex CardNumberRegex();
 
         /// <summary>
         /// Like the card pattern, this is anchored only at the end, so the length check in
         /// ValidateSequenceNumber is what limits the input to four characters.
         /// </summary>
-        [GeneratedRegex(@"[A,C-H,J-N,P-Z,2-7,9]{4}$")]
+        [GeneratedRegex(@"[AC-HJ-NP-Z2-79]{4}$")]
         private static partial Regex SequenceNumberRegex();
     }
 }
